@@ -18,8 +18,8 @@ namespace baza_zbrojenia
                 Database db = doc.Database;
                 Editor ed = doc.Editor;
 
-                bool czymodel = this.czymodel();
-                bool papier = this.IsInLayoutPaper();
+                bool czymodel = UserControl1.czymodel();
+                bool papier = UserControl1.IsInLayoutPaper();
                 short tilemode = System.Convert.ToInt16(ZwSoft.ZwCAD.ApplicationServices.Application.GetSystemVariable("TILEMODE"));
                 double skaladim = System.Convert.ToDouble(ZwSoft.ZwCAD.ApplicationServices.Application.GetSystemVariable("DIMSCALE"));
 

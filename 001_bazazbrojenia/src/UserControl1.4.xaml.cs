@@ -44,7 +44,7 @@ namespace baza_zbrojenia
                 // drawing is not in model space and the paper layout is active; every other case
                 // draws into model space.
                 bool czyModel = czymodel();
-                bool czyarkusz = this.IsInLayoutPaper();
+                bool czyarkusz = UserControl1.IsInLayoutPaper();
                 int tile = Convert.ToInt16(Application.GetSystemVariable("TILEMODE"));
                 double ds = Convert.ToDouble(Application.GetSystemVariable("DIMSCALE"));
 

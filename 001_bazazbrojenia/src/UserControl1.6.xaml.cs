@@ -30,8 +30,8 @@ namespace baza_zbrojenia
                 Editor ed = acDoc.Editor;
                 PromptSelectionOptions acPSOpt = new PromptSelectionOptions();
                 PromptSelectionResult acSSPrompt = acDoc.Editor.SelectImplied();
-                bool czymodel = this.czymodel();
-                bool czypaper = this.IsInLayoutPaper();
+                bool czymodel = UserControl1.czymodel();
+                bool czypaper = UserControl1.IsInLayoutPaper();
                 int tl = Convert.ToInt16(Application.GetSystemVariable("TILEMODE"));
 
                 double d = Convert.ToDouble(Application.GetSystemVariable("DIMSCALE"));

@@ -20,7 +20,7 @@ namespace command_zw
     public class Komendy
     {
         /// <summary>
-        /// Sends a ZOOM Scale of 0.5x to the command line, so the drawing shows at half its size.
+        /// Sends a ZOOM Scale of 2x to the command line, so the drawing shows at double its size.
         /// The trailing space acts as Enter and completes the command.
         /// </summary>
         [CommandMethod("WG_zoom_pow")]
@@ -31,7 +31,7 @@ namespace command_zw
             Database db = doc.Database;
             Editor ed = doc.Editor;
 
-            string cmd = "_.ZOOM _S 0.5x ";
+            string cmd = "_.ZOOM _S 2x ";
 
             ed.Document.SendStringToExecute(cmd, false, false, true);
 
@@ -41,7 +41,7 @@ namespace command_zw
 
 
         /// <summary>
-        /// Same as the command above but with 2x, so the drawing shows at double its size.
+        /// Same as the command above but with 0.5x, so the drawing shows at half its size.
         /// </summary>
         [CommandMethod("WG_zoom_pom")]
         public static void Zoompom()
@@ -50,20 +50,21 @@ namespace command_zw
             Database db = doc.Database;
             Editor ed = doc.Editor;
 
-            string cmd = "_.ZOOM _S 2x ";
+            string cmd = "_.ZOOM _S 0.5x ";
 
             ed.Document.SendStringToExecute(cmd, false, false, true);
         }
 
 
         /// <summary>
-        /// Starts the program by its file name alone, so it is looked up through the current
-        /// directory and PATH. If it is not found, Process.Start throws.
+        /// Starts the program from the folder of this DLL, where the build puts it. If it is not
+        /// found, Process.Start throws.
         /// </summary>
         [CommandMethod("WG_zaklad_pretow")]
         public static void ZakladPretow()
         {
-            System.Diagnostics.Process proc = System.Diagnostics.Process.Start("zakotwienie_EC2.exe");
+            string folder = System.IO.Path.GetDirectoryName(new Uri(System.Reflection.Assembly.GetExecutingAssembly().CodeBase).LocalPath);
+            System.Diagnostics.Process proc = System.Diagnostics.Process.Start(System.IO.Path.Combine(folder, "zakotwienie_EC2.exe"));
 
 
 
@@ -1516,6 +1517,7 @@ namespace command_zw
                                             acPoly.AddVertexAt(k, new Point2d(pkt3d[k].X, pkt3d[k].Y), 0, 0, 0);
                                         }
 
+                                        acPoly.Closed = oPoly3d.Closed;
                                         ms.AppendEntity(acPoly);
                                         trans.AddNewlyCreatedDBObject(acPoly, true);
 

@@ -318,13 +318,16 @@ namespace kolko_detal_zw
                     wysrodkadetalu = jigger.mRadius;
                 } while (res.Status != PromptStatus.Cancel && !(jigger.mCurJigFactorNumber > 2));
 
-                // Unless cancelled, we add the circle to the database
+                // Unless cancelled, we add the circle to the database; a cancelled drag ends the
+                // command before Commit, which discards the group too.
                 if (res.Status != PromptStatus.Cancel)
                 {
                     btr.AppendEntity(c);
                     tr.AddNewlyCreatedDBObject(c, true);
                     grp.Append(c.ObjectId);
                 }
+                else
+                    return;
 
                 // Convert the circle centre to the current UCS
                 Matrix3d curUCSmat = ed.CurrentUserCoordinateSystem.Inverse();

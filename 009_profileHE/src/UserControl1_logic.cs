@@ -19,6 +19,7 @@ using ZwSoft.ZwCAD.EditorInput;
 
 using System.Data;
 using System.Data.SQLite;
+using baza_zbrojenia;
 
 using Application = ZwSoft.ZwCAD.ApplicationServices.Application;
 

@@ -88,7 +88,6 @@ namespace profile_HE_
 
 
             //zapamiętane ustawnienia ostatnio zapisane
-            dataGrid.SelectedIndex =  Settings1.Default.Index;
             if (Settings1.Default.Osie == true) checkbox_rysujosie.IsChecked = true;
             if (Settings1.Default.Osie == false) checkbox_rysujosie.IsChecked = false;
             if (Settings1.Default.Warstwa == true) checkbox_dedykowana_warstwa.IsChecked = true;
@@ -117,6 +116,7 @@ namespace profile_HE_
             }
             //załadowanie danych i rozmierzeń do wGrid
             Wyswietl_dane_w_grid();
+            dataGrid.SelectedIndex =  Settings1.Default.Index;
         }
     }
        

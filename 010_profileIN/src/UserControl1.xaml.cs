@@ -6,6 +6,7 @@ using System.Windows.Controls;
 using System.Windows.Media.Imaging;
 using System.Net.NetworkInformation;
 using System.Data.SQLite;
+using baza_zbrojenia;
 using ZwSoft.ZwCAD.EditorInput;
 using ZwSoft.ZwCAD.ApplicationServices;
 using ZwSoft.ZwCAD.DatabaseServices;
@@ -830,8 +831,6 @@ namespace profile_IN
 
 
 
-            // Restores the last selection. The grid is filled only later, in Wyswietl_dane_w_grid.
-            dataGrid.SelectedIndex = Settings1.Default.Index;
             if (Settings1.Default.Osie == true) checkbox_rysujosie.IsChecked = true;
             if (Settings1.Default.Osie == false) checkbox_rysujosie.IsChecked = false;
             if (Settings1.Default.Warstwa == true) checkbox_dedykowana_warstwa.IsChecked = true;
@@ -861,6 +860,8 @@ namespace profile_IN
             }
 
             Wyswietl_dane_w_grid();
+            // Restores the last selection once the grid has its rows.
+            dataGrid.SelectedIndex = Settings1.Default.Index;
 
         }
 

@@ -8,6 +8,7 @@ using System.Windows.Media;
 using System.Windows.Media.Imaging;
 using System.Data;
 using System.Data.SQLite;
+using baza_zbrojenia;
 
 using ZwSoft.ZwCAD.ApplicationServices;
 using Application = ZwSoft.ZwCAD.ApplicationServices.Application;
@@ -780,7 +781,6 @@ namespace profile_IPE
 
 
             //Ściągając dane na grid
-            dataGrid.SelectedIndex = Settings1.Default.Index;
             if (Settings1.Default.Osie == true) checkbox_rysujosie.IsChecked = true; ;
             if (Settings1.Default.Osie == false) checkbox_rysujosie.IsChecked = false; ;
             if (Settings1.Default.Warstwa == true) checkbox_dedykowana_warstwa.IsChecked = true; ;
@@ -808,6 +808,7 @@ namespace profile_IPE
                 WstawramkidaneIPN();
             }
             Wyswietl_dane_w_grid();
+            dataGrid.SelectedIndex = Settings1.Default.Index;
         }
 
         public void Wstawwarstwy()

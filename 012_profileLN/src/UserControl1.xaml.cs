@@ -5,6 +5,7 @@ using System.Windows.Controls;
 using System.Windows.Media;
 using System.Windows.Media.Imaging;
 using System.Data;
+using baza_zbrojenia;
 using ZwSoft.ZwCAD.DatabaseServices;
 using ZwSoft.ZwCAD.Geometry;
 using ZwSoft.ZwCAD.ApplicationServices;
@@ -490,9 +491,9 @@ namespace profile_LN
                 }
                 if (radiobutton_srodek.IsChecked == true)
                 {
-                    // "Środek" shifts the base by y, the centroid distance (column 7 times 10).
-                    // Example for LN 30x20x3 with mnoznik 1: y = 0.99 * 10 = 9.9.
-                    placeSelect = new Point3d((placeSelect.X - y), placeSelect.Y, placeSelect.Z);
+                    // "Środek" shifts the base by z, the horizontal centroid distance ys (column 8
+                    // times 10). Example for LN 30x20x3 with mnoznik 1: z = 0.502 * 10 = 5.02.
+                    placeSelect = new Point3d((placeSelect.X - z), placeSelect.Y, placeSelect.Z);
                 }
                 Matrix3d matrix0 = ed.CurrentUserCoordinateSystem;
                 CoordinateSystem3d cs = matrix0.CoordinateSystem3d;
@@ -758,7 +759,6 @@ namespace profile_LN
             dbm = Resource1.katowniki_LR;
             Image_rysunek.Source = Konwersja_bitmap_bitmapimage_png(dbm);
             //------Pobieranie zmiennych z ustawień
-            dataGrid.SelectedIndex = profile_LN.Settings1.Default.Index;
 
             if (profile_LN.Settings1.Default.Osie == true)
                 checkbox_rysujosie.IsChecked = true;
@@ -809,6 +809,7 @@ namespace profile_LN
 
 
             Wyswietl_dane_w_grid();
+            dataGrid.SelectedIndex = profile_LN.Settings1.Default.Index;
         }
         public void Wstawwarstwy()
         {

@@ -5,6 +5,7 @@ using System.Reflection;
 using System.Windows.Controls;
 using System.Data;
 using System.Data.SQLite;
+using baza_zbrojenia;
 using System.Net.NetworkInformation;
 using System.Windows.Media.Imaging;
 using ZwSoft.ZwCAD.ApplicationServices;
@@ -862,8 +863,6 @@ namespace profile_LR
             this.Image_rysunek.Source = Konwersja_bitmap_bitmapimage_png(bmp1);
 
             // get values and data from settings
-            this.dataGrid.SelectedIndex = Settings1.Default.Index;
-
             if (Settings1.Default.Osie) this.checkbox_rysujosie.IsChecked = true;
             if (!Settings1.Default.Osie) this.checkbox_rysujosie.IsChecked = false;
 
@@ -903,6 +902,7 @@ namespace profile_LR
 
             // display data from the base in the grid
             Wyswietl_dane_w_grid();
+            this.dataGrid.SelectedIndex = Settings1.Default.Index;
 
         }
 
@@ -1167,7 +1167,7 @@ namespace profile_LR
             command.ExecuteNonQuery();
             command.CommandText = "INSERT INTO Kat_rownor_L VALUES ('LR 110x110x9','15.0','110','9','12.0','19.1','3.03','7.78','4.28','3.88')";
             command.ExecuteNonQuery();
-            command.CommandText = "INSERT INTO Kat_rownor_L VALUES ('LR 110x110x10','16.6','110','9','13.0','21.2','3.06','7.78','4.33','3.88')";
+            command.CommandText = "INSERT INTO Kat_rownor_L VALUES ('LR 110x110x10','16.6','110','10','13.0','21.2','3.06','7.78','4.33','3.88')";
             command.ExecuteNonQuery();
             command.CommandText = "INSERT INTO Kat_rownor_L VALUES ('LR 110x110x11','18.2','110','11','13.0','23.2','3.11','7.78','4.39','3.89')";
             command.ExecuteNonQuery();

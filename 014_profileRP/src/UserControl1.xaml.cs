@@ -15,6 +15,7 @@ using System.Data.SQLite;
 using System.Windows.Media;
 using System.Windows.Media.Imaging;
 using System.Net.NetworkInformation;
+using baza_zbrojenia;
 
 
 
@@ -123,11 +124,8 @@ namespace profile_RP
 
             // wczytanie danych
 
-            double bb = ((Convert.ToDouble(dt.Rows[dataGrid.SelectedIndex][2])) / mnoznik);     // szerokość
-            double hh = ((Convert.ToDouble(dt.Rows[dataGrid.SelectedIndex][3])) / mnoznik);     // widoczna wysokość
-            // Column 6 is Rw. Here it is scaled by 10 before the unit divisor. Example: Rw=2.5
-            // with INSUNITS 4 gives r=25.
-            double r = ((Convert.ToDouble(dt.Rows[dataGrid.SelectedIndex][6]) * 10) / mnoznik);     // promień
+            double hh = ((Convert.ToDouble(dt.Rows[dataGrid.SelectedIndex][2])) / mnoznik);     // widoczna wysokość h
+            double ss = ((Convert.ToDouble(dt.Rows[dataGrid.SelectedIndex][4])) / mnoznik);     // grubość ścianki
 
             Document doc = ZwSoft.ZwCAD.ApplicationServices.Application.DocumentManager.MdiActiveDocument;
             Database db = doc.Database;
@@ -251,13 +249,12 @@ namespace profile_RP
 
                             Point3d p1, p2, p3, p4;
 
-                            // Side view: the solid edges lie at +(bb-r) and -r from the axis, and
-                            // the dashed line at +(hh-r). The axis therefore does not sit midway
-                            // between the edges unless r equals bb/2.
-                            p1 = acLine.StartPoint + vec_normal2 * (bb - r);
-                            p2 = acLine.EndPoint + vec_normal2 * (bb - r);
-                            p3 = acLine.StartPoint - vec_normal2 * r;
-                            p4 = acLine.EndPoint - vec_normal2 * r;
+                            // Side view: the solid edges lie at ±hh/2 from the axis and the dashed
+                            // lines at ±(hh/2 - ss). Example: h=50, t=2.5 gives ±25 and ±22.5.
+                            p1 = acLine.StartPoint + vec_normal2 * hh / 2;
+                            p2 = acLine.EndPoint + vec_normal2 * hh / 2;
+                            p3 = acLine.StartPoint - vec_normal2 * hh / 2;
+                            p4 = acLine.EndPoint - vec_normal2 * hh / 2;
 
                             using (Line ln = new Line(p1, p2))
                             {
@@ -277,8 +274,21 @@ namespace profile_RP
                                 gr.Append(ln.ObjectId);
                             }
 
-                            p1 = acLine.StartPoint - vec_normal2 * (r - hh);
-                            p2 = acLine.EndPoint - vec_normal2 * (r - hh);
+                            p1 = acLine.StartPoint - vec_normal2 * (hh / 2 - ss);
+                            p2 = acLine.EndPoint - vec_normal2 * (hh / 2 - ss);
+
+                            using (Line ln = new Line(p1, p2))
+                            {
+                                ln.ColorIndex = 1;
+                                if (checkbox_dedykowana_warstwa.IsChecked == true) ln.Layer = prefix + "STAL";
+                                ln.Linetype = "PI_KRESKOWA(13mm)";
+                                btr.AppendEntity(ln);
+                                tr.AddNewlyCreatedDBObject(ln, true);
+                                gr.Append(ln.ObjectId);
+                            }
+
+                            p1 = acLine.StartPoint + vec_normal2 * (hh / 2 - ss);
+                            p2 = acLine.EndPoint + vec_normal2 * (hh / 2 - ss);
 
                             using (Line ln = new Line(p1, p2))
                             {
@@ -320,8 +330,8 @@ namespace profile_RP
 
             // wczytanie danych
 
-            double hh = ((Convert.ToDouble(dt.Rows[dataGrid.SelectedIndex][2])) / mnoznik);     // wysokość
             double bb = ((Convert.ToDouble(dt.Rows[dataGrid.SelectedIndex][3])) / mnoznik);     // widoczna szerokość
+            double ss = ((Convert.ToDouble(dt.Rows[dataGrid.SelectedIndex][4])) / mnoznik);     // grubość ścianki
 
             Document doc = ZwSoft.ZwCAD.ApplicationServices.Application.DocumentManager.MdiActiveDocument;
             Database db = doc.Database;
@@ -421,10 +431,10 @@ namespace profile_RP
 
                             Point3d p1, p2;
 
-                            // Top view: the solid outer edges lie at ±hh/2 around the axis, so the
-                            // axis is the centreline. Example: hh=50 gives edges 25 either side.
-                            p1 = acLine.StartPoint + vec_normal2 * hh / 2;
-                            p2 = acLine.EndPoint + vec_normal2 * hh / 2;
+                            // Top view: the solid outer edges lie at ±bb/2 around the axis, so the
+                            // axis is the centreline. Example: bb=25 gives edges 12.5 either side.
+                            p1 = acLine.StartPoint + vec_normal2 * bb / 2;
+                            p2 = acLine.EndPoint + vec_normal2 * bb / 2;
 
                             using (Line ln = new Line(p1, p2))
                             {
@@ -435,8 +445,8 @@ namespace profile_RP
                                 gr.Append(ln.ObjectId);
                             }
 
-                            p1 = acLine.StartPoint - vec_normal2 * hh / 2;
-                            p2 = acLine.EndPoint - vec_normal2 * hh / 2;
+                            p1 = acLine.StartPoint - vec_normal2 * bb / 2;
+                            p2 = acLine.EndPoint - vec_normal2 * bb / 2;
 
                             using (Line ln = new Line(p1, p2))
                             {
@@ -447,11 +457,10 @@ namespace profile_RP
                                 gr.Append(ln.ObjectId);
                             }
 
-                            // The dashed lines lie at ±(hh/2 - bb) from the axis. For hh=50, bb=25
-                            // that is 0, so both fall on the axis. They only separate when hh
-                            // differs from 2*bb.
-                            p1 = acLine.StartPoint - vec_normal2 * (hh / 2 - bb);
-                            p2 = acLine.EndPoint - vec_normal2 * (hh / 2 - bb);
+                            // The dashed lines lie at ±(bb/2 - ss) from the axis, one wall
+                            // thickness inside the outer edges. For bb=25, ss=2.5 that is ±10.
+                            p1 = acLine.StartPoint - vec_normal2 * (bb / 2 - ss);
+                            p2 = acLine.EndPoint - vec_normal2 * (bb / 2 - ss);
 
                             using (Line ln = new Line(p1, p2))
                             {
@@ -463,8 +472,8 @@ namespace profile_RP
                                 gr.Append(ln.ObjectId);
                             }
 
-                            p1 = acLine.StartPoint + vec_normal2 * (hh / 2 - bb);
-                            p2 = acLine.EndPoint + vec_normal2 * (hh / 2 - bb);
+                            p1 = acLine.StartPoint + vec_normal2 * (bb / 2 - ss);
+                            p2 = acLine.EndPoint + vec_normal2 * (bb / 2 - ss);
 
                             using (Line ln = new Line(p1, p2))
                             {
@@ -529,11 +538,12 @@ namespace profile_RP
                 // the geometry relative to that point, so the chosen edge lands on the cursor.
                 DrawJigger7 myJig = new DrawJigger7(basePoint);
 
-                // Dół moves the centre up by hh/2, so the bottom edge sits on the base point. Góra
-                // moves it down so the top edge does. For h=50 the offset is 25 drawing units (mm
-                // when INSUNITS is 4). Środek leaves the centre on the base point.
-                if (radiobutton_dół.IsChecked == true) { basePoint = new Point3d(basePoint.X, basePoint.Y + hh / 2, basePoint.Z); }
-                if (radiobutton_gora.IsChecked == true) { basePoint = new Point3d(basePoint.X, basePoint.Y - hh / 2, basePoint.Z); }
+                // Dół moves the centre up by hh/2 (bb/2 when Obrót turns the section), so the
+                // bottom edge sits on the base point. Góra moves it down so the top edge does. For
+                // h=50 the offset is 25 drawing units (mm when INSUNITS is 4). Środek leaves the
+                // centre on the base point.
+                if (radiobutton_dół.IsChecked == true) { basePoint = new Point3d(basePoint.X, basePoint.Y + (checkbox_obrot.IsChecked == true ? bb : hh) / 2, basePoint.Z); }
+                if (radiobutton_gora.IsChecked == true) { basePoint = new Point3d(basePoint.X, basePoint.Y - (checkbox_obrot.IsChecked == true ? bb : hh) / 2, basePoint.Z); }
 
                 Matrix3d ucsMatrix = ed.CurrentUserCoordinateSystem;
                 CoordinateSystem3d curUCS = ucsMatrix.CoordinateSystem3d;
@@ -623,6 +633,7 @@ namespace profile_RP
                         acPoly.Closed = true;
                         if (checkbox_dedykowana_warstwa.IsChecked == true) acPoly.Layer = "PI_STAL";
 
+                        if (checkbox_obrot.IsChecked == true) acPoly.TransformBy(rot);
                         acPoly.TransformBy(WCStoUCS);
 
                         // stworz kontur wewnetrzny szrafu
@@ -642,6 +653,7 @@ namespace profile_RP
                         acPoly1.Closed = true;
                         if (checkbox_dedykowana_warstwa.IsChecked == true) acPoly1.Layer = "PI_STAL";
 
+                        if (checkbox_obrot.IsChecked == true) acPoly1.TransformBy(rot);
                         acPoly1.TransformBy(WCStoUCS);
 
                         // wstaw do rysunku oba kontury
@@ -718,6 +730,7 @@ namespace profile_RP
                         using (Line acLine = new Line(new Point3d(basePoint.X - 1.2 * bb / 2, basePoint.Y, basePoint.Z), new Point3d(basePoint.X + 1.2 * bb / 2, basePoint.Y, basePoint.Z)))
                         {
                             // transformacja linii
+                            if (checkbox_obrot.IsChecked == true) acLine.TransformBy(rot);
                             acLine.TransformBy(WCStoUCS);
                             acLine.ColorIndex = 1;
 
@@ -736,6 +749,7 @@ namespace profile_RP
                         using (Line acLine = new Line(new Point3d(basePoint.X, basePoint.Y + 1.2 * hh / 2, basePoint.Z), new Point3d(basePoint.X, basePoint.Y - 1.2 * hh / 2, basePoint.Z)))
                         {
                             // transformacja linii
+                            if (checkbox_obrot.IsChecked == true) acLine.TransformBy(rot);
                             acLine.TransformBy(WCStoUCS);
                             acLine.ColorIndex = 1;
                             acLine.Linetype = "PI_KRESKA_KROPKA(13mm)";
@@ -875,7 +889,6 @@ namespace profile_RP
 
 
             // Data grid
-            dataGrid.SelectedIndex = Settings1.Default.Index;
             if (Settings1.Default.Osie == true) checkbox_rysujosie.IsChecked = true;
             if (Settings1.Default.Osie == false) checkbox_rysujosie.IsChecked = false;
             if (Settings1.Default.Warstwa == true) checkbox_dedykowana_warstwa.IsChecked = true;
@@ -906,6 +919,7 @@ namespace profile_RP
             }
 
             Wyswietl_dane_w_grid();
+            dataGrid.SelectedIndex = Settings1.Default.Index;
 
         }
 
@@ -1119,22 +1133,6 @@ namespace profile_RP
             cmd4.CommandText = "INSERT INTO [Rury_RP] VALUES ('RP 150x100x12.0','41.4','150','100','12.0','18.0','12.0','52.7')";
             cmd4.ExecuteNonQuery();
             cmd4.CommandText = "INSERT INTO [Rury_RP] VALUES ('RP 150x100x12.5','42.8','150','100','12.5','18.80','12.5','54.6')";
-            cmd4.ExecuteNonQuery();
-            cmd4.CommandText = "INSERT INTO [Rury_RP] VALUES ('RP 160x80x4.0','14.4','160','80','4.0','6.0','4.0','18.4')";
-            cmd4.ExecuteNonQuery();
-            cmd4.CommandText = "INSERT INTO [Rury_RP] VALUES ('RP 160x80x5.0','17.8','160','80','5.0','7.5','5.0','22.7')";
-            cmd4.ExecuteNonQuery();
-            cmd4.CommandText = "INSERT INTO [Rury_RP] VALUES ('RP 160x80x6.0','21.2','160','80','6.0','9.0','6.0','27.0')";
-            cmd4.ExecuteNonQuery();
-            cmd4.CommandText = "INSERT INTO [Rury_RP] VALUES ('RP 160x80x6.3','22.2','160','80','6.3','9.5','6.3','28.2')";
-            cmd4.ExecuteNonQuery();
-            cmd4.CommandText = "INSERT INTO [Rury_RP] VALUES ('RP 160x80x8.0','27.6','160','80','8.0','12.0','8.0','35.2')";
-            cmd4.ExecuteNonQuery();
-            cmd4.CommandText = "INSERT INTO [Rury_RP] VALUES ('RP 160x80x10.0','33.7','160','80','10.0','15.0','10.0','42.9')";
-            cmd4.ExecuteNonQuery();
-            cmd4.CommandText = "INSERT INTO [Rury_RP] VALUES ('RP 160x80x12.0','39.5','160','80','12.0','18.0','12.0','50.3')";
-            cmd4.ExecuteNonQuery();
-            cmd4.CommandText = "INSERT INTO [Rury_RP] VALUES ('RP 160x80x12.5','40.9','160','80','12.5','18.80','12.5','52.1')";
             cmd4.ExecuteNonQuery();
             cmd4.CommandText = "INSERT INTO [Rury_RP] VALUES ('RP 160x80x4.0','14.4','160','80','4.0','6.0','4.0','18.4')";
             cmd4.ExecuteNonQuery();

@@ -21,6 +21,7 @@ using Gext = ZwSoft.ZwCAD.GraphicsInterface;
 using ZwSoft.ZwCAD.Runtime;
 using ZwSoft.ZwCAD.DatabaseServices.Filters;
 using Microsoft.Win32;
+using baza_zbrojenia;
 
 
 
@@ -137,7 +138,7 @@ namespace profile_rury
 
         /// <summary>
         /// Draws the side view along a user-picked line: two wall lines, with the picked line given
-        /// the dash-dot axis linetype, and one dashed line inside the wall.
+        /// the dash-dot axis linetype, and two dashed lines inside the walls.
         /// </summary>
         private void RysujWidokzBoku()
         {
@@ -153,9 +154,9 @@ namespace profile_rury
             // thickness), both stored in millimetres.
             double wysokosc = Convert.ToDouble(dt.Rows[(int)dataGrid.SelectedIndex][2]) / mnoznik;
             double grubosc_scianki = Convert.ToDouble(dt.Rows[(int)dataGrid.SelectedIndex][3]) / mnoznik;
-            // Column 6 is scaled by 10 before the unit divisor. It sets how far the lower wall
-            // line lies from the picked axis.
-            double przesuniecie_dol = Convert.ToDouble(dt.Rows[(int)dataGrid.SelectedIndex][6]) * 10.0 / mnoznik;
+            // The tube is symmetric about its axis, so the lower wall line lies half the
+            // diameter from it.
+            double przesuniecie_dol = wysokosc / 2.0;
 
             Document doc = ZwSoft.ZwCAD.ApplicationServices.Application.DocumentManager.MdiActiveDocument;
             Database db = doc.Database;
@@ -368,6 +369,8 @@ namespace profile_rury
                             ///LINIA WSPOLNA ŚRODKOWA
                             GORNA_linia_start = Crs.StartPoint - Vector_prostopadly_3D * (przesuniecie_dol - grubosc_scianki);
                             GORNA_linia_end = Crs.EndPoint - Vector_prostopadly_3D * (przesuniecie_dol - grubosc_scianki);
+                            DOLNA_linia_start = Crs.StartPoint + Vector_prostopadly_3D * (przesuniecie_dol - grubosc_scianki);
+                            DOLNA_linia_end = Crs.EndPoint + Vector_prostopadly_3D * (przesuniecie_dol - grubosc_scianki);
 
 
 
@@ -387,6 +390,24 @@ namespace profile_rury
 
 
                                 group.Append(acLine_srodek.ObjectId);
+
+                            }
+
+                            using (Line acLine_D_srodek = new Line(DOLNA_linia_start, DOLNA_linia_end))
+                            {
+
+                                acLine_D_srodek.ColorIndex = 1;
+
+                                if (checkbox_dedykowana_warstwa.IsChecked == true)
+                                {
+                                    acLine_D_srodek.Layer = "PI_STAL";
+
+                                }
+                                acLine_D_srodek.Linetype = PI_String + "KRESKOWA(13mm)";
+                                modelSpace.AppendEntity(acLine_D_srodek);
+                                tr.AddNewlyCreatedDBObject(acLine_D_srodek, true);
+
+                                group.Append(acLine_D_srodek.ObjectId);
 
                             }
 
@@ -1073,7 +1094,6 @@ namespace profile_rury
 
             // The saved choices are reapplied here. Unknown position or view codes leave the radio
             // buttons unchecked.
-            dataGrid.SelectedIndex = Settings1.Default.Index;
             if (Settings1.Default.Osie == true) checkbox_rysujosie.IsChecked = true;
             if (Settings1.Default.Osie == false) checkbox_rysujosie.IsChecked = false;
             if (Settings1.Default.Warstwa == true) checkbox_dedykowana_warstwa.IsChecked = true;
@@ -1133,6 +1153,7 @@ namespace profile_rury
             // The grid is reloaded after seeding so it shows the inserted rows. The drawing
             // methods read the same dt by the grid's selected index.
             Wyswietl_dane_w_grid(); //Wyswietl dane w grid
+            dataGrid.SelectedIndex = Settings1.Default.Index;
 
         }
 

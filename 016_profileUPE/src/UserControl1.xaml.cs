@@ -14,6 +14,7 @@ using ZwSoft.ZwCAD.DatabaseServices;
 using ZwSoft.ZwCAD.EditorInput;
 using ZwSoft.ZwCAD.Geometry;
 using DataTable = System.Data.DataTable;
+using baza_zbrojenia;
 
 namespace profile_UPE
 {
@@ -894,7 +895,6 @@ namespace profile_UPE
 
             // Settings are pushed back into the controls. Values outside the codes used when
             // saving leave the matching group unselected.
-            dataGrid.SelectedIndex = Settings1.Default.Index;
             if (Settings1.Default.Osie) checkbox_rysujosie.IsChecked = true;
             if (Settings1.Default.Osie == false) checkbox_rysujosie.IsChecked = false;
             if (Settings1.Default.Warstwa == true) checkbox_dedykowana_warstwa.IsChecked = true;
@@ -925,6 +925,7 @@ namespace profile_UPE
                 WstawramkidaneIPN();
             }
             Wyswietl_dane_w_grid();
+            dataGrid.SelectedIndex = Settings1.Default.Index;
         }
 
 

@@ -16,6 +16,7 @@ using System.IO;
 using System.Net;
 using System.Net.NetworkInformation;
 using System.Reflection;
+using baza_zbrojenia;
 
 namespace profile_UPN
 {
@@ -461,7 +462,7 @@ namespace profile_UPN
                 // middle of the flange, (b - tw) / 2. Up to 300 mm it slopes 8 % and is measured
                 // from b / 2. The value is compared after unit scaling, so the limit is 300 mm in
                 // any unit.
-                if (g > 300 / mnoznik)
+                if (g > 300.0 / mnoznik)
                 {
                     i = 5;
                     SHIFT_FLANGE = (b - d) / 2;
@@ -800,8 +801,6 @@ namespace profile_UPN
             bm = profile_UPN.Resource1.cewniki_UPN;
             Image_rysunek.Source = Konwersja_bitmap_bitmapimage_png(bm);
 
-            // SelectedIndex is set before ItemsSource is filled in Wyswietl_dane_w_grid.
-            dataGrid.SelectedIndex = Settings1.Default.Index;
             if (Settings1.Default.Osie == true) checkbox_rysujosie.IsChecked = true;
             if (Settings1.Default.Osie == false) checkbox_rysujosie.IsChecked = false;
             if (Settings1.Default.Warstwa == true) checkbox_dedykowana_warstwa.IsChecked = true;
@@ -829,6 +828,7 @@ namespace profile_UPN
                 WstawramkidaneIPN();
             }
             Wyswietl_dane_w_grid();
+            dataGrid.SelectedIndex = Settings1.Default.Index;
         }
         /// <summary>
         /// The layer table is opened for read and upgraded only when a layer has to be added.
@@ -928,7 +928,7 @@ namespace profile_UPN
             cmd.ExecuteNonQuery();
             cmd.CommandText = "INSERT INTO Ceowniki_UPN VALUES ('UPN 260','37.9','260','90','10.0','14.0','14.0','7.0','48.3','200','M22','50','52','2.36','2.80')";
             cmd.ExecuteNonQuery();
-            cmd.CommandText = "INSERT INTO Ceowniki_UPN VALUES ('UPN 280','41.8','280','95','10.0','15.0','15.0','7.5','43.3','216','M22','52','57','2.53','3.00')";
+            cmd.CommandText = "INSERT INTO Ceowniki_UPN VALUES ('UPN 280','41.8','280','95','10.0','15.0','15.0','7.5','53.3','216','M22','52','57','2.53','3.00')";
             cmd.ExecuteNonQuery();
             cmd.CommandText = "INSERT INTO Ceowniki_UPN VALUES ('UPN 300','46.2','300','100','10.0','16.0','16.0','8.0','58.8','232','M24','55','59','2.70','3.33')";
             cmd.ExecuteNonQuery();

@@ -490,11 +490,9 @@ namespace przekroj_zbrojenia2_zw
             // step of 15 drawing units.
             double rozstaw = Convert.ToDouble(textbox_roztaw.Text) * 10 * skala;
             double liczbaOdstepow = odcinek.Length / rozstaw;
-            // Convert.ToInt16 rounds to the nearest whole number rather than truncating, so the
-            // last bar can fall past the end point. For example, a length of 100 with a spacing of
-            // 15 gives 6.67, which rounds to 7 gaps and 8 bars, the last one 5 units beyond the
-            // end.
-            int odstepy = Convert.ToInt16(liczbaOdstepow);
+            // Only whole gaps that fit are taken, so the last bar never falls past the end point.
+            // For example, a length of 100 with a spacing of 15 gives 6.67, so 6 gaps and 7 bars.
+            int odstepy = Convert.ToInt16(Math.Floor(liczbaOdstepow));
             double odsuniecie = Convert.ToDouble(srednica[combobox_srednica.SelectedIndex]) / 2 + Convert.ToDouble(zeberko_pol[combobox_srednica.SelectedIndex]);
             using (Transaction tr = baza.TransactionManager.StartTransaction())
             {

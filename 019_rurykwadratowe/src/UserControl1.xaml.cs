@@ -9,6 +9,8 @@ using System.Windows.Controls;
 
 using System.Data;
 using System.Data.SQLite;
+using Application = ZwSoft.ZwCAD.ApplicationServices.Application;
+using baza_zbrojenia;
 
 
 namespace rury_kwadratowe
@@ -97,7 +99,7 @@ namespace rury_kwadratowe
 
 
         /// <summary>
-        /// Draws the side view along a line the user picks: two outer edges, one dashed inner edge,
+        /// Draws the side view along a line the user picks: two outer edges, two dashed inner edges,
         /// and the picked line restyled as the axis.
         /// </summary>
         private void RysujWidokzBoku()
@@ -111,9 +113,8 @@ namespace rury_kwadratowe
             if (insunits == 6) mnoznik = 1000;
             double a = Convert.ToDouble(dt.Rows[dataGrid.SelectedIndex][2]) / mnoznik;
             double b = Convert.ToDouble(dt.Rows[dataGrid.SelectedIndex][3]) / mnoznik;
-            // Column 6 is scaled by 10 before the unit divisor. With 1.40 stored and a millimetre
-            // drawing, osiec = 14.
-            double osiec = Convert.ToDouble(dt.Rows[dataGrid.SelectedIndex][6]) * 10 / mnoznik;
+            // The tube is symmetric about its axis, so each outer edge lies half the side away.
+            double osiec = a / 2;
 
 
             Document doc = Application.DocumentManager.MdiActiveDocument;
@@ -247,8 +248,8 @@ namespace rury_kwadratowe
                             Vector3d vec1 = new Point3d(cen2.X, cen2.Y, acLine.StartPoint.Z) - acLine.StartPoint;
 
                             // The outer edges sit at +(a - osiec) and -osiec from the axis, so
-                            // they are always a apart. Example: a = 20, osiec = 14 gives +6 and
-                            // -14.
+                            // they are always a apart. Example: a = 20, osiec = 10 gives +10 and
+                            // -10.
                             Point3d line16_start = acLine.StartPoint + vec1 * (a - osiec);
                             Point3d line16_end = acLine.EndPoint + vec1 * (a - osiec);
                             Point3d line17_start = acLine.StartPoint - vec1 * osiec;
@@ -283,10 +284,12 @@ namespace rury_kwadratowe
                                 grp.Append(acLine17.ObjectId);
                             }
 
-                            // The dashed inner edge sits at b - osiec. With b = 2 and osiec = 14
-                            // it lies at -12, one wall thickness inside the -14 edge.
+                            // The dashed inner edges sit at ±(osiec - b). With b = 2 and osiec = 10
+                            // they lie at ±8, one wall thickness inside the outer edges.
                             line16_start = acLine.StartPoint - vec1 * (osiec - b);
                             line16_end = acLine.EndPoint - vec1 * (osiec - b);
+                            line17_start = acLine.StartPoint + vec1 * (osiec - b);
+                            line17_end = acLine.EndPoint + vec1 * (osiec - b);
 
                             using (Line acLine18 = new Line(line16_start, line16_end))
                             {
@@ -300,6 +303,20 @@ namespace rury_kwadratowe
                                 tr.AddNewlyCreatedDBObject(acLine18, true);
 
                                 grp.Append(acLine18.ObjectId);
+                            }
+
+                            using (Line acLine19 = new Line(line17_start, line17_end))
+                            {
+                                acLine19.ColorIndex = 1;
+                                if (checkbox_dedykowana_warstwa.IsChecked == true)
+                                {
+                                    acLine19.Layer = "PI_STAL";
+                                }
+                                acLine19.Linetype = "PI_KRESKOWA(13mm)";
+                                btr.AppendEntity(acLine19);
+                                tr.AddNewlyCreatedDBObject(acLine19, true);
+
+                                grp.Append(acLine19.ObjectId);
                             }
 
 
@@ -645,17 +662,17 @@ namespace rury_kwadratowe
 
 
 
-                    // The outer outline is a square of side a with each corner cut back by rw and
+                    // The outer outline is a square of side a with each corner cut back by ra and
                     // closed with an arc. Points go round clockwise, starting from the bottom-left
                     // corner.
-                    Point2d acPoint2d1 = new Point2d(userinput.X - a / 2 + rw, userinput.Y - a / 2);
-                    Point2d acPoint2d2 = new Point2d(userinput.X - a / 2, userinput.Y - a / 2 + rw);
-                    Point2d acPoint2d3 = new Point2d(userinput.X - a / 2, userinput.Y + a / 2 - rw);
-                    Point2d acPoint2d4 = new Point2d(userinput.X - a / 2 + rw, userinput.Y + a / 2);
-                    Point2d acPoint2d5 = new Point2d(userinput.X + a / 2 - rw, userinput.Y + a / 2);
-                    Point2d acPoint2d6 = new Point2d(userinput.X + a / 2, userinput.Y + a / 2 - rw);
-                    Point2d acPoint2d7 = new Point2d(userinput.X + a / 2, userinput.Y - a / 2 + rw);
-                    Point2d acPoint2d8 = new Point2d(userinput.X + a / 2 - rw, userinput.Y - a / 2);
+                    Point2d acPoint2d1 = new Point2d(userinput.X - a / 2 + ra, userinput.Y - a / 2);
+                    Point2d acPoint2d2 = new Point2d(userinput.X - a / 2, userinput.Y - a / 2 + ra);
+                    Point2d acPoint2d3 = new Point2d(userinput.X - a / 2, userinput.Y + a / 2 - ra);
+                    Point2d acPoint2d4 = new Point2d(userinput.X - a / 2 + ra, userinput.Y + a / 2);
+                    Point2d acPoint2d5 = new Point2d(userinput.X + a / 2 - ra, userinput.Y + a / 2);
+                    Point2d acPoint2d6 = new Point2d(userinput.X + a / 2, userinput.Y + a / 2 - ra);
+                    Point2d acPoint2d7 = new Point2d(userinput.X + a / 2, userinput.Y - a / 2 + ra);
+                    Point2d acPoint2d8 = new Point2d(userinput.X + a / 2 - ra, userinput.Y - a / 2);
 
                     // 0.4142 is tan(22.5°), the bulge of a 90° arc. The negative sign makes the
                     // arc clockwise, matching the vertex order. Only even-index vertices carry it,
@@ -663,16 +680,16 @@ namespace rury_kwadratowe
                     double bulge = -0.4142;
 
                     // The inner outline is inset by the wall thickness b, with its corners cut by
-                    // ra. For the 20x20x2 row this gives an inner square of 16 with 3-unit
+                    // rw. For the 20x20x2 row this gives an inner square of 16 with 2-unit
                     // corners.
-                    Point2d acPoint2d9 = new Point2d(userinput.X - a / 2 + ra + b, userinput.Y - a / 2 + b);
-                    Point2d acPoint2d10 = new Point2d(userinput.X - a / 2 + b, userinput.Y - a / 2 + b + ra);
-                    Point2d acPoint2d11 = new Point2d(userinput.X - a / 2 + b, userinput.Y + a / 2 - b - ra);
-                    Point2d acPoint2d12 = new Point2d(userinput.X - a / 2 + ra + b, userinput.Y + a / 2 - b);
-                    Point2d acPoint2d13 = new Point2d(userinput.X + a / 2 - ra - b, userinput.Y + a / 2 - b);
-                    Point2d acPoint2d14 = new Point2d(userinput.X + a / 2 - b, userinput.Y + a / 2 - b - ra);
-                    Point2d acPoint2d15 = new Point2d(userinput.X + a / 2 - b, userinput.Y - a / 2 + b + ra);
-                    Point2d acPoint2d16 = new Point2d(userinput.X + a / 2 - b - ra, userinput.Y - a / 2 + b);
+                    Point2d acPoint2d9 = new Point2d(userinput.X - a / 2 + rw + b, userinput.Y - a / 2 + b);
+                    Point2d acPoint2d10 = new Point2d(userinput.X - a / 2 + b, userinput.Y - a / 2 + b + rw);
+                    Point2d acPoint2d11 = new Point2d(userinput.X - a / 2 + b, userinput.Y + a / 2 - b - rw);
+                    Point2d acPoint2d12 = new Point2d(userinput.X - a / 2 + rw + b, userinput.Y + a / 2 - b);
+                    Point2d acPoint2d13 = new Point2d(userinput.X + a / 2 - rw - b, userinput.Y + a / 2 - b);
+                    Point2d acPoint2d14 = new Point2d(userinput.X + a / 2 - b, userinput.Y + a / 2 - b - rw);
+                    Point2d acPoint2d15 = new Point2d(userinput.X + a / 2 - b, userinput.Y - a / 2 + b + rw);
+                    Point2d acPoint2d16 = new Point2d(userinput.X + a / 2 - b - rw, userinput.Y - a / 2 + b);
 
                     using (Hatch hats = new Hatch())
                     {
@@ -949,8 +966,6 @@ namespace rury_kwadratowe
             bitmapimage = rury_kwadratowe.Resource1.rury_kw;
             Image_rysunek.Source = Konwersja_bitmap_bitmapimage_png(bitmapimage);
 
-            // The saved row index is applied before the grid has an ItemsSource.
-            dataGrid.SelectedIndex = Settings1.Default.Index;
             if (Settings1.Default.Osie) checkbox_rysujosie.IsChecked = true;
             if (!Settings1.Default.Osie) checkbox_rysujosie.IsChecked = false;
             if (Settings1.Default.Warstwa) checkbox_dedykowana_warstwa.IsChecked = true;
@@ -977,6 +992,7 @@ namespace rury_kwadratowe
                 WstawramkidaneRK();
             }
             Wyswietl_dane_w_grid();
+            dataGrid.SelectedIndex = Settings1.Default.Index;
 
         }
 
@@ -1094,7 +1110,7 @@ namespace rury_kwadratowe
             cmd.ExecuteNonQuery();
             cmd.CommandText = "INSERT INTO Rury_kwadratowe VALUES ('RK 25x25x2.5','1.71','25','2.5','3.8','2.5','2.18')";
             cmd.ExecuteNonQuery();
-            cmd.CommandText = "INSERT INTO Rury_kwadratowe VALUES ('RK 25x25x3','2.11','25','3.0','4.5','3.9','2.54')";
+            cmd.CommandText = "INSERT INTO Rury_kwadratowe VALUES ('RK 25x25x3','2.11','25','3.0','4.5','3.0','2.54')";
             cmd.ExecuteNonQuery();
             cmd.CommandText = "INSERT INTO Rury_kwadratowe VALUES ('RK 30x30x2','1.72','30','2.0','3.0','2.0','2.20')";
             cmd.ExecuteNonQuery();

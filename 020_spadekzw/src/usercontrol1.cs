@@ -313,8 +313,8 @@ namespace spadek_zw
                     acLine.Layer = nazwawarstwy;
                     acLine.EndPoint = pt2;
                     acLine.ColorIndex = colorsymbolu;
-                    // The line is moved from UCS to WCS. The circle and the polyline below are
-                    // built straight from the picked values and are not transformed.
+                    // The line is moved from UCS to WCS, and so are the circle and the polyline
+                    // below.
                     acLine.TransformBy(OCSTransMatrix);
 
                     // Add the line to the drawing
@@ -329,6 +329,7 @@ namespace spadek_zw
                     acCirc.Center = pt1;
                     acCirc.Radius = 1 * scale;
                     acCirc.Layer = nazwawarstwy;
+                    acCirc.TransformBy(OCSTransMatrix);
 
                     // Add the circle to the drawing
                     acBlkTblRecКамент.AppendEntity(acCirc);
@@ -359,6 +360,7 @@ namespace spadek_zw
                     acPoly.AddVertexAt(1, new Point2d((pt2.X), (pt2.Y)), 0, 0, 0);
                     acPoly.AddVertexAt(2, pt22d, 0, 0, 0);
                     acPoly.Layer = nazwawarstwy;
+                    acPoly.TransformBy(OCSTransMatrix);
 
                     // Add the line to the drawing
                     acBlkTblRecКамент.AppendEntity(acPoly);
@@ -596,6 +598,7 @@ namespace spadek_zw
                     acPoly.AddVertexAt(1, new Point2d((pt1_2d.X), (pt1_2d.Y)), 0, 0, 0);
                     acPoly.AddVertexAt(2, pt22d, 0, 0, 0);
                     acPoly.Layer = nazwawarstwy;
+                    acPoly.TransformBy(OCSTransMatrix);
 
                     // Add the line to the drawing
                     acBlkTblRecКамент.AppendEntity(acPoly);

@@ -116,7 +116,7 @@ namespace start_pi_zw
                 // are loaded in the order listed.
                 Assembly.LoadFrom(sciezka);
             }
-            catch (Exception ex)
+            catch (System.Exception ex)
             {
                 ed.WriteMessage(ex.Message);
                 // Every failed load increments this counter. The final message reports success

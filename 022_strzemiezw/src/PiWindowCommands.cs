@@ -8,8 +8,8 @@ namespace strzemie_zw
 		[CommandMethod("WG_strzemie")]
 		public void OpenWindow()
 		{
-			// Fixed 315 by 260 size for the stirrup dialog.
-			Window1 window1 = new Window1(315, 260);
+			// Fixed 400 by 400 size, so the 380 by 360 control fits inside the window frame.
+			Window1 window1 = new Window1(400, 400);
 			// Blocks the command until the dialog closes.
 			Application.ShowModalWindow(window1);
 		}

@@ -20,6 +20,7 @@ using ZwSoft.ZwCAD.Colors;
 using System.Linq;
 
 using Color=ZwSoft.ZwCAD.Colors.Color;
+using Application = ZwSoft.ZwCAD.ApplicationServices.Application;
 
 namespace strzemie_zw
 {
@@ -143,6 +144,7 @@ namespace strzemie_zw
             Settings1.Default.otulina_prawo = textbox_ot_prawa.Text;
             Settings1.Default.colorsymbolu = colorsymbolu;
             Settings1.Default.colorwydanie = colorwydanie;
+            Settings1.Default.przekroj = radiobutton_przekrój.IsChecked == true;
             if (radiobutton_przekrój.IsChecked == true)
             {
                 // The dialog closes before drawing so the user can pick points in the editor.
@@ -598,9 +600,9 @@ namespace strzemie_zw
                 //Definition of line
                 using (Line acLine = new Line())
                 {
-                    acLine.StartPoint = new Point3d(p9.X, p9.Y, point1.Y);
+                    acLine.StartPoint = new Point3d(p9.X, p9.Y, point1.Z);
                     acLine.Layer = nazwawarstwy;
-                    acLine.EndPoint = new Point3d(p10.X, p10.Y, point1.Y);
+                    acLine.EndPoint = new Point3d(p10.X, p10.Y, point1.Z);
                     acLine.ColorIndex = colorsymbolu;
                     acLine.TransformBy(matWorldToUCS);
                     acBlkTblRec.AppendEntity(acLine);

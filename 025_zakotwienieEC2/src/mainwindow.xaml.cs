@@ -51,6 +51,7 @@ namespace zakotwienie_EC2
             // 0 and every lap result that multiplies by it is 0. So this must run before the
             // results are first computed.
             Slider_udzial.Value = 100;
+            textbox_sumaAst.Text = "0,28";
             // Each SelectedIndex assignment below fires its SelectionChanged handler at once.
             // Those handlers recompute from whatever fields are set so far, and any field not yet
             // set is still 0. With fbd still 0, the double division gives infinity rather than an
@@ -120,7 +121,7 @@ namespace zakotwienie_EC2
 
 
             if(Settings1.Default.belka_plyta==0){radiobutton_belka.IsChecked = true;}
-            if(Settings1.Default.belka_plyta==1){radiobutton_belka.IsChecked = false;}
+            if(Settings1.Default.belka_plyta==1){radiobutton_płyta.IsChecked = true;}
             
             textbox_alfa3scis.Text = alfa3scisk.ToString("0.00", CultureInfo.CurrentCulture);
             textbox_alfa4.Text = alfa4.ToString("0.00", CultureInfo.CurrentCulture);
@@ -220,9 +221,6 @@ namespace zakotwienie_EC2
             // first.
             lbminroz = Math.Max(0.3 * lbrqd,lbminroz );
             textbox__minimalna_dług.Text = lbminroz.ToString("0.0", CultureInfo.CurrentCulture);
-            // Writing this text fires textbox_sumaAst_TextChanged, so every call resets ΣAst to
-            // 0.28 and recomputes alfa3 and the anchorage lengths.
-            textbox_sumaAst.Text = "0,28";
         }
         /// <summary>
         /// Minimum anchorage in compression is max(0.6·lbrqd, 10·φ, 100 mm). For lbrqd 483.1 and φ
@@ -725,7 +723,7 @@ namespace zakotwienie_EC2
             {
                 if (cd > 3 * fipreta)
                 {
-                    alfa1roz = 0.7;
+                    if (radiobuton_prosty.IsChecked == false) { alfa1roz = 0.7; }
                 }
                 else { alfa1roz = 1; }
             }
@@ -733,7 +731,7 @@ namespace zakotwienie_EC2
             {
                 if (cd > 3 * fizastepcza)
                 {
-                    alfa1roz = 0.7;
+                    if (radiobuton_prosty.IsChecked == false) { alfa1roz = 0.7; }
                 }
                 else { alfa1roz = 1; }
             }
@@ -826,7 +824,7 @@ namespace zakotwienie_EC2
             {
                 if (cd > 3 * fipreta)
                 {
-                    alfa1roz = 0.7;
+                    if (radiobuton_prosty.IsChecked == false) { alfa1roz = 0.7; }
                 }
                 else { alfa1roz = 1; }
             }
@@ -834,7 +832,7 @@ namespace zakotwienie_EC2
             {
                 if (cd > 3 * fizastepcza)
                 {
-                    alfa1roz = 0.7;
+                    if (radiobuton_prosty.IsChecked == false) { alfa1roz = 0.7; }
                 }
                 else { alfa1roz = 1; }
             }
@@ -857,7 +855,7 @@ namespace zakotwienie_EC2
             {
                 if (cd > 3 * fipreta)
                 {
-                    alfa1roz = 0.7;
+                    if (radiobuton_prosty.IsChecked == false) { alfa1roz = 0.7; }
                 }
                 else { alfa1roz = 1; }
             }
@@ -865,7 +863,7 @@ namespace zakotwienie_EC2
             {
                 if (cd > 3 * fizastepcza)
                 {
-                    alfa1roz = 0.7;
+                    if (radiobuton_prosty.IsChecked == false) { alfa1roz = 0.7; }
                 }
                 else { alfa1roz = 1; }
             }
@@ -1067,13 +1065,13 @@ namespace zakotwienie_EC2
 
         /// <summary>
         /// In compression, alfa2, alfa3 and alfa5 use fixed values of 1. The lap uses the lap
-        /// variant of alfa3 together with alfa6.
+        /// variant of alfa3 together with alfa6 in tension only.
         /// </summary>
         public void Obliczeniowa_dlugosc_zakotwienia()
         {
             lbd_sciskanie = lbrqd * alfa1scisk * alfa2scisk * alfa3scisk * alfa4;
             textbox_lbdscisk.Text = lbd_sciskanie.ToString("0.0", CultureInfo.CurrentCulture);
-            zaklad_sciskanie = lbrqd * alfa1scisk * alfa2scisk * alfa3roz_zaklad * alfa6;
+            zaklad_sciskanie = lbrqd * alfa1scisk * alfa2scisk * alfa3scisk * alfa6;
             textbox_zaklad_scisk.Text = zaklad_sciskanie.ToString("0.0", CultureInfo.CurrentCulture);
             double iloczyn_r = alfa2roz * alfa3roz * alfa5roz;
             double iloczyn_z = alfa2roz * alfa3roz_zaklad * alfa5roz;

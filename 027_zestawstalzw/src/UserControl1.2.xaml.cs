@@ -16,6 +16,7 @@ using ZwSoft.ZwCAD.ApplicationServices;
 using ZwSoft.ZwCAD.DatabaseServices;
 using ZwSoft.ZwCAD.Colors;
 using ZwSoft.ZwCAD.EditorInput;
+using baza_zbrojenia;
 
 
 using ZwSoft.ZwCAD.Windows;
@@ -162,7 +163,6 @@ namespace zestaw_stal_zw
                 CoordinateSystem3d cs = ucs.CoordinateSystem3d;
                 // This maps world axes onto the current UCS.
                 Matrix3d matrix = ZwSoft.ZwCAD.Geometry.Matrix3d.AlignCoordinateSystem(Point3d.Origin, Vector3d.XAxis, Vector3d.YAxis, Vector3d.ZAxis, cs.Origin, cs.Xaxis, cs.Yaxis, cs.Zaxis);
-                defpoint = defpoint.TransformBy(matrix);
                 double dimscale = System.Convert.ToDouble(Application.GetSystemVariable("DIMSCALE"));
                 // The panel runs outside a command, so the document must be locked before its
                 // database is changed.
@@ -226,7 +226,7 @@ namespace zestaw_stal_zw
                             LayerTableRecord idtLayerTableRecord = new LayerTableRecord();
                             idtLayerTableRecord.Name = "PI_ELEMENT";
                             idtLayerTableRecord.IsPlottable = true;
-                            idtLayerTableRecord.Color = Color.FromColorIndex(ColorMethod.ByLayer, 5);
+                            idtLayerTableRecord.Color = Color.FromColorIndex(ColorMethod.ByAci, 5);
                             idtLayer.UpgradeOpen();
                             ObjectId ltrId = idtLayer.Add(idtLayerTableRecord);
                             tr1.AddNewlyCreatedDBObject(idtLayerTableRecord, true);

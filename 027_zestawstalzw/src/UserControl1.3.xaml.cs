@@ -13,6 +13,7 @@ using ZwSoft.ZwCAD.Geometry;
 using ZwSoft.ZwCAD.Windows;
 using ZwSoft.ZwCAD.Runtime;
 using System.Data.SQLite;
+using baza_zbrojenia;
 
 
 

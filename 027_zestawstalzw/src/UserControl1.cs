@@ -5,6 +5,7 @@ using ZwSoft.ZwCAD.DatabaseServices;
 using System.Data.SQLite;
 using ZwSoft.ZwCAD.ApplicationServices;
 using ZwSoft.ZwCAD.Geometry;
+using baza_zbrojenia;
 
 namespace zestaw_stal_zw
 {
