@@ -70,7 +70,6 @@ namespace ZwSoft.ZwCAD.ApplicationServices
         public Document MdiActiveDocument { get; internal set; }
         public int Count { get { return MdiActiveDocument == null ? 0 : 1; } }
         public event DocumentCollectionEventHandler DocumentToBeDeactivated;
-        internal void OnDocumentToBeDeactivated() { DocumentToBeDeactivated?.Invoke(this, new DocumentCollectionEventArgs()); }
     }
 
     public static class Application

@@ -46,14 +46,13 @@ namespace ZwSoft.ZwCAD.GraphicsInterface
         public WorldGeometry Geometry { get; } = new WorldGeometry();
     }
 
-    /// <summary>Draws a jig's preview; the host has no screen, so it keeps the transforms and counts what it is given.</summary>
+    /// <summary>Draws a jig's preview; the host has no screen, so it only keeps the transforms.</summary>
     public class WorldGeometry
     {
         private readonly System.Collections.Generic.Stack<Matrix3d> transforms = new System.Collections.Generic.Stack<Matrix3d>();
-        internal int Drawn;
         public bool PushModelTransform(Matrix3d matrix) { transforms.Push(matrix); return true; }
         public bool PopModelTransform() { transforms.Pop(); return true; }
-        public bool Draw(Entity entity) { Drawn++; return true; }
+        public bool Draw(Entity entity) { return true; }
     }
 }
 
