@@ -79,7 +79,7 @@ namespace zestaw_stal_zw
         /// The database sits beside the drawing, so an unsaved drawing gives an empty directory
         /// here, which the button handlers check before touching the file.
         /// </summary>
-        public string sciezka_do_dokumentu()
+        public static string sciezka_do_dokumentu()
         {
             Document doc = ZwSoft.ZwCAD.ApplicationServices.Application.DocumentManager.MdiActiveDocument;
             var dir = System.IO.Path.GetDirectoryName(doc.Name);

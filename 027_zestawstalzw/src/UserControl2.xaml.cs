@@ -29,13 +29,6 @@ namespace zestaw_stal_zw
             }
         }
 
-        public string sciezka_do_dokumentu()
-        {
-            Document doc = ZwSoft.ZwCAD.ApplicationServices.Application.DocumentManager.MdiActiveDocument;
-            var dir = System.IO.Path.GetDirectoryName(doc.Name);
-            return dir;
-        }
-
         private void button_ok_Click(object sender, RoutedEventArgs e)
         {
             int nr;
@@ -46,7 +39,7 @@ namespace zestaw_stal_zw
                 return;
             }
 
-            string adres = sciezka_do_dokumentu() + "\\bazastali.wgd";
+            string adres = UserControl1.sciezka_do_dokumentu() + "\\bazastali.wgd";
             SQLiteConnection polaczenie = new SQLiteConnection("Data Source = " + adres + "; Version = 3");
             polaczenie.Open();
 
