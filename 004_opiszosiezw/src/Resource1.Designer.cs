@@ -36,14 +36,7 @@ namespace opisz_osie_zw {
         internal static System.Drawing.Bitmap pi_icon_png {
             get {
                 object obj = ResourceManager.GetObject("pi_icon_png", resourceCulture);
-                return ((System.Drawing.Bitmap)(obj));
-            }
-        }
-        
-        internal static System.Drawing.Icon pi_icon32x32 {
-            get {
-                object obj = ResourceManager.GetObject("pi_icon32x32", resourceCulture);
-                return ((System.Drawing.Icon)(obj));
+                return new System.Drawing.Bitmap(new System.IO.MemoryStream((byte[])obj));
             }
         }
     }

@@ -36,14 +36,14 @@ namespace profile_HE_ {
         internal static System.Drawing.Bitmap pi_icon_png {
             get {
                 object obj = ResourceManager.GetObject("pi_icon_png", resourceCulture);
-                return ((System.Drawing.Bitmap)(obj));
+                return new System.Drawing.Bitmap(new System.IO.MemoryStream((byte[])obj));
             }
         }
 
         internal static System.Drawing.Bitmap dwuteownik_HEA {
             get {
                 object obj = ResourceManager.GetObject("dwuteownik_HEA", resourceCulture);
-                return ((System.Drawing.Bitmap)(obj));
+                return new System.Drawing.Bitmap(new System.IO.MemoryStream((byte[])obj));
             }
         }
     }

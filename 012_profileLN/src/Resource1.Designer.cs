@@ -36,14 +36,14 @@ namespace profile_LN {
         internal static System.Drawing.Bitmap pi_icon_png {
             get {
                 object obj = ResourceManager.GetObject("pi_icon_png", resourceCulture);
-                return ((System.Drawing.Bitmap)(obj));
+                return new System.Drawing.Bitmap(new System.IO.MemoryStream((byte[])obj));
             }
         }
 
         internal static System.Drawing.Bitmap katowniki_LR {
             get {
                 object obj = ResourceManager.GetObject("katowniki_LR", resourceCulture);
-                return ((System.Drawing.Bitmap)(obj));
+                return new System.Drawing.Bitmap(new System.IO.MemoryStream((byte[])obj));
             }
         }
     }

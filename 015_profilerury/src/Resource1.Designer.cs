@@ -36,14 +36,14 @@ namespace profile_rury {
         internal static System.Drawing.Bitmap pi_icon_png {
             get {
                 object obj = ResourceManager.GetObject("pi_icon_png", resourceCulture);
-                return ((System.Drawing.Bitmap)(obj));
+                return new System.Drawing.Bitmap(new System.IO.MemoryStream((byte[])obj));
             }
         }
 
         internal static System.Drawing.Bitmap rury_ro {
             get {
                 object obj = ResourceManager.GetObject("rury_ro", resourceCulture);
-                return ((System.Drawing.Bitmap)(obj));
+                return new System.Drawing.Bitmap(new System.IO.MemoryStream((byte[])obj));
             }
         }
     }

@@ -36,14 +36,14 @@ namespace profile_UPN {
         internal static System.Drawing.Bitmap pi_icon_png {
             get {
                 object obj = ResourceManager.GetObject("pi_icon_png", resourceCulture);
-                return ((System.Drawing.Bitmap)(obj));
+                return new System.Drawing.Bitmap(new System.IO.MemoryStream((byte[])obj));
             }
         }
 
         internal static System.Drawing.Bitmap cewniki_UPN {
             get {
                 object obj = ResourceManager.GetObject("cewniki_UPN", resourceCulture);
-                return ((System.Drawing.Bitmap)(obj));
+                return new System.Drawing.Bitmap(new System.IO.MemoryStream((byte[])obj));
             }
         }
     }

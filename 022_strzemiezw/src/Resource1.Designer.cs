@@ -47,16 +47,7 @@ namespace strzemie_zw
 			get
 			{
 				object @object = ResourceManager.GetObject("pi_icon_png", resourceCulture);
-				return (Bitmap)@object;
-			}
-		}
-
-		internal static Icon pi_icon32x32
-		{
-			get
-			{
-				object @object = ResourceManager.GetObject("pi_icon32x32", resourceCulture);
-				return (Icon)@object;
+				return new Bitmap(new System.IO.MemoryStream((byte[])@object));
 			}
 		}
 

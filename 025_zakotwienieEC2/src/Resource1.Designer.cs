@@ -36,25 +36,25 @@ namespace zakotwienie_EC2 {
         internal static System.Drawing.Bitmap prety_prosty {
             get {
                 object obj = ResourceManager.GetObject("prety_prosty", resourceCulture);
-                return ((System.Drawing.Bitmap)(obj));
+                return new System.Drawing.Bitmap(new System.IO.MemoryStream((byte[])obj));
             }
         }
         internal static System.Drawing.Bitmap prety_haki {
             get {
                 object obj = ResourceManager.GetObject("prety_haki", resourceCulture);
-                return ((System.Drawing.Bitmap)(obj));
+                return new System.Drawing.Bitmap(new System.IO.MemoryStream((byte[])obj));
             }
         }
         internal static System.Drawing.Bitmap prety_petla {
             get {
                 object obj = ResourceManager.GetObject("prety_petla", resourceCulture);
-                return ((System.Drawing.Bitmap)(obj));
+                return new System.Drawing.Bitmap(new System.IO.MemoryStream((byte[])obj));
             }
         }
         internal static System.Drawing.Bitmap _286090478539097a3198af {
             get {
                 object obj = ResourceManager.GetObject("_286090478539097a3198af", resourceCulture);
-                return ((System.Drawing.Bitmap)(obj));
+                return new System.Drawing.Bitmap(new System.IO.MemoryStream((byte[])obj));
             }
         }
     }
