@@ -977,7 +977,7 @@ namespace profile_HE_
             cmd.ExecuteNonQuery();
             cmd.CommandText = "INSERT INTO Dwuteowniki_HEA VALUES ('HEM 180','88.9','200','186','14.5','24','15','113.3','152','122','M24','94','98')";
             cmd.ExecuteNonQuery();
-            cmd.CommandText = "INSERT INTO Dwuteowniki_HEA VALUES ('HEAA 200','34,6','186','200','5.5','8','18','44.1','170','134','M27','96','100')";
+            cmd.CommandText = "INSERT INTO Dwuteowniki_HEA VALUES ('HEAA 200','34.6','186','200','5.5','8','18','44.1','170','134','M27','96','100')";
             cmd.ExecuteNonQuery();
             cmd.CommandText = "INSERT INTO Dwuteowniki_HEA VALUES ('HEA 200','42.3','190','200','6.5','10','18','53.8','170','134','M27','98','100')";
             cmd.ExecuteNonQuery();
@@ -1015,7 +1015,7 @@ namespace profile_HE_
             cmd.ExecuteNonQuery();
             cmd.CommandText = "INSERT INTO Dwuteowniki_HEA VALUES ('HEC 260','132','275','264','14','25','24','168.4','225','177','M27','118','162')";
             cmd.ExecuteNonQuery();
-            cmd.CommandText = "INSERT INTO Dwuteowniki_HEA VALUES ('HEM 260','172','290','268','18','32,5','24','219.6','225','177','M27','122','166')";
+            cmd.CommandText = "INSERT INTO Dwuteowniki_HEA VALUES ('HEM 260','172','290','268','18','32.5','24','219.6','225','177','M27','122','166')";
             cmd.ExecuteNonQuery();
             cmd.CommandText = "INSERT INTO Dwuteowniki_HEA VALUES ('HEAA 280','61.2','264','280','7','10','24','78.0','244','196','M27','110','178')";
             cmd.ExecuteNonQuery();
@@ -1023,7 +1023,7 @@ namespace profile_HE_
             cmd.ExecuteNonQuery();
             cmd.CommandText = "INSERT INTO Dwuteowniki_HEA VALUES ('HEB 280','103','280','280','10.5','18','24','131.4','244','196','M27','114','178')";
             cmd.ExecuteNonQuery();
-            cmd.CommandText = "INSERT INTO Dwuteowniki_HEA VALUES ('HEC 280','145','295','284','14.5','25,5','24','185.2','244','196','M27','118','182')";
+            cmd.CommandText = "INSERT INTO Dwuteowniki_HEA VALUES ('HEC 280','145','295','284','14.5','25.5','24','185.2','244','196','M27','118','182')";
             cmd.ExecuteNonQuery();
             cmd.CommandText = "INSERT INTO Dwuteowniki_HEA VALUES ('HEM 280','189','310','288','18.5','33','24','240.2','244','196','M27','122','186')";
             cmd.ExecuteNonQuery();
@@ -1039,13 +1039,13 @@ namespace profile_HE_
             cmd.ExecuteNonQuery();
             cmd.CommandText = "INSERT INTO Dwuteowniki_HEA VALUES ('HEAA 320','74.2','301','300','8','11','27','94.6','279','225','M27','118','198')";
             cmd.ExecuteNonQuery();
-            cmd.CommandText = "INSERT INTO Dwuteowniki_HEA VALUES ('HEA 320','97.6','310','300','9','15,5','27','124,4','279','225','M27','118','198')";
+            cmd.CommandText = "INSERT INTO Dwuteowniki_HEA VALUES ('HEA 320','97.6','310','300','9','15.5','27','124.4','279','225','M27','118','198')";
             cmd.ExecuteNonQuery();
-            cmd.CommandText = "INSERT INTO Dwuteowniki_HEA VALUES ('HEB 320','127','320','300','11.5','20,5','27','161,3','279','225','M27','122','198')";
+            cmd.CommandText = "INSERT INTO Dwuteowniki_HEA VALUES ('HEB 320','127','320','300','11.5','20.5','27','161.3','279','225','M27','122','198')";
             cmd.ExecuteNonQuery();
-            cmd.CommandText = "INSERT INTO Dwuteowniki_HEA VALUES ('HEC 320','186','340','305','16','30,5','27','236,9','279','225','M27','126','204')";
+            cmd.CommandText = "INSERT INTO Dwuteowniki_HEA VALUES ('HEC 320','186','340','305','16','30.5','27','236.9','279','225','M27','126','204')";
             cmd.ExecuteNonQuery();
-            cmd.CommandText = "INSERT INTO Dwuteowniki_HEA VALUES ('HEM 320','245','359','309','21','40','27','312,0','279','225','M27','132','204')";
+            cmd.CommandText = "INSERT INTO Dwuteowniki_HEA VALUES ('HEM 320','245','359','309','21','40','27','312.0','279','225','M27','132','204')";
             cmd.ExecuteNonQuery();
             cmd.CommandText = "INSERT INTO Dwuteowniki_HEA VALUES ('HEAA 340','78.9','320','300','8.5','11.5','27','100.5','297','243','M27','118','198')";
             cmd.ExecuteNonQuery();

@@ -35,7 +35,7 @@ namespace profile_IPE
         public void otworzokno()
         {
             // Opens the dialog modally. The drawing itself is started by the dialog's button.
-            Window1 window = new Window1(640, 570);
+            Window1 window = new Window1(656, 610);
             ZwSoft.ZwCAD.ApplicationServices.Application.ShowModalWindow(window);
         }
     }

@@ -35,7 +35,7 @@ namespace profile_LR
         public void otworzokno()
         {
             // Opens the dialog modally. The drawing itself is started by the dialog's button.
-            Window1 window = new Window1(600, 540);
+            Window1 window = new Window1(616, 580);
             ZwSoft.ZwCAD.ApplicationServices.Application.ShowModalWindow(window);
         }
     }

@@ -34,7 +34,7 @@ namespace profile_RP
         [ZwSoft.ZwCAD.Runtime.CommandMethod("WG_profile_RP")]
         public void otworzokno()
         {
-            Window1 window = new Window1(640, 520);
+            Window1 window = new Window1(656, 560);
             ZwSoft.ZwCAD.ApplicationServices.Application.ShowModalWindow(window);
         }
     }

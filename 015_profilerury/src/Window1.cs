@@ -34,7 +34,7 @@ namespace profile_rury
         [ZwSoft.ZwCAD.Runtime.CommandMethod("WG_profile_rury")]
         public void otworzokno()
         {
-            Window1 window = new Window1(640, 480);
+            Window1 window = new Window1(656, 520);
             ZwSoft.ZwCAD.ApplicationServices.Application.ShowModalWindow(window);
         }
     }

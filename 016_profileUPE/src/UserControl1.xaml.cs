@@ -575,9 +575,13 @@ namespace profile_UPE
 
                 Matrix3d matrix = new Matrix3d();
 
-                // Quarter turn counterclockwise about the UCS Z axis through startpoint. It is
-                // applied only when 90° is chosen.
-                matrix = Matrix3d.Rotation(Math.PI * 0.5, ucs.Zaxis, startpoint);
+                // Turn counterclockwise by the chosen angle about the UCS Z axis through
+                // startpoint. It is applied for every angle but 0°.
+                double kat = 0;
+                if (radiobutton_90_stopni.IsChecked == true) kat = 90;
+                if (radiobutton_180_stopni.IsChecked == true) kat = 180;
+                if (radiobutton_270_stopni.IsChecked == true) kat = 270;
+                matrix = Matrix3d.Rotation(Math.PI * kat / 180, ucs.Zaxis, startpoint);
 
 
 
@@ -649,7 +653,7 @@ namespace profile_UPE
                     }
 
                     
-                    if (radiobutton_90_stopni.IsChecked == true)
+                    if (kat != 0)
                     {
                         // The rotation comes first, about the un-transformed startpoint, and only
                         // then the UCS mapping. Reversing them would rotate about a different
@@ -727,7 +731,7 @@ namespace profile_UPE
                                                    new Point3d(startpoint.X + b, startpoint.Y, startpoint.Z)))
                         {
 
-                            if (radiobutton_90_stopni.IsChecked == true)
+                            if (kat != 0)
                             {
                                 aLine.TransformBy(matrix);
                             }
@@ -751,7 +755,7 @@ namespace profile_UPE
                                                    new Point3d(startpoint.X + tw1, startpoint.Y - 1.2 * h / 2, startpoint.Z)))
                         {
 
-                            if (radiobutton_90_stopni.IsChecked == true)
+                            if (kat != 0)
                             {
                                 aLine.TransformBy(matrix);
                             }

@@ -34,7 +34,7 @@ namespace profile_UPE
         [ZwSoft.ZwCAD.Runtime.CommandMethod("WG_profile_UPE")]
         public void otworzokno()
         {
-            Window1 window = new Window1(720, 540);
+            Window1 window = new Window1(736, 580);
             ZwSoft.ZwCAD.ApplicationServices.Application.ShowModalWindow(window);
         }
     }

@@ -525,7 +525,11 @@ namespace profile_UPN
                   coordsys2d.Yaxis, coordsys2d.Zaxis);
 
                 Matrix3d sccs2w1 = new Matrix3d();
-                sccs2w1 = Matrix3d.Rotation(Math.PI / 2, coordsys2d.Zaxis, point1);
+                double kat = 0;
+                if (radiobutton_90_stopni.IsChecked == true) kat = 90;
+                if (radiobutton_180_stopni.IsChecked == true) kat = 180;
+                if (radiobutton_270_stopni.IsChecked == true) kat = 270;
+                sccs2w1 = Matrix3d.Rotation(Math.PI * kat / 180, coordsys2d.Zaxis, point1);
 
                 using (Transaction tr = acCurDb.TransactionManager.StartTransaction())
                 {
@@ -600,10 +604,10 @@ namespace profile_UPN
                     {
                         lwPolyline1.Layer = "PI_STAL";
                     }
-                    // The 90° rotation is applied about point1 in the unrotated frame first. Then
+                    // The chosen rotation is applied about point1 in the unrotated frame first. Then
                     // the outline goes from the UCS into world coordinates, so the profile lies in
                     // the current UCS plane.
-                    if (radiobutton_90_stopni.IsChecked == true)
+                    if (kat != 0)
                     {
                         lwPolyline1.TransformBy(sccs2w1);
                     }
@@ -665,7 +669,7 @@ namespace profile_UPN
                         // web's outer face, and ends at the flange tips.
                         using (Line lineStegi_start = new Line(new Point3d(point1.X - 2 * k, point1.Y, point1.Z), new Point3d(point1.X + b, point1.Y, point1.Z)))
                         {
-                            if (radiobutton_90_stopni.IsChecked == true)
+                            if (kat != 0)
                             {
                                 lineStegi_start.TransformBy(sccs2w1);
                             }
@@ -685,7 +689,7 @@ namespace profile_UPN
                         // back, and runs 20 % past the flanges at both ends.
                         using (Line lineStegi_start = new Line(new Point3d(point1.X + k, point1.Y + 1.2 * g / 2, point1.Z), new Point3d(point1.X + k, point1.Y - 1.2 * g / 2, point1.Z)))
                         {
-                            if (radiobutton_90_stopni.IsChecked == true)
+                            if (kat != 0)
                             {
                                 lineStegi_start.TransformBy(sccs2w1);
                             }

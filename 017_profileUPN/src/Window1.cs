@@ -34,7 +34,7 @@ namespace profile_UPN
         [ZwSoft.ZwCAD.Runtime.CommandMethod("WG_profile_UPN")]
         public void otworzokno()
         {
-            Window1 window = new Window1(760, 560);
+            Window1 window = new Window1(776, 600);
             ZwSoft.ZwCAD.ApplicationServices.Application.ShowModalWindow(window);
         }
     }

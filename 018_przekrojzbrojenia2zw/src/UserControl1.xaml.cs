@@ -492,7 +492,8 @@ namespace przekroj_zbrojenia2_zw
             double liczbaOdstepow = odcinek.Length / rozstaw;
             // Only whole gaps that fit are taken, so the last bar never falls past the end point.
             // For example, a length of 100 with a spacing of 15 gives 6.67, so 6 gaps and 7 bars.
-            int odstepy = Convert.ToInt16(Math.Floor(liczbaOdstepow));
+            // The 1e-9 keeps an exact multiple that floating point leaves a hair short whole.
+            int odstepy = Convert.ToInt16(Math.Floor(liczbaOdstepow + 1e-9));
             double odsuniecie = Convert.ToDouble(srednica[combobox_srednica.SelectedIndex]) / 2 + Convert.ToDouble(zeberko_pol[combobox_srednica.SelectedIndex]);
             using (Transaction tr = baza.TransactionManager.StartTransaction())
             {

@@ -34,7 +34,7 @@ namespace rury_kwadratowe
         [ZwSoft.ZwCAD.Runtime.CommandMethod("WG_rury_kwadratowe")]
         public void otworzokno()
         {
-            Window1 window = new Window1(640, 540);
+            Window1 window = new Window1(656, 580);
             ZwSoft.ZwCAD.ApplicationServices.Application.ShowModalWindow(window);
         }
     }

@@ -798,8 +798,11 @@ namespace zakotwienie_EC2
                 Zaklad_minimalny();
                 
             }
-            // ΣAsmin for the lap scales with σ/σsmax, so it follows every change of sigma.
+            // ΣAsmin for the lap scales with σ/σsmax, so it follows every change of sigma, and
+            // α3 and the lengths follow it.
             Oblicz_sumaAsmin();
+            Oblicza_alfa3();
+            Obliczeniowa_dlugosc_zakotwienia();
         }
 
         public double sprawdz_textbox_sigma_rzeczywiste()
@@ -839,6 +842,8 @@ namespace zakotwienie_EC2
             textbox_alfa1roz.Text = alfa1roz.ToString("0.00", CultureInfo.CurrentCulture);
             oblicza_alfa2();
             Oblicz_As();
+            Oblicz_sumaAsmin();
+            Oblicza_alfa3();
             Obliczeniowa_dlugosc_zakotwienia();
             Zaklad_minimalny();
         }
@@ -870,6 +875,8 @@ namespace zakotwienie_EC2
             textbox_alfa1roz.Text = alfa1roz.ToString("0.00", CultureInfo.CurrentCulture);
             oblicza_alfa2();
             Oblicz_As();
+            Oblicz_sumaAsmin();
+            Oblicza_alfa3();
             Obliczeniowa_dlugosc_zakotwienia();
             Zaklad_minimalny();
         }
