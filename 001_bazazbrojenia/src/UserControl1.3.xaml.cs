@@ -86,7 +86,7 @@ namespace baza_zbrojenia
                         }
 
                         //Sprawdzenie czy styl tekstu PI_DIMENSIONTEXT wystepuje i dodanie jej jeżeli nie istnieje
-                        TextStyleTable acTextStyleTbl = (TextStyleTable)tr.GetObject(db.TextStyleTableId, OpenMode.ForWrite);
+                        TextStyleTable acTextStyleTbl = (TextStyleTable)tr.GetObject(db.TextStyleTableId, OpenMode.ForRead);
                         String STyleNazwa_TekstowaCzesc_Cieniowanie = "PI_DIMENSIONTEXT";
                         ObjectId STyleNazwa_TekstowaCzesc_Cieniowanie_ID;
                         // The text style is created only when absent, using simplex.shx with an X
