@@ -102,7 +102,7 @@ namespace baza_zbrojenia
 
 
                         TextStyleTable tst;
-                        tst = Tx.GetObject(db.TextStyleTableId, OpenMode.ForWrite) as TextStyleTable;
+                        tst = Tx.GetObject(db.TextStyleTableId, OpenMode.ForRead) as TextStyleTable;
 
                         string textstyle5 = "PI_DIMENSIONTEXT";
                         ObjectId idtxt5;
@@ -130,6 +130,7 @@ namespace baza_zbrojenia
                         DBDictionary gd = (DBDictionary)Tx.GetObject(db.GroupDictionaryId, OpenMode.ForWrite);
                         Group grp = new Group();
                         gd.SetAt("*", grp);
+                        Tx.AddNewlyCreatedDBObject(grp, true);
 
                         BlockTable blockTable;
                         blockTable = Tx.GetObject(db.BlockTableId,
@@ -910,11 +911,11 @@ namespace baza_zbrojenia
                                         }
                                     }
 
-                                    // The unit mass in masy is converted with the current culture
-                                    // after dots are swapped for commas, so the conversion expects
-                                    // a comma decimal separator.
-                                    string zam = masy[l].Replace(".", ",");
-                                    double masa = Convert.ToDouble(zam);
+                                    // The unit mass in masy is converted with the invariant culture
+                                    // after commas are swapped for dots, so the conversion expects
+                                    // a dot decimal separator.
+                                    string zam = masy[l].Replace(",", ".");
+                                    double masa = Convert.ToDouble(zam, CultureInfo.InvariantCulture);
                                     double dlugosc = 0;
 
                                     if (dt3.Rows.Count != 0)
@@ -1250,10 +1251,8 @@ namespace baza_zbrojenia
 
                         if (pr.Status == PromptStatus.OK)
                         {
-                            // The drag offset is applied to the entities before commit. The group
-                            // itself is handed to the transaction only on this path.
+                            // The drag offset is applied to the entities before commit.
                             drawJigger.TransformEntities();
-                            Tx.AddNewlyCreatedDBObject(grp, true);
                             Tx.Commit();
                         }
                         else Tx.Abort();
