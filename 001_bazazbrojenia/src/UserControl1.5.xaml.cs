@@ -114,7 +114,7 @@ namespace baza_zbrojenia
 
                         //sprawdzenie czy jest styl tekstu o tej nazwie, tak jak warstwa
 
-                        TextStyleTable ttr = (TextStyleTable)tr.GetObject(dataB.TextStyleTableId, OpenMode.ForWrite);
+                        TextStyleTable ttr = (TextStyleTable)tr.GetObject(dataB.TextStyleTableId, OpenMode.ForRead);
                         string nazwatabelkitablicy = "PI_DIMENSIONTEXT";
                         ObjectId id3;
 
@@ -147,6 +147,7 @@ namespace baza_zbrojenia
                         // group. The group collects every entity id so the table can be dragged
                         // and kept as one unit.
                         dict2.SetAt("*", zestawlistwz2);
+                        tr.AddNewlyCreatedDBObject(zestawlistwz2, true);
 
                         BlockTable bt;
                         bt = tr.GetObject(dataB.BlockTableId, OpenMode.ForRead) as BlockTable;
@@ -1058,8 +1059,8 @@ namespace baza_zbrojenia
                                     }
 
                                     //ciężar wszystkich prętów
-                                    umsywwa = masy[loklist].Replace(".", ",");                  // podmianka kropki na przecinek przed konwersja na wartość double
-                                    double DodajDlugosc = Convert.ToDouble(umsywwa);
+                                    umsywwa = masy[loklist].Replace(",", ".");                  // podmianka przecinka na kropkę przed konwersja na wartość double
+                                    double DodajDlugosc = Convert.ToDouble(umsywwa, System.Globalization.CultureInfo.InvariantCulture);
                                     double DodajDlugosc2 = 0;
                                     double DodajDlugosccal = 0;
 
@@ -1488,7 +1489,7 @@ namespace baza_zbrojenia
 
 
                         // The drag ends with OK only when the user picks a point. The entities are
-                        // then moved for good, the group is registered and everything is
+                        // then moved for good and everything is
                         // committed. Cancelling aborts the transaction and removes the whole
                         // table, layer and style changes included.
                         PromptResult pr3 = editor.Drag(pline_jig2);
@@ -1496,8 +1497,6 @@ namespace baza_zbrojenia
                         if (pr3.Status == PromptStatus.OK)
                         {
                             pline_jig2.TransformEntities();
-
-                            tr.AddNewlyCreatedDBObject(zestawlistwz2, true);
 
                             tr.Commit();
                         }
