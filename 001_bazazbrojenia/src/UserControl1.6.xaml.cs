@@ -79,7 +79,7 @@ namespace baza_zbrojenia
 
                             // TextStyle            
                             TextStyleTable txTbl = acTrans.GetObject(acCurDb.TextStyleTableId,
-                                OpenMode.ForWrite) as TextStyleTable;
+                                OpenMode.ForRead) as TextStyleTable;
 
                             string styleName = "PI_DIMENSIONTEXT";
                             ObjectId styleId;
