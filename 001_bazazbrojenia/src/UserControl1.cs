@@ -79,7 +79,7 @@ namespace baza_zbrojenia {
                         layobject = skladanieFundamentow[layerName];
                     }
                     // Style
-                    TextStyleTable acTextMiniParts = acTrans.GetObject(acCurDb.TextStyleTableId, OpenMode.ForWrite) as TextStyleTable;
+                    TextStyleTable acTextMiniParts = acTrans.GetObject(acCurDb.TextStyleTableId, OpenMode.ForRead) as TextStyleTable;
                     string TextStyle_title = "PI_DIMENSIONTEXT";
                     ObjectId Style_ID;
                     // The text style is created only when it is missing. An existing style with
