@@ -136,7 +136,7 @@ namespace baza_zbrojenia
 
             // CodeBase is a URI, so its path is taken through Uri to get a plain directory of the
             // add-in assembly.
-            var uriPath = new Uri(Assembly.GetExecutingAssembly().CodeBase).AbsolutePath;
+            var uriPath = new Uri(Assembly.GetExecutingAssembly().CodeBase).LocalPath;
             string sciezka_do_katalogu = System.IO.Path.GetDirectoryName(uriPath);
 
             return sciezka_do_katalogu;
@@ -335,7 +335,7 @@ namespace baza_zbrojenia
 
                         }
 
-                        TextStyleTable acTextTbl = (TextStyleTable)acTrans.GetObject(db.TextStyleTableId, OpenMode.ForWrite);
+                        TextStyleTable acTextTbl = (TextStyleTable)acTrans.GetObject(db.TextStyleTableId, OpenMode.ForRead);
 
                         // Tworzenie czcionki PI_TYTUL na wypadek gdyby było potrzebne
                         ObjectId tytulId;
@@ -637,13 +637,12 @@ namespace baza_zbrojenia
             {
                 DataRowView ss = ((DataRowView)dataGrid_elementy.SelectedItem);
                 element  = ss[0].ToString();              
-                // Sztuk and Do are converted straight from the row, so a NULL value there makes
-                // Convert.ToInt32 return 0.
-                sztuk = Convert.ToInt32(ss[1]);
+                // Sztuk and Do are converted from the row, and a NULL value there is taken as 0.
+                sztuk = ss[1] == DBNull.Value ? 0 : Convert.ToInt32(ss[1]);
 
                 rysunek = ss[2].ToString();
                 uwagi = ss[3].ToString();
-                numerujdo = Convert.ToInt32(ss[4]);
+                numerujdo = ss[4] == DBNull.Value ? 0 : Convert.ToInt32(ss[4]);
 
                 // The selection is copied into application settings so that the dialogs opened
                 // from this panel can read the current element.
