@@ -321,10 +321,10 @@ namespace baza_zbrojenia
                 // them, and only reaches its final place through the jig drag. The picks only set
                 // the direction.
                 startPoint1 = new Point3d(-100000, -100000, startPoint1.Z);
-                startPoint1 = startPoint1.TransformBy(AcsToW);
+                Point3d startPointW = startPoint1.TransformBy(AcsToW);
                 Point2d startPoint = new Point2d(startPoint1.X, startPoint1.Y);
 
-                DrawJigger7 jig = new DrawJigger7(startPoint1);
+                DrawJigger7 jig = new DrawJigger7(startPointW);
 
                 //=================================================================
                 DocumentLock docLock = doc.LockDocument();
