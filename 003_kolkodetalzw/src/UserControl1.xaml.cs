@@ -398,7 +398,7 @@ namespace kolko_detal_zw
                 }
 
                 //Tekst
-                TextStyleTable textStyleTableId = (TextStyleTable)tr.GetObject(db.TextStyleTableId, OpenMode.ForWrite);
+                TextStyleTable textStyleTableId = (TextStyleTable)tr.GetObject(db.TextStyleTableId, OpenMode.ForRead);
                 const string STYLE_NAME = "PI_TYTUL";
 
                 ObjectId txtId;
