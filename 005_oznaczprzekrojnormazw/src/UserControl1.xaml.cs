@@ -301,9 +301,9 @@ namespace oznacz_przekroj_norma_zw
                 pr1 = doc.Editor.GetPoint(ppr1);
 
                 Point3d ptStart = pr1.Value;
-                // Value is read before the status check. Only Cancel stops the command; any other
-                // non-OK status goes on with whatever point was returned.
-                if (pr1.Status == PromptStatus.Cancel) return;
+                // Value is read before the status check. Any status other than OK stops the
+                // command.
+                if (pr1.Status != PromptStatus.OK) return;
 
                 ppr1.Message = "\nWskaż koniec przekroju: ";
                 ppr1.UseBasePoint = true;
@@ -313,7 +313,7 @@ namespace oznacz_przekroj_norma_zw
 
                 pr1 = doc.Editor.GetPoint(ppr1);
                 Point3d ptEnd = pr1.Value;
-                if (pr1.Status == PromptStatus.Cancel) return;
+                if (pr1.Status != PromptStatus.OK) return;
 
                 ppr1.Message = "\nWskaż kierunek przekroju: ";
                 ppr1.UseBasePoint = true;
@@ -323,7 +323,7 @@ namespace oznacz_przekroj_norma_zw
 
                 pr1 = doc.Editor.GetPoint(ppr1);
                 Point3d k = pr1.Value;
-                if (pr1.Status == PromptStatus.Cancel) return;
+                if (pr1.Status != PromptStatus.OK) return;
 
 
 
@@ -660,7 +660,7 @@ namespace oznacz_przekroj_norma_zw
                 pr1 = ed.GetPoint(ppr1);
 
                 Point3d pto1 = pr1.Value;
-                if (pr1.Status == PromptStatus.Cancel) return;
+                if (pr1.Status != PromptStatus.OK) return;
 
                 //wskazanie 2 punktu na płaszczyżnie
                 ppr1.Message = "\nWskaż 1 miejsce załamania przekroju: ";
@@ -669,7 +669,7 @@ namespace oznacz_przekroj_norma_zw
 
                 pr1 = doc.Editor.GetPoint(ppr1);
                 Point3d pto2 = pr1.Value;
-                if (pr1.Status == PromptStatus.Cancel) return;
+                if (pr1.Status != PromptStatus.OK) return;
 
 
                 //wskazanie 3 punktu na płaszczyżnie
@@ -679,7 +679,7 @@ namespace oznacz_przekroj_norma_zw
 
                 pr1 = doc.Editor.GetPoint(ppr1);
                 Point3d pto3 = pr1.Value;
-                if (pr1.Status == PromptStatus.Cancel) return;
+                if (pr1.Status != PromptStatus.OK) return;
 
                 //wskazanie 4 punktu na płaszczyżnie
                 ppr1.Message = "\nWskaż koniec przekroju: ";
@@ -688,7 +688,7 @@ namespace oznacz_przekroj_norma_zw
 
                 pr1 = doc.Editor.GetPoint(ppr1);
                 Point3d pto4 = pr1.Value;
-                if (pr1.Status == PromptStatus.Cancel) return;
+                if (pr1.Status != PromptStatus.OK) return;
 
                 //wskazanie 5 punktu to jest punkt dowolny na płaszczyżnie i wyznacza kierunek strzałek przekroju aby mógł być w odpowiedniej stronie i nie za wszelką cenę odbiaj prostymi liniami z oznaczenia szczytu przekroju i strzałek.
                 ppr1.Message = "\nWskaż kierunek przekroju: ";
@@ -699,7 +699,7 @@ namespace oznacz_przekroj_norma_zw
 
                 pr1 = doc.Editor.GetPoint(ppr1);
                 Point3d detect = pr1.Value;
-                if (pr1.Status == PromptStatus.Cancel) return;
+                if (pr1.Status != PromptStatus.OK) return;
 
 
 
@@ -1063,7 +1063,7 @@ namespace oznacz_przekroj_norma_zw
           db.TransactionManager.StartTransaction())
             {
                 TextStyleTable tst =
-                  (TextStyleTable)tr.GetObject(db.TextStyleTableId, OpenMode.ForWrite);
+                  (TextStyleTable)tr.GetObject(db.TextStyleTableId, OpenMode.ForRead);
 
                 if (!tst.Has(nazwastylu))
                 {
