@@ -592,7 +592,7 @@ namespace oznaczenie_poziomu_zw
             {
                 ZwObjectId theid;
                 TextStyleTable tst = (TextStyleTable)aTrans.GetObject(
-                                       aCurDb.TextStyleTableId, OpenMode.ForWrite);
+                                       aCurDb.TextStyleTableId, OpenMode.ForRead);
                 if (tst.Has(Nazwastylu) == false)
                 {
 
