@@ -84,7 +84,7 @@ namespace pret_kod_00_zw
 
             // Offset from the picked line to the bar edge: half the diameter plus the rib height,
             // e.g. 12 gives 6 + 0,78 = 6,78.
-            double zeberko = Convert.ToDouble(srednica[combobox_kod00srednica.SelectedIndex]) / 2 + Convert.ToDouble(zeberko_pol[combobox_kod00srednica.SelectedIndex]);
+            double zeberko = ParseMm(srednica[combobox_kod00srednica.SelectedIndex]) / 2 + ParseMm(zeberko_pol[combobox_kod00srednica.SelectedIndex]);
             double rozm = Convert.ToDouble(Acad.GetSystemVariable("DIMSCALE"));
             // Convert.ToUInt16 throws if INSUNITS ever holds a negative value.
             int insunits = Convert.ToUInt16(Acad.GetSystemVariable("INSUNITS"));
@@ -229,17 +229,17 @@ namespace pret_kod_00_zw
 
                 // Hook bend radius factor: 4 times the radius up to 16 mm and 7 times above, e.g.
                 // 20 gives 7*10 = 70.
-                if (Convert.ToDouble(srednica[combobox_kod00srednica.SelectedIndex]) <= 16)
+                if (ParseMm(srednica[combobox_kod00srednica.SelectedIndex]) <= 16)
                 {
-                  sr1 = 4*(Convert.ToDouble(srednica[combobox_kod00srednica.SelectedIndex])/2);
+                  sr1 = 4*(ParseMm(srednica[combobox_kod00srednica.SelectedIndex])/2);
                 }
                 else
                 {
-                  sr1 = 7*(Convert.ToDouble(srednica[combobox_kod00srednica.SelectedIndex])/2);
+                  sr1 = 7*(ParseMm(srednica[combobox_kod00srednica.SelectedIndex])/2);
                 }
 
                 // Straight hook tail length of five diameters.
-                sr2 = Convert.ToDouble(srednica[combobox_kod00srednica.SelectedIndex])*5;
+                sr2 = ParseMm(srednica[combobox_kod00srednica.SelectedIndex])*5;
                 // 2/sqrt(2)-1 = tan(22.5 degrees), the bulge of a 90-degree arc; its sign sets the
                 // arc direction.
                 kat = ((2/Math.Sqrt(2))-1);
@@ -328,6 +328,11 @@ namespace pret_kod_00_zw
             if (ed.CurrentViewportObjectId == db.PaperSpaceVportId) return true;
 
             return false;
+        }
+
+        private static double ParseMm(string value)
+        {
+            return double.Parse(value.Replace(',', '.'), System.Globalization.CultureInfo.InvariantCulture);
         }
 
         private void Button_Click(object sender, RoutedEventArgs e)
