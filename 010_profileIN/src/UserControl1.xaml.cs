@@ -23,7 +23,7 @@ namespace profile_IN
 
     {
         private string path =
-            new Uri(Assembly.GetExecutingAssembly().CodeBase).AbsolutePath;
+            new Uri(Assembly.GetExecutingAssembly().CodeBase).LocalPath;
 
         SQLiteConnection db_con;
         System.Data.DataTable dt;
@@ -40,7 +40,7 @@ namespace profile_IN
             dataGrid.CanUserDeleteRows = false;
             dataGrid.IsReadOnly = true;
             // The database sits in a Bazy folder next to the add-in assembly. CodeBase gives that
-            // location as a URI, so AbsolutePath turns it into a path.
+            // location as a URI, so LocalPath turns it into a path.
             string file = System.IO.Path.GetDirectoryName(path) + @"\Bazy\" + "profile" + ".wgb";
             db_con = new SQLiteConnection("Data Source = " + file + "; Version = 3");
         }
@@ -106,8 +106,8 @@ namespace profile_IN
             if (insunits == 6) mnoznik = 1000;
             // Column 2 (h) is read into b here: the side view is drawn at that width across the
             // axis.
-            double b = Convert.ToDouble(dt.Rows[dataGrid.SelectedIndex][2]) / mnoznik;
-            double tf = Convert.ToDouble(dt.Rows[dataGrid.SelectedIndex][5]) / mnoznik;
+            double b = Convert.ToDouble(((System.Data.DataRowView)dataGrid.SelectedItem)[2]) / mnoznik;
+            double tf = Convert.ToDouble(((System.Data.DataRowView)dataGrid.SelectedItem)[5]) / mnoznik;
 
             ZwSoft.ZwCAD.ApplicationServices.Document doc = ZwSoft.ZwCAD.ApplicationServices.Application.DocumentManager.MdiActiveDocument;
             ZwSoft.ZwCAD.DatabaseServices.Database db = doc.Database;
@@ -298,8 +298,8 @@ namespace profile_IN
             if (insunits == 6) mnoznik = 1000;
 
             // Column 3 (b) gives the outer pair of lines and column 4 (tw) the inner dashed pair.
-            double h = Convert.ToDouble(dt.Rows[dataGrid.SelectedIndex][3]) / mnoznik;
-            double b = Convert.ToDouble(dt.Rows[dataGrid.SelectedIndex][4]) / mnoznik;
+            double h = Convert.ToDouble(((System.Data.DataRowView)dataGrid.SelectedItem)[3]) / mnoznik;
+            double b = Convert.ToDouble(((System.Data.DataRowView)dataGrid.SelectedItem)[4]) / mnoznik;
 
             ZwSoft.ZwCAD.ApplicationServices.Document doc = ZwSoft.ZwCAD.ApplicationServices.Application.DocumentManager.MdiActiveDocument;
             ZwSoft.ZwCAD.DatabaseServices.Database db = doc.Database;
@@ -475,13 +475,13 @@ namespace profile_IN
 
                 // Columns follow the CREATE TABLE order: 2 = h, 3 = b, 4 = tw, 5 = tf, 6 = r1, 7 =
                 // r2, 9 = d. Here the section height is held in A.
-                double A = Convert.ToDouble(dt.Rows[dataGrid.SelectedIndex][2]) / mnoznik;
-                double b = Convert.ToDouble(dt.Rows[dataGrid.SelectedIndex][3]) / mnoznik;
-                double tw = Convert.ToDouble(dt.Rows[dataGrid.SelectedIndex][4]) / mnoznik;
-                double tf = Convert.ToDouble(dt.Rows[dataGrid.SelectedIndex][5]) / mnoznik;
-                double r1 = Convert.ToDouble(dt.Rows[dataGrid.SelectedIndex][6]) / mnoznik;
-                double r2 = Convert.ToDouble(dt.Rows[dataGrid.SelectedIndex][7]) / mnoznik;
-                double d = Convert.ToDouble(dt.Rows[dataGrid.SelectedIndex][9]) / mnoznik;
+                double A = Convert.ToDouble(((System.Data.DataRowView)dataGrid.SelectedItem)[2]) / mnoznik;
+                double b = Convert.ToDouble(((System.Data.DataRowView)dataGrid.SelectedItem)[3]) / mnoznik;
+                double tw = Convert.ToDouble(((System.Data.DataRowView)dataGrid.SelectedItem)[4]) / mnoznik;
+                double tf = Convert.ToDouble(((System.Data.DataRowView)dataGrid.SelectedItem)[5]) / mnoznik;
+                double r1 = Convert.ToDouble(((System.Data.DataRowView)dataGrid.SelectedItem)[6]) / mnoznik;
+                double r2 = Convert.ToDouble(((System.Data.DataRowView)dataGrid.SelectedItem)[7]) / mnoznik;
+                double d = Convert.ToDouble(((System.Data.DataRowView)dataGrid.SelectedItem)[9]) / mnoznik;
 
 
                 ZwSoft.ZwCAD.ApplicationServices.Document doc = ZwSoft.ZwCAD.ApplicationServices.Application.DocumentManager.MdiActiveDocument;
@@ -820,7 +820,7 @@ namespace profile_IN
             }
 
             string path =
-            new Uri(Assembly.GetExecutingAssembly().CodeBase).AbsolutePath;
+            new Uri(Assembly.GetExecutingAssembly().CodeBase).LocalPath;
             string newway = System.IO.Path.GetDirectoryName(path) + @"\" + "pi_icon32x32" + ".ico";
             Uri iconUri = new Uri(newway, UriKind.RelativeOrAbsolute);
             if (File.Exists(newway)) Window.GetWindow(this).Icon = BitmapFrame.Create(iconUri);
