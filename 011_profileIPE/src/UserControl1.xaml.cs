@@ -28,10 +28,10 @@ namespace profile_IPE
     public partial class UserControl1 : UserControl
     {
         /// <summary>
-        /// CodeBase gives a URI; AbsolutePath turns it into a file path used to find the Bazy
-        /// folder and the icon. Any escaped characters stay escaped.
+        /// CodeBase gives a URI; LocalPath turns it into a file path used to find the Bazy
+        /// folder and the icon. Escaped characters are decoded.
         /// </summary>
-        private String path = new Uri(Assembly.GetExecutingAssembly().CodeBase).AbsolutePath;
+        private String path = new Uri(Assembly.GetExecutingAssembly().CodeBase).LocalPath;
         /// <summary>
         /// INSUNITS is read once, when the control is created. A change made while the window is
         /// open is not seen.
@@ -766,7 +766,7 @@ namespace profile_IPE
             {
                 MessageBox.Show("Informuję, że korzystasz z wersji darmowej.", "PI-INFO");
             }
-            String sciezka = new Uri(Assembly.GetExecutingAssembly().CodeBase).AbsolutePath;
+            String sciezka = new Uri(Assembly.GetExecutingAssembly().CodeBase).LocalPath;
             String sciezkaikony = Path.GetDirectoryName(sciezka) + @"\pi_icon32x32.ico";
             Uri iconuri = new Uri(sciezkaikony, UriKind.RelativeOrAbsolute);
             // The window icon is set only when the file is present next to the assembly. Otherwise
@@ -828,9 +828,9 @@ namespace profile_IPE
                     ltr.Name = "PI_STAL";
                     ltr.IsPlottable = true;
                     ltr.Color = Color.FromColorIndex(ColorMethod.ByAci, 4);
-                    // UpgradeOpen is called once per new layer. The table is opened for read first
+                    // UpgradeOpen is called only while the table is not yet open for write. The table is opened for read first
                     // so that write access is taken only when something must be added.
-                    lt.UpgradeOpen();
+                    if (!lt.IsWriteEnabled) lt.UpgradeOpen();
                     ObjectId lt_id = lt.Add(ltr);
                     transaction.AddNewlyCreatedDBObject(ltr, true);
                 }
@@ -841,7 +841,7 @@ namespace profile_IPE
                     ltr.Name = "PI_STAL_SZRAF";
                     ltr.IsPlottable = true;
                     ltr.Color = Color.FromColorIndex(ColorMethod.ByAci, 254);
-                    lt.UpgradeOpen();
+                    if (!lt.IsWriteEnabled) lt.UpgradeOpen();
                     ObjectId lt_id = lt.Add(ltr);
                     transaction.AddNewlyCreatedDBObject(ltr, true);
                 }
@@ -851,7 +851,7 @@ namespace profile_IPE
                     ltr.Name = "PI_STAL_OSIE";
                     ltr.IsPlottable = true;
                     ltr.Color = Color.FromColorIndex(ColorMethod.ByAci, 1);
-                    lt.UpgradeOpen();
+                    if (!lt.IsWriteEnabled) lt.UpgradeOpen();
                     ObjectId lt_id = lt.Add(ltr);
                     transaction.AddNewlyCreatedDBObject(ltr, true);
                 }

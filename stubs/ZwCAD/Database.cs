@@ -32,7 +32,8 @@ namespace ZwSoft.ZwCAD.DatabaseServices
         internal bool IsErased;
 
         public ObjectId ObjectId { get { return Database == null ? ObjectId.Null : new ObjectId(this); } }
-        public void UpgradeOpen() { }
+        public bool IsWriteEnabled { get; internal set; }
+        public void UpgradeOpen() { Database.TransactionManager.OpenForWrite(this); }
         public void Erase() { Erase(true); }
         public void Erase(bool erasing)
         {
@@ -133,12 +134,22 @@ namespace ZwSoft.ZwCAD.DatabaseServices
         {
             if (open.Count > 0) open[open.Count - 1].AddedObjects.Add(obj);
         }
+        internal void OpenForWrite(DBObject obj)
+        {
+            if (open.Count > 0) open[open.Count - 1].OpenForWrite(obj);
+        }
+        /// <summary>A committed inner transaction hands what it added and opened to the outer one; else what it opened for write is closed.</summary>
         internal void Closed(Transaction tr, bool committed)
         {
             int i = open.IndexOf(tr);
             if (i < 0) return;
             open.RemoveAt(i);
-            if (committed && i > 0) open[i - 1].AddedObjects.AddRange(tr.AddedObjects);
+            if (committed && i > 0)
+            {
+                open[i - 1].AddedObjects.AddRange(tr.AddedObjects);
+                open[i - 1].WriteOpened.AddRange(tr.WriteOpened);
+            }
+            else foreach (DBObject obj in tr.WriteOpened) obj.IsWriteEnabled = false;
         }
     }
 
@@ -147,6 +158,7 @@ namespace ZwSoft.ZwCAD.DatabaseServices
     {
         private readonly TransactionManager manager;
         internal readonly List<DBObject> AddedObjects = new List<DBObject>();
+        internal readonly List<DBObject> WriteOpened = new List<DBObject>();
         private bool done;
         internal Transaction(TransactionManager manager) { this.manager = manager; }
 
@@ -154,7 +166,15 @@ namespace ZwSoft.ZwCAD.DatabaseServices
         {
             if (id.Object == null) throw new Runtime.Exception("eNullObjectId");
             if (id.Object.Database == null || id.Object.IsErased) throw new Runtime.Exception("eWasErased");
+            if (mode == OpenMode.ForWrite) OpenForWrite(id.Object);
             return id.Object;
+        }
+
+        internal void OpenForWrite(DBObject obj)
+        {
+            if (obj.IsWriteEnabled) return;
+            obj.IsWriteEnabled = true;
+            WriteOpened.Add(obj);
         }
 
         public void AddNewlyCreatedDBObject(DBObject obj, bool add)
