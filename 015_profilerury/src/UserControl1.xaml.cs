@@ -33,7 +33,7 @@ namespace profile_rury
         /// CodeBase gives the add-in's own file location. The database and icon paths below are
         /// built from its directory.
         /// </summary>
-        string path = new Uri(Assembly.GetExecutingAssembly().CodeBase).AbsolutePath;//pobranie ścieżki do przybornika
+        string path = new Uri(Assembly.GetExecutingAssembly().CodeBase).LocalPath;//pobranie ścieżki do przybornika
         /// <summary>
         /// INSUNITS is read once, when the control is built, so a units change made while the
         /// window is open is not picked up by the drawing methods.
@@ -1205,7 +1205,7 @@ namespace profile_rury
                     acLyrTblRec.Name = "PI_STAL_SZRAF";
                     acLyrTblRec.IsPlottable = true;
                     acLyrTblRec.Color = ZwSoft.ZwCAD.Colors.Color.FromColorIndex(ZwSoft.ZwCAD.Colors.ColorMethod.ByAci, 254);
-                    acLyrTbl.UpgradeOpen();
+                    if (!acLyrTbl.IsWriteEnabled) acLyrTbl.UpgradeOpen();
                     ObjectId acObjId = acLyrTbl.Add(acLyrTblRec);
                     T1.AddNewlyCreatedDBObject(acLyrTblRec, true);
 
@@ -1222,7 +1222,7 @@ namespace profile_rury
                     acLyrTblRec.Name = "PI_STAL_OSIE";
                     acLyrTblRec.IsPlottable = true;
                     acLyrTblRec.Color = ZwSoft.ZwCAD.Colors.Color.FromColorIndex(ZwSoft.ZwCAD.Colors.ColorMethod.ByAci, 1);
-                    acLyrTbl.UpgradeOpen();
+                    if (!acLyrTbl.IsWriteEnabled) acLyrTbl.UpgradeOpen();
                     ObjectId acObjId = acLyrTbl.Add(acLyrTblRec);
                     T1.AddNewlyCreatedDBObject(acLyrTblRec, true);
                 }
