@@ -106,7 +106,7 @@ namespace start_pi_zw
             // CodeBase is a URI, so it goes through Uri to get a file path. Path.GetDirectoryName
             // then resolves the modules next to this assembly rather than next to the CAD
             // executable.
-            string dllpath = new Uri(Assembly.GetExecutingAssembly().CodeBase).AbsolutePath;
+            string dllpath = new Uri(Assembly.GetExecutingAssembly().CodeBase).LocalPath;
             string sciezka = Path.GetDirectoryName(dllpath) + "\\" + nazwadll;
             Document doc = Application.DocumentManager.MdiActiveDocument;
             Editor ed = doc.Editor;
