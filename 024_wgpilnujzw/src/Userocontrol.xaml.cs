@@ -313,7 +313,8 @@ namespace wg_pilnuj_zw
                     aaktualnawarstwa = db.Clayer;
                     // The indexer expects the layer to exist; it is created when the panel's apply
                     // button is clicked.
-                    db.Clayer = acLyrTbl[layername];
+                    if (acLyrTbl.Has(layername))
+                        db.Clayer = acLyrTbl[layername];
                     tr.Commit();
 
                 }
