@@ -102,7 +102,7 @@ public void RysujOpisProfil(  )
                         // PI_DIMENSIONTEXT
                         // ####################################################
                         TextStyleTable ts = (TextStyleTable)acTrans.GetObject(
-                                                db.TextStyleTableId, OpenMode.ForWrite);
+                                                db.TextStyleTableId, OpenMode.ForRead);
                         string stylTekstu = "PI_DIMENSIONTEXT";
 
                         if (!ts.Has(stylTekstu))
@@ -427,7 +427,7 @@ public void RysujOpisProfil(  )
                             {
                                 txt.TextString = Settings1.Default.numer_prof.ToString();
                                 txt.TextStyleId = idWarstwy;
-                                txt.VerticalMode = TextVerticalMode.TextBottom;
+                                txt.VerticalMode = TextVerticalMode.TextVerticalMid;
 
                                 if (point_ust.X < point_ktory.X)
                                 {
@@ -437,13 +437,13 @@ public void RysujOpisProfil(  )
                                     // + 2 + 2 = 16.5 from point_ktory.
                                     point13 = new Point3d(point_ktory.X + Math.Max(szerokosc_zest_dlugosc, szerokosc_zest_opis) / 1.6 + (szerokosc_numer_profilu / 2) + 2 * skala, point_ktory.Y, point_ktory.Z);
                                     txt.AlignmentPoint = point13;
-                                    txt.HorizontalMode = TextHorizontalMode.TextRight;
+                                    txt.HorizontalMode = TextHorizontalMode.TextCenter;
                                 }
                                 else
                                 {
                                     point13 = new Point3d(point_ktory.X - Math.Max(szerokosc_zest_dlugosc, szerokosc_zest_opis) / 1.6 - (szerokosc_numer_profilu / 2) - 2 * skala, point_ktory.Y, point_ktory.Z);
                                     txt.AlignmentPoint = point13;
-                                    txt.HorizontalMode = TextHorizontalMode.TextRight;
+                                    txt.HorizontalMode = TextHorizontalMode.TextCenter;
 
                                 }
 
