@@ -73,7 +73,7 @@ namespace zestaw_stal_zw
                             odnosnikWarstwaId = acLyrTbl[odnosnikWarstwaNazwa];
                         }
                         ZwSoft.ZwCAD.DatabaseServices.TextStyleTable textStyleTable;
-                        textStyleTable = (ZwSoft.ZwCAD.DatabaseServices.TextStyleTable)acTrans.GetObject(acCurDb.TextStyleTableId, ZwSoft.ZwCAD.DatabaseServices.OpenMode.ForWrite);
+                        textStyleTable = (ZwSoft.ZwCAD.DatabaseServices.TextStyleTable)acTrans.GetObject(acCurDb.TextStyleTableId, ZwSoft.ZwCAD.DatabaseServices.OpenMode.ForRead);
                         string odnosnikStyleNazwa = "PI_DIMENSIONTEXT";
                         ZwSoft.ZwCAD.DatabaseServices.ObjectId odnosnikStyleId;
                         if (!textStyleTable.Has(odnosnikStyleNazwa))
