@@ -223,7 +223,7 @@ namespace zw_przekroj_znak
 			using (var tr = db2.TransactionManager.StartTransaction())
 			{
 				ZwSoft.ZwCAD.DatabaseServices.TextStyleTable Tt;
-				Tt = (ZwSoft.ZwCAD.DatabaseServices.TextStyleTable)tr.GetObject(db2.TextStyleTableId, OpenMode.ForWrite);
+				Tt = (ZwSoft.ZwCAD.DatabaseServices.TextStyleTable)tr.GetObject(db2.TextStyleTableId, OpenMode.ForRead);
 				ObjectId objSTDim;
 				if (!Tt.Has(strNazwaStyluWymiarowania))
 				{
