@@ -364,7 +364,7 @@ namespace baza_zbrojenia
                         //================tworzenie styli tekstu
 
                         TextStyleTable acTextStyleTbl;
-                        acTextStyleTbl = tr.GetObject(db.TextStyleTableId, OpenMode.ForWrite) as TextStyleTable;
+                        acTextStyleTbl = tr.GetObject(db.TextStyleTableId, OpenMode.ForRead) as TextStyleTable;
                         // Check the text style name exists
                         string textStyle;
                         ObjectId styleId;

@@ -279,7 +279,7 @@ namespace command_zw
 
                 // Wywolanie tablicy z definicftami stylu textu
                 TextStyleTable acTextStyleTable;
-                acTextStyleTable = (TextStyleTable)t.GetObject(db.TextStyleTableId, OpenMode.ForWrite);
+                acTextStyleTable = (TextStyleTable)t.GetObject(db.TextStyleTableId, OpenMode.ForRead);
 
                 string styleName = "PI_DIMENSIONTEXT";
                 // The style, like the layer above, is created only once. Later runs reuse whatever
@@ -708,7 +708,7 @@ namespace command_zw
 
                 // Wywolanie tablicy z definicftami stylu textu
                 TextStyleTable acTextStyleTable;
-                acTextStyleTable = (TextStyleTable)t.GetObject(db.TextStyleTableId, OpenMode.ForWrite);
+                acTextStyleTable = (TextStyleTable)t.GetObject(db.TextStyleTableId, OpenMode.ForRead);
 
                 string styleName = "PI_DIMENSIONTEXT";
                 if (acTextStyleTable.Has(styleName) == false)

@@ -448,7 +448,7 @@ namespace opisz_osie_zw
             Transaction tr = db.TransactionManager.StartTransaction();
             using (tr)
             {
-                TextStyleTable tst = (TextStyleTable)tr.GetObject(db.TextStyleTableId, OpenMode.ForWrite);
+                TextStyleTable tst = (TextStyleTable)tr.GetObject(db.TextStyleTableId, OpenMode.ForRead);
                 if (tst.Has(nazwastylu) == false)
                 {
                     tst.UpgradeOpen();

@@ -569,7 +569,7 @@ namespace przekroj_zbrojenia2_zw
             ObjectId idStylu;
             using (Transaction tr = baza.TransactionManager.StartTransaction())
             {
-                TextStyleTable style = (TextStyleTable)tr.GetObject(baza.TextStyleTableId, OpenMode.ForWrite);
+                TextStyleTable style = (TextStyleTable)tr.GetObject(baza.TextStyleTableId, OpenMode.ForRead);
                 if (!style.Has(nazwaStylu))
                 {
                     style.UpgradeOpen();

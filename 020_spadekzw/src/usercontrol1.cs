@@ -247,10 +247,10 @@ namespace spadek_zw
                     layerId = acLyrTbl[nazwawarstwy];
                 }
 
-                // Open the Text Style table for write
+                // Open the Text Style table for read
                 TextStyleTable acTxtTbl
                     = (TextStyleTable)tr.GetObject(db.TextStyleTableId,
-                                                    OpenMode.ForWrite);
+                                                    OpenMode.ForRead);
                 string nazwastyluписьма = "PI_DIMENSIONTEXT";
                 ObjectId txtstyleId;
                 // The label style is created once per drawing with simplex.shx and an X scale of
@@ -506,10 +506,10 @@ namespace spadek_zw
                     layerId = acLyrTbl[nazwawarstwy];
                 }
 
-                // Open the Text Style table for write
+                // Open the Text Style table for read
                 TextStyleTable acTxtTbl
                     = (TextStyleTable)tr.GetObject(db.TextStyleTableId,
-                                                    OpenMode.ForWrite);
+                                                    OpenMode.ForRead);
                 string nazwastyluписьма = "PI_DIMENSIONTEXT";
                 ObjectId txtstyleId;
                 if (!acTxtTbl.Has(nazwastyluписьма))
@@ -775,10 +775,10 @@ namespace spadek_zw
                     layerId = acLyrTbl[nazwawarstwy];
                 }
 
-                // Open the Text Style table for write
+                // Open the Text Style table for read
                 TextStyleTable acTxtTbl
                     = (TextStyleTable)tr.GetObject(db.TextStyleTableId,
-                                                    OpenMode.ForWrite);
+                                                    OpenMode.ForRead);
                 string nazwastyluписьма = "PI_DIMENSIONTEXT";
                 ObjectId txtstyleId;
                 if (!acTxtTbl.Has(nazwastyluписьма))
@@ -1185,10 +1185,10 @@ namespace spadek_zw
                     layerId = acLyrTbl[nazwawarstwy];
                 }
 
-                // Open the Text Style table for write
+                // Open the Text Style table for read
                 TextStyleTable acTxtTbl
                     = (TextStyleTable)tr.GetObject(db.TextStyleTableId,
-                                                    OpenMode.ForWrite);
+                                                    OpenMode.ForRead);
                 string nazwastyluписьма = "PI_DIMENSIONTEXT";
                 ObjectId txtstyleId;
                 if (!acTxtTbl.Has(nazwastyluписьма))
