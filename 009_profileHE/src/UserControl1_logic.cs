@@ -863,7 +863,7 @@ namespace profile_HE_
                     ltr.IsPlottable = true;
                     ltr.Color = ZwSoft.ZwCAD.Colors.Color.FromColorIndex(ZwSoft.ZwCAD.Colors.ColorMethod.ByAci, 4);
                     //1.8. Adding the new layer to the layer table. The layer table has to be opened for write
-                    lt.UpgradeOpen();
+                    if (!lt.IsWriteEnabled) lt.UpgradeOpen();
                     ObjectId id = lt.Add(ltr);
                     tr.AddNewlyCreatedDBObject(ltr, true);
                 }
@@ -877,7 +877,7 @@ namespace profile_HE_
                     ltr1.IsPlottable = true;
                     ltr1.Color = ZwSoft.ZwCAD.Colors.Color.FromColorIndex(ZwSoft.ZwCAD.Colors.ColorMethod.ByAci, 254);
                     //1.8. Adding the new layer to the layer table. The layer table has to be opened for write
-                    lt.UpgradeOpen();
+                    if (!lt.IsWriteEnabled) lt.UpgradeOpen();
                     ObjectId id = lt.Add(ltr1);
                     tr.AddNewlyCreatedDBObject(ltr1, true);
                 }
@@ -891,7 +891,7 @@ namespace profile_HE_
                     ltr2.IsPlottable = true;
                     ltr2.Color = ZwSoft.ZwCAD.Colors.Color.FromColorIndex(ZwSoft.ZwCAD.Colors.ColorMethod.ByAci, 1);
                     //1.8. Adding the new layer to the layer table. The layer table has to be opened for write
-                    lt.UpgradeOpen();
+                    if (!lt.IsWriteEnabled) lt.UpgradeOpen();
                     ObjectId id = lt.Add(ltr2);
                     tr.AddNewlyCreatedDBObject(ltr2, true);
                 }

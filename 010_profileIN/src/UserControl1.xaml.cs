@@ -891,7 +891,7 @@ namespace profile_IN
 
 
                     // The table is opened for read and upgraded only when a layer must be added.
-                    acLyrTbl.UpgradeOpen();
+                    if (!acLyrTbl.IsWriteEnabled) acLyrTbl.UpgradeOpen();
 
                     ObjectId LyrId = acLyrTbl.Add(acLyrTblRel);
 
@@ -909,7 +909,7 @@ namespace profile_IN
                     acLyrTblRel.Color = Color.FromColorIndex(ColorMethod.ByAci, 254);
 
 
-                    acLyrTbl.UpgradeOpen();
+                    if (!acLyrTbl.IsWriteEnabled) acLyrTbl.UpgradeOpen();
 
                     ObjectId LyrId = acLyrTbl.Add(acLyrTblRel);
 
@@ -927,7 +927,7 @@ namespace profile_IN
                     //red
                     acLyrTblRel.Color = Color.FromColorIndex(ColorMethod.ByAci, 1);
 
-                    acLyrTbl.UpgradeOpen();
+                    if (!acLyrTbl.IsWriteEnabled) acLyrTbl.UpgradeOpen();
 
                     ObjectId LyrId = acLyrTbl.Add(acLyrTblRel);
 

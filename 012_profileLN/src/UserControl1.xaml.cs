@@ -828,7 +828,7 @@ namespace profile_LN
                     ltr.Name = "PI_STAL";
                     ltr.IsPlottable = true;
                     ltr.Color = Color.FromColorIndex(ColorMethod.ByAci, 4);
-                    lt.UpgradeOpen();
+                    if (!lt.IsWriteEnabled) lt.UpgradeOpen();
                     ObjectId ltId = lt.Add(ltr);
                     tr.AddNewlyCreatedDBObject(ltr, true);
                 }
@@ -838,7 +838,7 @@ namespace profile_LN
                     ltr.Name = "PI_STAL_SZRAF";
                     ltr.IsPlottable = true;
                     ltr.Color = Color.FromColorIndex(ColorMethod.ByAci, 254);
-                    lt.UpgradeOpen();
+                    if (!lt.IsWriteEnabled) lt.UpgradeOpen();
                     ObjectId ltId = lt.Add(ltr);
                     tr.AddNewlyCreatedDBObject(ltr, true);
                 }
@@ -848,7 +848,7 @@ namespace profile_LN
                     ltr.Name = "PI_STAL_OSIE";
                     ltr.IsPlottable = true;
                     ltr.Color = Color.FromColorIndex(ColorMethod.ByAci, 1);
-                    lt.UpgradeOpen();
+                    if (!lt.IsWriteEnabled) lt.UpgradeOpen();
                     ObjectId ltId = lt.Add(ltr);
                     tr.AddNewlyCreatedDBObject(ltr, true);
                 }

@@ -959,7 +959,7 @@ namespace profile_LR
                     ltr.IsPlottable = true;
                     // ACI colours: PI_STAL 4, hatch layer 254, axes layer 1.
                     ltr.Color = Color.FromColorIndex(ColorMethod.ByAci, 4);
-                    lt.UpgradeOpen();
+                    if (!lt.IsWriteEnabled) lt.UpgradeOpen();
                     ObjectId ltrId = lt.Add(ltr);
                     tr.AddNewlyCreatedDBObject(ltr, true);
                 }
@@ -970,7 +970,7 @@ namespace profile_LR
                     ltr.Name = "PI_STAL_SZRAF";
                     ltr.IsPlottable = true;
                     ltr.Color = Color.FromColorIndex(ColorMethod.ByAci, 254);
-                    lt.UpgradeOpen();
+                    if (!lt.IsWriteEnabled) lt.UpgradeOpen();
                     ObjectId ltrId = lt.Add(ltr);
                     tr.AddNewlyCreatedDBObject(ltr, true);
                 }
@@ -981,7 +981,7 @@ namespace profile_LR
                     ltr.Name = "PI_STAL_OSIE";
                     ltr.IsPlottable = true;
                     ltr.Color = Color.FromColorIndex(ColorMethod.ByAci, 1);
-                    lt.UpgradeOpen();
+                    if (!lt.IsWriteEnabled) lt.UpgradeOpen();
                     ObjectId ltrId = lt.Add(ltr);
                     tr.AddNewlyCreatedDBObject(ltr, true);
                 }

@@ -946,7 +946,7 @@ namespace profile_RP
                     // ACI colours: PI_STAL 4, PI_STAL_SZRAF 254, PI_STAL_OSIE 1. Existing layers
                     // with these names keep their own settings.
                     acLyrTblRec.Color = ZwSoft.ZwCAD.Colors.Color.FromColorIndex(ZwSoft.ZwCAD.Colors.ColorMethod.ByAci, 4);
-                    acLyrTbl.UpgradeOpen();
+                    if (!acLyrTbl.IsWriteEnabled) acLyrTbl.UpgradeOpen();
                     ObjectId acObjId = acLyrTbl.Add(acLyrTblRec);
                     acTrans.AddNewlyCreatedDBObject(acLyrTblRec, true);
                 }
@@ -957,7 +957,7 @@ namespace profile_RP
                     acLyrTblRec.Name = "PI_STAL_SZRAF";
                     acLyrTblRec.IsPlottable = true;
                     acLyrTblRec.Color = ZwSoft.ZwCAD.Colors.Color.FromColorIndex(ZwSoft.ZwCAD.Colors.ColorMethod.ByAci, 254);
-                    acLyrTbl.UpgradeOpen();
+                    if (!acLyrTbl.IsWriteEnabled) acLyrTbl.UpgradeOpen();
                     ObjectId acObjId = acLyrTbl.Add(acLyrTblRec);
                     acTrans.AddNewlyCreatedDBObject(acLyrTblRec, true);
                 }
@@ -968,7 +968,7 @@ namespace profile_RP
                     acLyrTblRec.Name = "PI_STAL_OSIE";
                     acLyrTblRec.IsPlottable = true;
                     acLyrTblRec.Color = ZwSoft.ZwCAD.Colors.Color.FromColorIndex(ZwSoft.ZwCAD.Colors.ColorMethod.ByAci, 1);
-                    acLyrTbl.UpgradeOpen();
+                    if (!acLyrTbl.IsWriteEnabled) acLyrTbl.UpgradeOpen();
                     ObjectId acObjId = acLyrTbl.Add(acLyrTblRec);
                     acTrans.AddNewlyCreatedDBObject(acLyrTblRec, true);
                 }

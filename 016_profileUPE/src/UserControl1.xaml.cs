@@ -953,7 +953,7 @@ namespace profile_UPE
                     ltr.IsPlottable = true;
                     // ACI 4 for outlines, 254 for hatching and 1 for axes.
                     ltr.Color = ZwSoft.ZwCAD.Colors.Color.FromColorIndex(ZwSoft.ZwCAD.Colors.ColorMethod.ByAci, 4);
-                    lt.UpgradeOpen();
+                    if (!lt.IsWriteEnabled) lt.UpgradeOpen();
                     ObjectId ltId = lt.Add(ltr);
                     tr.AddNewlyCreatedDBObject(ltr, true);
                 }
@@ -963,7 +963,7 @@ namespace profile_UPE
                     ltr.Name = "PI_STAL_SZRAF";
                     ltr.IsPlottable = true;
                     ltr.Color = ZwSoft.ZwCAD.Colors.Color.FromColorIndex(ZwSoft.ZwCAD.Colors.ColorMethod.ByAci, 254);
-                    lt.UpgradeOpen();
+                    if (!lt.IsWriteEnabled) lt.UpgradeOpen();
                     ObjectId ltId = lt.Add(ltr);
                     tr.AddNewlyCreatedDBObject(ltr, true);
                 }
@@ -973,7 +973,7 @@ namespace profile_UPE
                     ltr.Name = "PI_STAL_OSIE";
                     ltr.IsPlottable = true;
                     ltr.Color = ZwSoft.ZwCAD.Colors.Color.FromColorIndex(ZwSoft.ZwCAD.Colors.ColorMethod.ByAci, 1);
-                    lt.UpgradeOpen();
+                    if (!lt.IsWriteEnabled) lt.UpgradeOpen();
                     ObjectId ltId = lt.Add(ltr);
                     tr.AddNewlyCreatedDBObject(ltr, true);
                 }

@@ -854,7 +854,7 @@ namespace profile_UPN
                     acLyrTblRec.Name = "PI_STAL";
                     acLyrTblRec.IsPlottable = true;
                     acLyrTblRec.Color = Color.FromColorIndex(ColorMethod.ByAci, 4);
-                    acLyrTbl.UpgradeOpen();
+                    if (!acLyrTbl.IsWriteEnabled) acLyrTbl.UpgradeOpen();
 
                     ObjectId acObjId = acLyrTbl.Add(acLyrTblRec);
                     tr.AddNewlyCreatedDBObject(acLyrTblRec, true);
@@ -865,7 +865,7 @@ namespace profile_UPN
                     acLyrTblRec.Name = "PI_STAL_SZRAF";
                     acLyrTblRec.IsPlottable = true;
                     acLyrTblRec.Color = Color.FromColorIndex(ColorMethod.ByAci, 254);
-                    acLyrTbl.UpgradeOpen();
+                    if (!acLyrTbl.IsWriteEnabled) acLyrTbl.UpgradeOpen();
 
                     ObjectId acObjId = acLyrTbl.Add(acLyrTblRec);
                     tr.AddNewlyCreatedDBObject(acLyrTblRec, true);
@@ -876,7 +876,7 @@ namespace profile_UPN
                     acLyrTblRec.Name = "PI_STAL_OSIE";
                     acLyrTblRec.IsPlottable = true;
                     acLyrTblRec.Color = Color.FromColorIndex(ColorMethod.ByAci, 1);
-                    acLyrTbl.UpgradeOpen();
+                    if (!acLyrTbl.IsWriteEnabled) acLyrTbl.UpgradeOpen();
 
                     ObjectId acObjId = acLyrTbl.Add(acLyrTblRec);
                     tr.AddNewlyCreatedDBObject(acLyrTblRec, true);

@@ -1023,7 +1023,7 @@ namespace rury_kwadratowe
                     acLyrTblRec.Color = ZwSoft.ZwCAD.Colors.Color.FromColorIndex(ZwSoft.ZwCAD.Colors.ColorMethod.ByAci, 4);
                     // The table was opened for read. It is switched to write only when a layer has
                     // to be added.
-                    acLyrTbl.UpgradeOpen();
+                    if (!acLyrTbl.IsWriteEnabled) acLyrTbl.UpgradeOpen();
                     ObjectId acLyrTblId = acLyrTbl.Add(acLyrTblRec);
                     acTrans.AddNewlyCreatedDBObject(acLyrTblRec, true);
                 }
@@ -1034,7 +1034,7 @@ namespace rury_kwadratowe
                     acLyrTblRec.IsPlottable = true;
                     acLyrTblRec.Color = ZwSoft.ZwCAD.Colors.Color.FromColorIndex(ZwSoft.ZwCAD.Colors.ColorMethod.ByAci, 254);
 
-                    acLyrTbl.UpgradeOpen();
+                    if (!acLyrTbl.IsWriteEnabled) acLyrTbl.UpgradeOpen();
                     ObjectId acLyrTblId = acLyrTbl.Add(acLyrTblRec);
                     acTrans.AddNewlyCreatedDBObject(acLyrTblRec, true);
                 }
@@ -1045,7 +1045,7 @@ namespace rury_kwadratowe
                     acLyrTblRec.IsPlottable = true;
                     acLyrTblRec.Color = ZwSoft.ZwCAD.Colors.Color.FromColorIndex(ZwSoft.ZwCAD.Colors.ColorMethod.ByAci, 1);
 
-                    acLyrTbl.UpgradeOpen();
+                    if (!acLyrTbl.IsWriteEnabled) acLyrTbl.UpgradeOpen();
                     ObjectId acLyrTblId = acLyrTbl.Add(acLyrTblRec);
                     acTrans.AddNewlyCreatedDBObject(acLyrTblRec, true);
                 }
