@@ -983,8 +983,8 @@ namespace baza_zbrojenia
                                             break;
                                         }
                                     }
-                                    string masastring = masy[wskaznikmasy].Replace(".", ",");
-                                    double masaint = System.Convert.ToDouble(masastring);
+                                    string masastring = masy[wskaznikmasy].Replace(",", ".");
+                                    double masaint = System.Convert.ToDouble(masastring, System.Globalization.CultureInfo.InvariantCulture);
                                     double masakg2 = 0;
                                     if (dt3.Rows.Count != 0)
                                     {

@@ -22,6 +22,11 @@ namespace przekroj_zbrojenia2_zw
         /// </summary>
         private string[] zeberko_pol = new string[] { "0,3", "0,32", "0,42", "0,52", "0,65", "0,78", "0,91", "1,04", "1,17", "1,30", "1,43", "1,63", "1,82", "2,08" };
         private string nazwawarstwy = "PI_ZBROJ_PRZEKR";
+
+        private static double ParseMm(string value)
+        {
+            return double.Parse(value.Replace(',', '.'), System.Globalization.CultureInfo.InvariantCulture);
+        }
         private int wyznacznik = -1;
 
         public UserControl1()
@@ -118,7 +123,7 @@ namespace przekroj_zbrojenia2_zw
                         using (Circle pret = new Circle())
                         {
                             pret.Center = new Point3d(0, 0, 0);
-                            pret.Radius = Convert.ToDouble(srednica[nr]) / 2;
+                            pret.Radius = ParseMm(srednica[nr]) / 2;
                             pret.Layer = nazwawarstwy;
                             // The circle has to be in the block and have an ObjectId before it can
                             // serve as the hatch boundary loop.
@@ -155,11 +160,11 @@ namespace przekroj_zbrojenia2_zw
                             // 2.25, while 12 gives a height of 6 against a radius of 6.
                             if (srednica[nr] == "4,5")
                             {
-                                opis.Height = Convert.ToDouble(srednica[nr]) * 0.35;
+                                opis.Height = ParseMm(srednica[nr]) * 0.35;
                             }
                             else
                             {
-                                opis.Height = Convert.ToDouble(srednica[nr]) * 0.5;
+                                opis.Height = ParseMm(srednica[nr]) * 0.5;
                             }
                             opis.TextString = srednica[nr];
                             opis.ColorIndex = 7;
@@ -174,7 +179,7 @@ namespace przekroj_zbrojenia2_zw
                         using (Circle zeberko = new Circle())
                         {
                             zeberko.Center = new Point3d(0, 0, 0);
-                            zeberko.Radius = Convert.ToDouble(srednica[nr]) / 2 + Convert.ToDouble(zeberko_pol[nr]);
+                            zeberko.Radius = ParseMm(srednica[nr]) / 2 + ParseMm(zeberko_pol[nr]);
                             zeberko.ColorIndex = 7;
                             zeberko.Layer = nazwawarstwy;
                             blok.AppendEntity(zeberko);
@@ -353,7 +358,7 @@ namespace przekroj_zbrojenia2_zw
                 // The offset from the line is the bar radius plus the rib width from the matching
                 // zeberko_pol entry. For fi 12 that is 6 + 0.78 = 6.78 mm before scaling, so the
                 // outer circle of each bar touches the line.
-                double odsuniecie = Convert.ToDouble(srednica[combobox_srednica.SelectedIndex]) / 2 + Convert.ToDouble(zeberko_pol[combobox_srednica.SelectedIndex]);
+                double odsuniecie = ParseMm(srednica[combobox_srednica.SelectedIndex]) / 2 + ParseMm(zeberko_pol[combobox_srednica.SelectedIndex]);
                 DBDictionary grupy = (DBDictionary)tr.GetObject(baza.GroupDictionaryId, OpenMode.ForWrite);
                 Group grupa = new Group();
                 // The key "*" asks for an anonymous group, so each run adds a new group without
@@ -494,7 +499,7 @@ namespace przekroj_zbrojenia2_zw
             // For example, a length of 100 with a spacing of 15 gives 6.67, so 6 gaps and 7 bars.
             // The 1e-9 keeps an exact multiple that floating point leaves a hair short whole.
             int odstepy = Convert.ToInt16(Math.Floor(liczbaOdstepow + 1e-9));
-            double odsuniecie = Convert.ToDouble(srednica[combobox_srednica.SelectedIndex]) / 2 + Convert.ToDouble(zeberko_pol[combobox_srednica.SelectedIndex]);
+            double odsuniecie = ParseMm(srednica[combobox_srednica.SelectedIndex]) / 2 + ParseMm(zeberko_pol[combobox_srednica.SelectedIndex]);
             using (Transaction tr = baza.TransactionManager.StartTransaction())
             {
                 BlockTable bloki = tr.GetObject(baza.BlockTableId, OpenMode.ForRead) as BlockTable;

@@ -166,7 +166,7 @@ namespace strzemie_zw
         {
             this.wybor = combobox_srednica.SelectedIndex;
             //Dodatkowe parametry wyliczane
-            this.srednicapreta = Convert.ToInt16(combobox_srednica.SelectedValue) + 2 * Convert.ToDouble(zeberko[combobox_srednica.SelectedIndex]);
+            this.srednicapreta = Convert.ToInt16(combobox_srednica.SelectedValue) + 2 * double.Parse(zeberko[combobox_srednica.SelectedIndex].Replace(',', '.'), System.Globalization.CultureInfo.InvariantCulture);
             this.srednicanominalna = Convert.ToInt16(combobox_srednica.SelectedValue);
         }
         //

@@ -8,6 +8,8 @@ namespace zakotwienie_EC2
         [STAThread]
         public static void Main()
         {
+            // The program's values and defaults are written with decimal commas.
+            System.Threading.Thread.CurrentThread.CurrentCulture = new System.Globalization.CultureInfo("pl-PL");
             new Application().Run(new MainWindow());
         }
     }
