@@ -64,7 +64,7 @@ namespace kolko_detal_zw
         private void UserControl_Loaded(object sender, RoutedEventArgs e)
         {
 
-            string s = new System.Uri(System.Reflection.Assembly.GetExecutingAssembly().CodeBase).AbsolutePath;
+            string s = new System.Uri(System.Reflection.Assembly.GetExecutingAssembly().CodeBase).LocalPath;
             string sciezka = System.IO.Path.GetDirectoryName(s) + "\\pi_icon32x32.ico";
             Uri iconUri = new Uri(sciezka, UriKind.RelativeOrAbsolute);
             // The icon file is looked up beside the plugin assembly. If it is absent, the window

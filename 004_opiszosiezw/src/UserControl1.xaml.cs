@@ -63,7 +63,7 @@ namespace opisz_osie_zw
         private void UserControl_Loaded(object sender, RoutedEventArgs e)
         {
             string codeBase = Assembly.GetExecutingAssembly().CodeBase;
-            string path = new Uri(codeBase).AbsolutePath;
+            string path = new Uri(codeBase).LocalPath;
             // The icon is looked for next to the plug-in assembly. If the file is not there, the
             // window keeps its default icon.
             string folderpath = Path.GetDirectoryName(path) + @"\pi_icon32x32.ico";

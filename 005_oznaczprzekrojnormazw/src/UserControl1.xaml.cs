@@ -49,9 +49,9 @@ namespace oznacz_przekroj_norma_zw
 
         private void UserControl_Loaded(object sender, RoutedEventArgs e)
         {  //wlasciwe wczytanie ikony okna 
-            // CodeBase is a file URI. AbsolutePath turns it into a path so that the icon is looked
+            // CodeBase is a file URI. LocalPath turns it into a path so that the icon is looked
             // up next to the plugin DLL.
-            var assembly = new Uri(Assembly.GetExecutingAssembly().CodeBase).AbsolutePath;
+            var assembly = new Uri(Assembly.GetExecutingAssembly().CodeBase).LocalPath;
             var path = System.IO.Path.GetDirectoryName(assembly) + @"\pi_icon32x32.ico";
             Uri iconUri = new Uri(path, UriKind.RelativeOrAbsolute);
             // The window icon is set only when the .ico file exists beside the DLL. Otherwise the

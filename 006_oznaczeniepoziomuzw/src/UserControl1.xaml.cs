@@ -77,7 +77,7 @@ namespace oznaczenie_poziomu_zw
 
         private void UserControl_Loaded(object sender, RoutedEventArgs e)
         {
-            String localPath = new Uri(Assembly.GetExecutingAssembly().CodeBase).AbsolutePath;
+            String localPath = new Uri(Assembly.GetExecutingAssembly().CodeBase).LocalPath;
             string ico = System.IO.Path.GetDirectoryName(localPath) + "\\pi_icon32x32.ico";
             Uri iconUri = new Uri(ico, UriKind.RelativeOrAbsolute);
             // The window icon is set only when the icon file sits beside the assembly; if it is

@@ -38,7 +38,7 @@ namespace pret_kod_00_zw
         void UserControl_Loaded(object sender, RoutedEventArgs e)
         {
             //ustawienie ikony na pasku 
-            string path_localization = new Uri(Assembly.GetExecutingAssembly().CodeBase).AbsolutePath;
+            string path_localization = new Uri(Assembly.GetExecutingAssembly().CodeBase).LocalPath;
             string images_localization = Path.GetDirectoryName(path_localization) + @"\pi_icon32x32.ico";
             Uri fileUri = new Uri(images_localization, UriKind.RelativeOrAbsolute);
             if (File.Exists(images_localization))

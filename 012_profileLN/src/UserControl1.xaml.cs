@@ -28,7 +28,7 @@ namespace profile_LN
         
         System.Data.SQLite.SQLiteConnection db_con;
         System.Data.DataTable dt;
-        string path = new Uri(System.Reflection.Assembly.GetExecutingAssembly().CodeBase).AbsolutePath;
+        string path = new Uri(System.Reflection.Assembly.GetExecutingAssembly().CodeBase).LocalPath;
        
         /// <summary>
         /// Read once when the control is created. A unit change in the drawing during the session
@@ -747,7 +747,7 @@ namespace profile_LN
 
             }
 
-            string path = new Uri(System.Reflection.Assembly.GetExecutingAssembly().CodeBase).AbsolutePath;
+            string path = new Uri(System.Reflection.Assembly.GetExecutingAssembly().CodeBase).LocalPath;
             string path2 = System.IO.Path.GetDirectoryName(path) + "\\pi_icon32x32.ico";
             Uri uri2 = new Uri(path2, UriKind.RelativeOrAbsolute);
             // The window icon is set only if the file exists beside the assembly. Otherwise the

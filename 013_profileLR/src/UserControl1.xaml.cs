@@ -23,7 +23,7 @@ namespace profile_LR
         /// Folder of the plug-in assembly. The catalogue database and the window icon are looked up
         /// next to it.
         /// </summary>
-        private string path = new System.Uri(Assembly.GetExecutingAssembly().CodeBase).AbsolutePath;
+        private string path = new System.Uri(Assembly.GetExecutingAssembly().CodeBase).LocalPath;
         
         // ustawienia dla insunits
         private int insunits = System.Convert.ToInt16(Application.GetSystemVariable("INSUNITS"));
@@ -846,7 +846,7 @@ namespace profile_LR
             //end checking mechanism for the version
 
             //start icon
-            string filePath01 = new System.Uri(Assembly.GetExecutingAssembly().CodeBase).AbsolutePath;
+            string filePath01 = new System.Uri(Assembly.GetExecutingAssembly().CodeBase).LocalPath;
             string filePath = System.IO.Path.GetDirectoryName(filePath01) + @"\pi_icon32x32.ico";
 
             Uri iconUri = new Uri(filePath, UriKind.RelativeOrAbsolute);

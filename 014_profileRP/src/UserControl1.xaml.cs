@@ -27,10 +27,10 @@ namespace profile_RP
         private SQLiteConnection db_con;
         System.Data.DataTable dt;
         /// <summary>
-        /// CodeBase is a file URI. AbsolutePath keeps its escaping, and this path is the base for
+        /// CodeBase is a file URI. LocalPath decodes its escaping, and this path is the base for
         /// the database folder "Bazy".
         /// </summary>
-        string path = new Uri(System.Reflection.Assembly.GetExecutingAssembly().CodeBase).AbsolutePath; // ścieżka do pliku
+        string path = new Uri(System.Reflection.Assembly.GetExecutingAssembly().CodeBase).LocalPath; // ścieżka do pliku
         // koniec z datagrid
 
         int insunits = Convert.ToInt16(ZwSoft.ZwCAD.ApplicationServices.Application.GetSystemVariable("INSUNITS"));
@@ -873,7 +873,7 @@ namespace profile_RP
                 MessageBox.Show("Informuję, że korzystasz z wersji darmowej.", "PI-INFO");
             }
             //logo
-            string pathIcon = new Uri(System.Reflection.Assembly.GetExecutingAssembly().CodeBase).AbsolutePath;
+            string pathIcon = new Uri(System.Reflection.Assembly.GetExecutingAssembly().CodeBase).LocalPath;
             string pathIcon2 = System.IO.Path.GetDirectoryName(pathIcon) + "\\pi_icon32x32.ico";
             Uri myUri = new Uri(pathIcon2, UriKind.RelativeOrAbsolute);
             // The window icon is set only when the icon file sits next to the assembly. Without

@@ -30,7 +30,7 @@ namespace profile_UPE
         /// Resolves the folder this assembly was loaded from. The database is expected in a "Bazy"
         /// subfolder next to it.
         /// </summary>
-        string path = new Uri(Assembly.GetExecutingAssembly().CodeBase).AbsolutePath;
+        string path = new Uri(Assembly.GetExecutingAssembly().CodeBase).LocalPath;
 
         DataTable dt; //bazowa tabela do wyświetlenia elementów
 
@@ -879,7 +879,7 @@ namespace profile_UPE
 
             // The window icon is set only if the .ico file exists next to the assembly, so a
             // missing file is ignored.
-            var resultpath = new Uri(Assembly.GetExecutingAssembly().CodeBase).AbsolutePath;
+            var resultpath = new Uri(Assembly.GetExecutingAssembly().CodeBase).LocalPath;
             var folderArtema = System.IO.Path.GetDirectoryName(resultpath) + "\\pi_icon32x32.ico";
             Uri iconUri = new Uri(folderArtema, UriKind.RelativeOrAbsolute);
             if (File.Exists(folderArtema)) Window.GetWindow(this).Icon = BitmapFrame.Create(iconUri);

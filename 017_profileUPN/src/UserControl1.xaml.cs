@@ -29,7 +29,7 @@ namespace profile_UPN
         SQLiteConnection db_con;
         DataTable dt;
 
-        String path = new Uri(Assembly.GetExecutingAssembly().CodeBase).AbsolutePath;
+        String path = new Uri(Assembly.GetExecutingAssembly().CodeBase).LocalPath;
 
         int insunits = Convert.ToInt16(ZwSoft.ZwCAD.ApplicationServices.Application.GetSystemVariable("INSUNITS"));
         int mnoznik = 1;
@@ -790,7 +790,7 @@ namespace profile_UPN
                 System.Windows.MessageBox.Show("Informuję, że korzystasz z wersji darmowej.", "PI-INFO");
             }
 
-            string mypath = new Uri(Assembly.GetExecutingAssembly().CodeBase).AbsolutePath;
+            string mypath = new Uri(Assembly.GetExecutingAssembly().CodeBase).LocalPath;
             string str = System.IO.Path.GetDirectoryName(mypath) + "\\pi_icon32x32.ico";
             var uriSource = new Uri(@str, UriKind.RelativeOrAbsolute);
             if (File.Exists(@str)) System.Windows.Window.GetWindow(this).Icon = BitmapFrame.Create(uriSource);

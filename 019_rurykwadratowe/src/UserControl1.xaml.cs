@@ -20,7 +20,7 @@ namespace rury_kwadratowe
         SQLiteConnection db_con;
         DataTable dt;
 
-        String path = new Uri(System.Reflection.Assembly.GetExecutingAssembly().CodeBase).AbsolutePath;
+        String path = new Uri(System.Reflection.Assembly.GetExecutingAssembly().CodeBase).LocalPath;
 
         /// <summary>
         /// Read once, when the control is built. A later change to INSUNITS in the drawing is not
@@ -955,7 +955,7 @@ namespace rury_kwadratowe
                 MessageBox.Show("Informuję, że korzystasz z wersji darmowej.", "PI-INFO");
             }
 
-            string pathforicon = new Uri(System.Reflection.Assembly.GetExecutingAssembly().CodeBase).AbsolutePath;
+            string pathforicon = new Uri(System.Reflection.Assembly.GetExecutingAssembly().CodeBase).LocalPath;
             string ass = System.IO.Path.GetDirectoryName(pathforicon) + "\\pi_icon32x32.ico";
             Uri uriass = new Uri(ass, UriKind.RelativeOrAbsolute);
             // The window icon is set only when the icon file sits next to the assembly.

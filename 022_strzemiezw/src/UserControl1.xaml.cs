@@ -82,7 +82,7 @@ namespace strzemie_zw
 
             // CodeBase is a URI, so it is turned back into a path to find the icon file that sits
             // next to the plug-in assembly.
-            string executingFileName = new Uri(System.Reflection.Assembly.GetExecutingAssembly().CodeBase).AbsolutePath;
+            string executingFileName = new Uri(System.Reflection.Assembly.GetExecutingAssembly().CodeBase).LocalPath;
             string path = System.IO.Path.GetDirectoryName(executingFileName);
             string filePath = path + "\\pi_icon32x32.ico";
             Uri iconUri = new Uri(filePath, UriKind.RelativeOrAbsolute);

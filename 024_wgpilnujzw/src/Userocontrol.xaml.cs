@@ -78,7 +78,7 @@ namespace wg_pilnuj_zw
         private void UserControl_Loaded(object sender, RoutedEventArgs e)
         {
             //wyglad ikony /ramki okna
-           string strPath = new Uri(Assembly.GetExecutingAssembly().CodeBase).AbsolutePath;
+           string strPath = new Uri(Assembly.GetExecutingAssembly().CodeBase).LocalPath;
             // The icon is looked up next to the add-in assembly; if it is missing, the window
             // keeps its default icon.
             strPath = System.IO.Path.GetDirectoryName(strPath) + "\\pi_icon32x32.ico";

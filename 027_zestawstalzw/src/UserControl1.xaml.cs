@@ -88,7 +88,7 @@ namespace zestaw_stal_zw
 
         public string sciezka_do_katalogu()
         {
-            string path = new Uri(System.Reflection.Assembly.GetExecutingAssembly().CodeBase).AbsolutePath;
+            string path = new Uri(System.Reflection.Assembly.GetExecutingAssembly().CodeBase).LocalPath;
             string dir = System.IO.Path.GetDirectoryName(path);
 
             return dir;

@@ -46,7 +46,7 @@ namespace zw_przekroj_znak
 				// Icon
 			// Icon
 			
-			string UserControlPath = new Uri(System.Reflection.Assembly.GetExecutingAssembly().CodeBase).AbsolutePath;
+			string UserControlPath = new Uri(System.Reflection.Assembly.GetExecutingAssembly().CodeBase).LocalPath;
 			String SPATH = System.IO.Path.GetDirectoryName(UserControlPath);
 			String png = SPATH + @"\pi_icon32x32.ico";
 			Uri SPATH_uri=new Uri(png, UriKind.RelativeOrAbsolute);
