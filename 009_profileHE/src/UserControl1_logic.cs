@@ -36,8 +36,8 @@ namespace profile_HE_
 
         SQLiteConnection db_con;
         /// <summary>
-        /// Holds the rows of the profile table; row positions match dataGrid.SelectedIndex because
-        /// the grid is bound to this table's DefaultView, which is left unsorted.
+        /// Holds the rows of the profile table; the grid shows them through this table's DefaultView,
+        /// and the draw routines read the row selected there.
         /// </summary>
         System.Data.DataTable dt;
         String path = new Uri(Assembly.GetExecutingAssembly().CodeBase).LocalPath;
@@ -67,7 +67,7 @@ namespace profile_HE_
         //Klikamy "Rysuj" i wywołujemy procedury rysowania
         private void button_Click(object sender, RoutedEventArgs e)
         {
-            // Every draw routine indexes dt with SelectedIndex, so drawing must stop here when no
+            // Every draw routine reads the grid's selected row, so drawing must stop here when no
             // row is selected.
             if (dataGrid.SelectedIndex == -1) { MessageBox.Show("Wybierz rekord z tabeli powyżej", "Przybornik-Info"); return; }
             // The layers are created before any entity is given a PI_ layer name, so those
@@ -111,8 +111,8 @@ namespace profile_HE_
             if (insunits == 6) mnoznik = 1000;
 
             
-            double tw = System.Convert.ToDouble(dt.Rows[dataGrid.SelectedIndex][2])/mnoznik;
-            double tf = System.Convert.ToDouble(dt.Rows[dataGrid.SelectedIndex][5])/mnoznik;
+            double tw = System.Convert.ToDouble(((System.Data.DataRowView)dataGrid.SelectedItem)[2])/mnoznik;
+            double tf = System.Convert.ToDouble(((System.Data.DataRowView)dataGrid.SelectedItem)[5])/mnoznik;
             
            
             
@@ -331,8 +331,8 @@ namespace profile_HE_
             if (insunits == 6) mnoznik = 1000;
             
             // These two values are divided by the same unit multiplier as in the other views.
-            double h = System.Convert.ToDouble(dt.Rows[dataGrid.SelectedIndex][3])/mnoznik;
-            double b = System.Convert.ToDouble(dt.Rows[dataGrid.SelectedIndex][4])/mnoznik;
+            double h = System.Convert.ToDouble(((System.Data.DataRowView)dataGrid.SelectedItem)[3])/mnoznik;
+            double b = System.Convert.ToDouble(((System.Data.DataRowView)dataGrid.SelectedItem)[4])/mnoznik;
             
             //Pobierz uchwyt do dokumentu i bazy, oraz Edytora do interakcji z użytkownikiem
             Document doc = Application.DocumentManager.MdiActiveDocument;
@@ -533,11 +533,11 @@ namespace profile_HE_
             if (insunits == 6) mnoznik = 1000;
 
             // The columns follow the table schema: 2 h, 3 b, 4 tw, 5 tf, 6 r.
-            double h = System.Convert.ToDouble(dt.Rows[dataGrid.SelectedIndex][2])/mnoznik;
-            double b = System.Convert.ToDouble(dt.Rows[dataGrid.SelectedIndex][3])/mnoznik;
-            double tw = System.Convert.ToDouble(dt.Rows[dataGrid.SelectedIndex][4])/mnoznik;
-            double tf = System.Convert.ToDouble(dt.Rows[dataGrid.SelectedIndex][5])/mnoznik;
-            double r = System.Convert.ToDouble(dt.Rows[dataGrid.SelectedIndex][6])/mnoznik;
+            double h = System.Convert.ToDouble(((System.Data.DataRowView)dataGrid.SelectedItem)[2])/mnoznik;
+            double b = System.Convert.ToDouble(((System.Data.DataRowView)dataGrid.SelectedItem)[3])/mnoznik;
+            double tw = System.Convert.ToDouble(((System.Data.DataRowView)dataGrid.SelectedItem)[4])/mnoznik;
+            double tf = System.Convert.ToDouble(((System.Data.DataRowView)dataGrid.SelectedItem)[5])/mnoznik;
+            double r = System.Convert.ToDouble(((System.Data.DataRowView)dataGrid.SelectedItem)[6])/mnoznik;
 
             //Pobierz uchwyt do dokumentu i bazy, oraz Edytora do interakcji z użytkownikiem
             Document doc = Application.DocumentManager.MdiActiveDocument;

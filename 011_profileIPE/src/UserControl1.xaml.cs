@@ -53,8 +53,8 @@ namespace profile_IPE
 
         private void button_Click(object sender, RoutedEventArgs e)
         {
-            // Drawing needs a chosen row because every drawing routine indexes dt by
-            // SelectedIndex.
+            // Drawing needs a chosen row because every drawing routine reads the grid's
+            // selected row.
             if (dataGrid.SelectedIndex == -1)
             {
                 MessageBox.Show("Wybierz rekord z tabeli powyżej", "Przybornik-Info");
@@ -112,8 +112,8 @@ namespace profile_IPE
             // In the side view the offsets use column 2, the profile depth, and column 5, the
             // flange thickness. The four lines mark the two outer faces and the two inner flange
             // faces, parallel to the picked axis.
-            double tw = (Convert.ToDouble(dt.Rows[dataGrid.SelectedIndex][2]) / mnoznik);//wysokość profilu
-            double h = (Convert.ToDouble(dt.Rows[dataGrid.SelectedIndex][5]) / mnoznik);//grubość stopki
+            double tw = (Convert.ToDouble(((System.Data.DataRowView)dataGrid.SelectedItem)[2]) / mnoznik);//wysokość profilu
+            double h = (Convert.ToDouble(((System.Data.DataRowView)dataGrid.SelectedItem)[5]) / mnoznik);//grubość stopki
 
             Document doc = Application.DocumentManager.MdiActiveDocument;
             Database db = doc.Database;
@@ -294,8 +294,8 @@ namespace profile_IPE
 
             // In the top view the flange width (column 3) gives the outer lines and the web
             // thickness (column 4) gives the hidden web lines.
-            double h = (Convert.ToDouble(dt.Rows[dataGrid.SelectedIndex][3]) / mnoznik);//szerokość stopki
-            double tf = (Convert.ToDouble(dt.Rows[dataGrid.SelectedIndex][4]) / mnoznik);//grubość środnika
+            double h = (Convert.ToDouble(((System.Data.DataRowView)dataGrid.SelectedItem)[3]) / mnoznik);//szerokość stopki
+            double tf = (Convert.ToDouble(((System.Data.DataRowView)dataGrid.SelectedItem)[4]) / mnoznik);//grubość środnika
 
             Document doc = Application.DocumentManager.MdiActiveDocument;
             Database db = doc.Database;
@@ -463,11 +463,11 @@ namespace profile_IPE
 
                 // Columns are read by position in the order of CREATE TABLE: 2=h, 3=b, 4=tw, 5=tf,
                 // 6=r. A change to that column order changes the geometry.
-                double h = (Convert.ToDouble(dt.Rows[dataGrid.SelectedIndex][2]) / mnoznik);//wysokość profilu
-                double b = (Convert.ToDouble(dt.Rows[dataGrid.SelectedIndex][3]) / mnoznik);//szerokość stopki
-                double tw = (Convert.ToDouble(dt.Rows[dataGrid.SelectedIndex][4]) / mnoznik);//grubość środnika
-                double tf = (Convert.ToDouble(dt.Rows[dataGrid.SelectedIndex][5]) / mnoznik);//grubość stopki
-                double r = (Convert.ToDouble(dt.Rows[dataGrid.SelectedIndex][6]) / mnoznik);
+                double h = (Convert.ToDouble(((System.Data.DataRowView)dataGrid.SelectedItem)[2]) / mnoznik);//wysokość profilu
+                double b = (Convert.ToDouble(((System.Data.DataRowView)dataGrid.SelectedItem)[3]) / mnoznik);//szerokość stopki
+                double tw = (Convert.ToDouble(((System.Data.DataRowView)dataGrid.SelectedItem)[4]) / mnoznik);//grubość środnika
+                double tf = (Convert.ToDouble(((System.Data.DataRowView)dataGrid.SelectedItem)[5]) / mnoznik);//grubość stopki
+                double r = (Convert.ToDouble(((System.Data.DataRowView)dataGrid.SelectedItem)[6]) / mnoznik);
 
                 Document doc = Application.DocumentManager.MdiActiveDocument;
                 Database db = doc.Database;

@@ -131,9 +131,9 @@ namespace profile_LN
             if (insunits == 6)
                 mnoznik = 1000;//milimetr
             //----------------------------
-            double h = Convert.ToDouble(dt.Rows[dataGrid.SelectedIndex][2]) / mnoznik;
-            double b = Convert.ToDouble(dt.Rows[dataGrid.SelectedIndex][4]) / mnoznik;
-            double y = Convert.ToDouble(dt.Rows[dataGrid.SelectedIndex][7]) * 10 / mnoznik;
+            double h = Convert.ToDouble(((System.Data.DataRowView)dataGrid.SelectedItem)[2]) / mnoznik;
+            double b = Convert.ToDouble(((System.Data.DataRowView)dataGrid.SelectedItem)[4]) / mnoznik;
+            double y = Convert.ToDouble(((System.Data.DataRowView)dataGrid.SelectedItem)[7]) * 10 / mnoznik;
             
             Document doc = Application.DocumentManager.MdiActiveDocument;
             Database db = doc.Database;
@@ -306,9 +306,9 @@ namespace profile_LN
             if (insunits == 6)
                 mnoznik = 1000;//milimetr
             //----------------------------
-            double h = Convert.ToDouble(dt.Rows[dataGrid.SelectedIndex][3]) / mnoznik;
-            double b = Convert.ToDouble(dt.Rows[dataGrid.SelectedIndex][4]) / mnoznik;
-            double y = Convert.ToDouble(dt.Rows[dataGrid.SelectedIndex][8]) * 10 / mnoznik;
+            double h = Convert.ToDouble(((System.Data.DataRowView)dataGrid.SelectedItem)[3]) / mnoznik;
+            double b = Convert.ToDouble(((System.Data.DataRowView)dataGrid.SelectedItem)[4]) / mnoznik;
+            double y = Convert.ToDouble(((System.Data.DataRowView)dataGrid.SelectedItem)[8]) * 10 / mnoznik;
             
             Document doc = Application.DocumentManager.MdiActiveDocument;
             Database db = doc.Database;
@@ -464,12 +464,12 @@ namespace profile_LN
                 if (insunits == 6)
                     mnoznik = 1000;//milimetr
                 //----------------------------
-                double h = Convert.ToDouble(dt.Rows[dataGrid.SelectedIndex][2]) / mnoznik;
-                double b = Convert.ToDouble(dt.Rows[dataGrid.SelectedIndex][3]) / mnoznik;
-                double tf = Convert.ToDouble(dt.Rows[dataGrid.SelectedIndex][4]) / mnoznik;
-                double tw = Convert.ToDouble(dt.Rows[dataGrid.SelectedIndex][5]) / mnoznik;
-                double y = Convert.ToDouble(dt.Rows[dataGrid.SelectedIndex][7]) * 10 / mnoznik;
-                double z = Convert.ToDouble(dt.Rows[dataGrid.SelectedIndex][8]) * 10 / mnoznik;
+                double h = Convert.ToDouble(((System.Data.DataRowView)dataGrid.SelectedItem)[2]) / mnoznik;
+                double b = Convert.ToDouble(((System.Data.DataRowView)dataGrid.SelectedItem)[3]) / mnoznik;
+                double tf = Convert.ToDouble(((System.Data.DataRowView)dataGrid.SelectedItem)[4]) / mnoznik;
+                double tw = Convert.ToDouble(((System.Data.DataRowView)dataGrid.SelectedItem)[5]) / mnoznik;
+                double y = Convert.ToDouble(((System.Data.DataRowView)dataGrid.SelectedItem)[7]) * 10 / mnoznik;
+                double z = Convert.ToDouble(((System.Data.DataRowView)dataGrid.SelectedItem)[8]) * 10 / mnoznik;
                                                                                   //----------------------------------------------------
                 Document doc = Application.DocumentManager.MdiActiveDocument;
                 Database db = doc.Database;

@@ -115,12 +115,12 @@ namespace profile_LR
             if (insunits == 5) this.mnoznik = 10;
             if (insunits == 6) this.mnoznik = 1000;
 
-            double h = System.Convert.ToDouble(dt.Rows[dataGrid.SelectedIndex][2]) / this.mnoznik;
-            double b = System.Convert.ToDouble(dt.Rows[dataGrid.SelectedIndex][3]) / this.mnoznik; ;
+            double h = System.Convert.ToDouble(((System.Data.DataRowView)dataGrid.SelectedItem)[2]) / this.mnoznik;
+            double b = System.Convert.ToDouble(((System.Data.DataRowView)dataGrid.SelectedItem)[3]) / this.mnoznik; ;
             // r1 comes from column 6, the centroid distance [zs=ys] in centimetres, so it is
             // multiplied by 10. b comes from column 3, the leg thickness. For LR 50x50x5 in mm
             // this gives h = 50, b = 5, r1 = 14.
-            double r1 = System.Convert.ToDouble(dt.Rows[dataGrid.SelectedIndex][6]) * 10 / this.mnoznik;
+            double r1 = System.Convert.ToDouble(((System.Data.DataRowView)dataGrid.SelectedItem)[6]) * 10 / this.mnoznik;
 
             Document doc = Application.DocumentManager.MdiActiveDocument;
             Database db = doc.Database;
@@ -320,12 +320,12 @@ namespace profile_LR
             if (insunits == 5) this.mnoznik = 10;
             if (insunits == 6) this.mnoznik = 1000;
 
-            double h = System.Convert.ToDouble(dt.Rows[dataGrid.SelectedIndex][2]) / this.mnoznik;
-            double b = System.Convert.ToDouble(dt.Rows[dataGrid.SelectedIndex][3]) / this.mnoznik;
+            double h = System.Convert.ToDouble(((System.Data.DataRowView)dataGrid.SelectedItem)[2]) / this.mnoznik;
+            double b = System.Convert.ToDouble(((System.Data.DataRowView)dataGrid.SelectedItem)[3]) / this.mnoznik;
             // As in the side view: h is the leg length, b is the thickness from column 3, and r1
             // is the centroid distance from column 6, multiplied by 10 to convert centimetres to
             // millimetres.
-            double r1 = System.Convert.ToDouble(dt.Rows[dataGrid.SelectedIndex][6]) * 10 / this.mnoznik;
+            double r1 = System.Convert.ToDouble(((System.Data.DataRowView)dataGrid.SelectedItem)[6]) * 10 / this.mnoznik;
             
             Document doc = Application.DocumentManager.MdiActiveDocument;
             Database db = doc.Database;
@@ -502,13 +502,13 @@ namespace profile_LR
                 if (insunits == 5) mnoznik = 10;
                 if (insunits == 6) mnoznik = 1000;
 
-                double h = System.Convert.ToDouble(dt.Rows[dataGrid.SelectedIndex][2]) / mnoznik;
-                double b = System.Convert.ToDouble(dt.Rows[dataGrid.SelectedIndex][3]) / mnoznik;
-                double t = System.Convert.ToDouble(dt.Rows[dataGrid.SelectedIndex][4]) / mnoznik;
+                double h = System.Convert.ToDouble(((System.Data.DataRowView)dataGrid.SelectedItem)[2]) / mnoznik;
+                double b = System.Convert.ToDouble(((System.Data.DataRowView)dataGrid.SelectedItem)[3]) / mnoznik;
+                double t = System.Convert.ToDouble(((System.Data.DataRowView)dataGrid.SelectedItem)[4]) / mnoznik;
                 // The catalogue stores sizes in millimetres, and columns go by their position in
                 // Kat_rownor_L: 0 Oznaczenie, 1 Masa, 2 h=b, 3 t, 4 r1, 5 A, 6 zs=ys. So here b
                 // holds the leg thickness from [t], and t holds the root radius from [r1].
-                double r1 = System.Convert.ToDouble(dt.Rows[dataGrid.SelectedIndex][6]) * 10 / mnoznik;
+                double r1 = System.Convert.ToDouble(((System.Data.DataRowView)dataGrid.SelectedItem)[6]) * 10 / mnoznik;
 
                 // The drawing units decide the divisor: INSUNITS 4 (millimetres) keeps 1, 5
                 // (centimetres) gives 10, 6 (metres) gives 1000. Any other value keeps whatever
@@ -999,8 +999,8 @@ namespace profile_LR
             command.ExecuteNonQuery();
             dt = new DataTable();
             SQLiteDataAdapter da = new SQLiteDataAdapter(command);
-            // dt is replaced here. The draw routines index this table with the grid's
-            // SelectedIndex, so grid rows and dt rows must stay in the same order.
+            // dt is replaced here. The grid shows it through its DefaultView, and the draw
+            // routines read the row selected there.
             da.Fill(dt);
 
             dataGrid.ItemsSource = dt.DefaultView;

@@ -62,8 +62,8 @@ namespace profile_RP
         private void button_Click(object sender, RoutedEventArgs e)
         {
 
-            // Every drawing method reads dt.Rows by the grid's SelectedIndex, so the grid row
-            // order must match the DataTable row order.
+            // Every drawing method reads the grid's selected row, so a row must be
+            // chosen.
             if (dataGrid.SelectedIndex == -1)
             {
                 MessageBox.Show("Wybierz rekord z tabeli powyżej", "Przybornik-Info");
@@ -124,8 +124,8 @@ namespace profile_RP
 
             // wczytanie danych
 
-            double hh = ((Convert.ToDouble(dt.Rows[dataGrid.SelectedIndex][2])) / mnoznik);     // widoczna wysokość h
-            double ss = ((Convert.ToDouble(dt.Rows[dataGrid.SelectedIndex][4])) / mnoznik);     // grubość ścianki
+            double hh = ((Convert.ToDouble(((System.Data.DataRowView)dataGrid.SelectedItem)[2])) / mnoznik);     // widoczna wysokość h
+            double ss = ((Convert.ToDouble(((System.Data.DataRowView)dataGrid.SelectedItem)[4])) / mnoznik);     // grubość ścianki
 
             Document doc = ZwSoft.ZwCAD.ApplicationServices.Application.DocumentManager.MdiActiveDocument;
             Database db = doc.Database;
@@ -330,8 +330,8 @@ namespace profile_RP
 
             // wczytanie danych
 
-            double bb = ((Convert.ToDouble(dt.Rows[dataGrid.SelectedIndex][3])) / mnoznik);     // widoczna szerokość
-            double ss = ((Convert.ToDouble(dt.Rows[dataGrid.SelectedIndex][4])) / mnoznik);     // grubość ścianki
+            double bb = ((Convert.ToDouble(((System.Data.DataRowView)dataGrid.SelectedItem)[3])) / mnoznik);     // widoczna szerokość
+            double ss = ((Convert.ToDouble(((System.Data.DataRowView)dataGrid.SelectedItem)[4])) / mnoznik);     // grubość ścianki
 
             Document doc = ZwSoft.ZwCAD.ApplicationServices.Application.DocumentManager.MdiActiveDocument;
             Database db = doc.Database;
@@ -517,11 +517,11 @@ namespace profile_RP
 
                 // wczytanie danych
 
-                double hh = ((Convert.ToDouble(dt.Rows[dataGrid.SelectedIndex][2])) / mnoznik);     // wysokość
-                double bb = ((Convert.ToDouble(dt.Rows[dataGrid.SelectedIndex][3])) / mnoznik);     // szerokość
-                double ss = ((Convert.ToDouble(dt.Rows[dataGrid.SelectedIndex][4])) / mnoznik);     // grubość ścianki
-                double tt = ((Convert.ToDouble(dt.Rows[dataGrid.SelectedIndex][5])) / mnoznik);     // promień zewnętrzny
-                double r = ((Convert.ToDouble(dt.Rows[dataGrid.SelectedIndex][6]))/mnoznik);     // promień wewnętrzny
+                double hh = ((Convert.ToDouble(((System.Data.DataRowView)dataGrid.SelectedItem)[2])) / mnoznik);     // wysokość
+                double bb = ((Convert.ToDouble(((System.Data.DataRowView)dataGrid.SelectedItem)[3])) / mnoznik);     // szerokość
+                double ss = ((Convert.ToDouble(((System.Data.DataRowView)dataGrid.SelectedItem)[4])) / mnoznik);     // grubość ścianki
+                double tt = ((Convert.ToDouble(((System.Data.DataRowView)dataGrid.SelectedItem)[5])) / mnoznik);     // promień zewnętrzny
+                double r = ((Convert.ToDouble(((System.Data.DataRowView)dataGrid.SelectedItem)[6]))/mnoznik);     // promień wewnętrzny
 
                 Document doc = ZwSoft.ZwCAD.ApplicationServices.Application.DocumentManager.MdiActiveDocument;
                 Database db = doc.Database;

@@ -152,8 +152,8 @@ namespace profile_rury
 
             // Columns follow the CREATE TABLE order: 2 = b (outer diameter) and 3 = t (wall
             // thickness), both stored in millimetres.
-            double wysokosc = Convert.ToDouble(dt.Rows[(int)dataGrid.SelectedIndex][2]) / mnoznik;
-            double grubosc_scianki = Convert.ToDouble(dt.Rows[(int)dataGrid.SelectedIndex][3]) / mnoznik;
+            double wysokosc = Convert.ToDouble(((System.Data.DataRowView)dataGrid.SelectedItem)[2]) / mnoznik;
+            double grubosc_scianki = Convert.ToDouble(((System.Data.DataRowView)dataGrid.SelectedItem)[3]) / mnoznik;
             // The tube is symmetric about its axis, so the lower wall line lies half the
             // diameter from it.
             double przesuniecie_dol = wysokosc / 2.0;
@@ -446,8 +446,8 @@ namespace profile_rury
 
 
 
-            double wysokosc = Convert.ToDouble(dt.Rows[(int)dataGrid.SelectedIndex][2]) / mnoznik;
-            double grubosc_scianki = Convert.ToDouble(dt.Rows[(int)dataGrid.SelectedIndex][3]) / mnoznik;
+            double wysokosc = Convert.ToDouble(((System.Data.DataRowView)dataGrid.SelectedItem)[2]) / mnoznik;
+            double grubosc_scianki = Convert.ToDouble(((System.Data.DataRowView)dataGrid.SelectedItem)[3]) / mnoznik;
 
             Document doc = ZwSoft.ZwCAD.ApplicationServices.Application.DocumentManager.MdiActiveDocument;
             Database db = doc.Database;
@@ -712,8 +712,8 @@ namespace profile_rury
                 if (insunits == 6)  mnoznik = 1000;
 
 
-                double wysokosc = Convert.ToDouble(dt.Rows[(int)dataGrid.SelectedIndex][2])/ mnoznik;
-                double grubosc_scianki = Convert.ToDouble(dt.Rows[(int)dataGrid.SelectedIndex][3])/ mnoznik;
+                double wysokosc = Convert.ToDouble(((System.Data.DataRowView)dataGrid.SelectedItem)[2])/ mnoznik;
+                double grubosc_scianki = Convert.ToDouble(((System.Data.DataRowView)dataGrid.SelectedItem)[3])/ mnoznik;
 
                 Document doc = ZwSoft.ZwCAD.ApplicationServices.Application.DocumentManager.MdiActiveDocument;
                 Database db = doc.Database;

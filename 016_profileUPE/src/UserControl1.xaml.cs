@@ -102,7 +102,7 @@ namespace profile_UPE
                 Wstawwarstwy();
 
                 // The window is closed before drawing so the editor prompts and the drag can take
-                // input. The draw methods still read dataGrid.SelectedIndex and dt after the
+                // input. The draw methods still read the grid's selected row after the
                 // close.
                 if (radiobutton_profil.IsChecked == true)
                 {
@@ -139,8 +139,8 @@ namespace profile_UPE
 
             // Column 2 is [h] and column 5 is [tf], in the order of the CREATE TABLE in
             // Createkolumnifnotexist.
-            double h = Convert.ToDouble(dt.Rows[dataGrid.SelectedIndex][2]) / mnoznik; // wysokośc całego profilu
-            double tf = Convert.ToDouble(dt.Rows[dataGrid.SelectedIndex][5]) / mnoznik; //grubość stopki
+            double h = Convert.ToDouble(((System.Data.DataRowView)dataGrid.SelectedItem)[2]) / mnoznik; // wysokośc całego profilu
+            double tf = Convert.ToDouble(((System.Data.DataRowView)dataGrid.SelectedItem)[5]) / mnoznik; //grubość stopki
 
             Document doc = ZwSoft.ZwCAD.ApplicationServices.Application.DocumentManager.MdiActiveDocument;
             Database db = doc.Database;
@@ -338,11 +338,11 @@ namespace profile_UPE
 
             // Column 3 is [b] and column 4 is [tw] in the table layout, whatever the local names
             // say.
-            double g = Convert.ToDouble(dt.Rows[dataGrid.SelectedIndex][3]) / mnoznik; //grubość od pasa do pasa
-            double b = Convert.ToDouble(dt.Rows[dataGrid.SelectedIndex][4]) / mnoznik; //b szerokość od stojki profilu do stojki profilu
+            double g = Convert.ToDouble(((System.Data.DataRowView)dataGrid.SelectedItem)[3]) / mnoznik; //grubość od pasa do pasa
+            double b = Convert.ToDouble(((System.Data.DataRowView)dataGrid.SelectedItem)[4]) / mnoznik; //b szerokość od stojki profilu do stojki profilu
             // Column 12 ([e]) is stored in centimetres. The factor 10 turns it into millimetres
             // before the unit divisor. Example: 2.56 becomes 25.6.
-            double tw = Convert.ToDouble(dt.Rows[dataGrid.SelectedIndex][12]) * 10 / mnoznik; // odległośc od krawędzi do osi drążenia
+            double tw = Convert.ToDouble(((System.Data.DataRowView)dataGrid.SelectedItem)[12]) * 10 / mnoznik; // odległośc od krawędzi do osi drążenia
 
             Document doc = ZwSoft.ZwCAD.ApplicationServices.Application.DocumentManager.MdiActiveDocument;
             Database db = doc.Database;
@@ -504,14 +504,14 @@ namespace profile_UPE
                 if (insunits == 6) mnoznik = 1000;
 
 
-                double h = Convert.ToDouble(dt.Rows[dataGrid.SelectedIndex][2]) / mnoznik;
-                double b = Convert.ToDouble(dt.Rows[dataGrid.SelectedIndex][3]) / mnoznik;
-                double tw = Convert.ToDouble(dt.Rows[dataGrid.SelectedIndex][4]) / mnoznik;
-                double tf = Convert.ToDouble(dt.Rows[dataGrid.SelectedIndex][5]) / mnoznik;
-                double r1 = Convert.ToDouble(dt.Rows[dataGrid.SelectedIndex][6]) / mnoznik;
+                double h = Convert.ToDouble(((System.Data.DataRowView)dataGrid.SelectedItem)[2]) / mnoznik;
+                double b = Convert.ToDouble(((System.Data.DataRowView)dataGrid.SelectedItem)[3]) / mnoznik;
+                double tw = Convert.ToDouble(((System.Data.DataRowView)dataGrid.SelectedItem)[4]) / mnoznik;
+                double tf = Convert.ToDouble(((System.Data.DataRowView)dataGrid.SelectedItem)[5]) / mnoznik;
+                double r1 = Convert.ToDouble(((System.Data.DataRowView)dataGrid.SelectedItem)[6]) / mnoznik;
                 // Column 12 ([e]) in centimetres times 10 gives millimetres, as in the top view.
                 // It is the offset of the vertical centre line from the web back.
-                double tw1 = Convert.ToDouble(dt.Rows[dataGrid.SelectedIndex][12]) * 10 / mnoznik; // odległośc od krawędzi do osi drążenia
+                double tw1 = Convert.ToDouble(((System.Data.DataRowView)dataGrid.SelectedItem)[12]) * 10 / mnoznik; // odległośc od krawędzi do osi drążenia
 
                 Document doc = ZwSoft.ZwCAD.ApplicationServices.Application.DocumentManager.MdiActiveDocument;
                 Database db = doc.Database;
@@ -983,8 +983,8 @@ namespace profile_UPE
 
 
         /// <summary>
-        /// Replaces dt with a fresh copy of the table. The draw methods index dt by the grid's
-        /// SelectedIndex, so the grid and dt must come from the same read.
+        /// Replaces dt with a fresh copy of the table. The draw methods read the selected row
+        /// of the grid bound to it.
         /// </summary>
         public void Wyswietl_dane_w_grid()
         {

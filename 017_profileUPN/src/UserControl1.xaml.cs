@@ -109,8 +109,8 @@ namespace profile_UPN
             if (insunits == 6) mnoznik = 1000;
 
             // Column 2 is h and column 5 is tf, in the column order of Ceowniki_UPN.
-            double g = Convert.ToDouble(dt.Rows[dataGrid.SelectedIndex][2]) / mnoznik;   //d-wysokość belki
-            double h = Convert.ToDouble(dt.Rows[dataGrid.SelectedIndex][5]) / mnoznik;   //tf-grubość półki
+            double g = Convert.ToDouble(((System.Data.DataRowView)dataGrid.SelectedItem)[2]) / mnoznik;   //d-wysokość belki
+            double h = Convert.ToDouble(((System.Data.DataRowView)dataGrid.SelectedItem)[5]) / mnoznik;   //tf-grubość półki
 
             Document acDoc = ZwSoft.ZwCAD.ApplicationServices.Application.DocumentManager.MdiActiveDocument;
             Database acCurDb = acDoc.Database;
@@ -287,11 +287,11 @@ namespace profile_UPN
             if (insunits == 5) mnoznik = 10;
             if (insunits == 6) mnoznik = 1000;
 
-            double b = Convert.ToDouble(dt.Rows[dataGrid.SelectedIndex][3]) / mnoznik;    //b-szer belki
-            double d = Convert.ToDouble(dt.Rows[dataGrid.SelectedIndex][4]) / mnoznik;    //tw-grubość środnika
+            double b = Convert.ToDouble(((System.Data.DataRowView)dataGrid.SelectedItem)[3]) / mnoznik;    //b-szer belki
+            double d = Convert.ToDouble(((System.Data.DataRowView)dataGrid.SelectedItem)[4]) / mnoznik;    //tw-grubość środnika
             // Column 13 is e in centimetres. Multiplying by 10 gives millimetres before unit
             // scaling.
-            double k = Convert.ToDouble(dt.Rows[dataGrid.SelectedIndex][13]) * 10 / mnoznik;
+            double k = Convert.ToDouble(((System.Data.DataRowView)dataGrid.SelectedItem)[13]) * 10 / mnoznik;
 
 
             Document acDoc = ZwSoft.ZwCAD.ApplicationServices.Application.DocumentManager.MdiActiveDocument;
@@ -447,13 +447,13 @@ namespace profile_UPN
 
                 // Column order: 2 h, 3 b, 4 tw, 5 tf, 6 r1, 7 r2, 9 d, 13 e, matching CREATE TABLE
                 // in Createkolumnifnotexist.
-                double g = Convert.ToDouble(dt.Rows[dataGrid.SelectedIndex][2]) / mnoznik;   //d-wysokość belki
-                double b = Convert.ToDouble(dt.Rows[dataGrid.SelectedIndex][3]) / mnoznik;   //b-szerokość belki
-                double d = Convert.ToDouble(dt.Rows[dataGrid.SelectedIndex][4]) / mnoznik;   //tw-grubość środnika
-                double h = Convert.ToDouble(dt.Rows[dataGrid.SelectedIndex][5]) / mnoznik;   //tf-grubość półki
-                double a = Convert.ToDouble(dt.Rows[dataGrid.SelectedIndex][6]) / mnoznik;   //r1-promień zaokrąglenia środnika
-                double j = Convert.ToDouble(dt.Rows[dataGrid.SelectedIndex][7]) / mnoznik;   //r2-promień zaokrąglenia półki
-                double p = Convert.ToDouble(dt.Rows[dataGrid.SelectedIndex][9]) / mnoznik;
+                double g = Convert.ToDouble(((System.Data.DataRowView)dataGrid.SelectedItem)[2]) / mnoznik;   //d-wysokość belki
+                double b = Convert.ToDouble(((System.Data.DataRowView)dataGrid.SelectedItem)[3]) / mnoznik;   //b-szerokość belki
+                double d = Convert.ToDouble(((System.Data.DataRowView)dataGrid.SelectedItem)[4]) / mnoznik;   //tw-grubość środnika
+                double h = Convert.ToDouble(((System.Data.DataRowView)dataGrid.SelectedItem)[5]) / mnoznik;   //tf-grubość półki
+                double a = Convert.ToDouble(((System.Data.DataRowView)dataGrid.SelectedItem)[6]) / mnoznik;   //r1-promień zaokrąglenia środnika
+                double j = Convert.ToDouble(((System.Data.DataRowView)dataGrid.SelectedItem)[7]) / mnoznik;   //r2-promień zaokrąglenia półki
+                double p = Convert.ToDouble(((System.Data.DataRowView)dataGrid.SelectedItem)[9]) / mnoznik;
                 // i is the flange inner-face slope in percent. Every slope term below uses 0.01 *
                 // i.
                 int i = 8;
@@ -468,7 +468,7 @@ namespace profile_UPN
                     SHIFT_FLANGE = (b - d) / 2;
                 }
 
-                double k = Convert.ToDouble(dt.Rows[dataGrid.SelectedIndex][13]) * 10 / mnoznik;
+                double k = Convert.ToDouble(((System.Data.DataRowView)dataGrid.SelectedItem)[13]) * 10 / mnoznik;
 
 
                 Document acDoc = ZwSoft.ZwCAD.ApplicationServices.Application.DocumentManager.MdiActiveDocument;

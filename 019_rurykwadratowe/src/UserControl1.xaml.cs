@@ -111,8 +111,8 @@ namespace rury_kwadratowe
             if (insunits == 4) mnoznik = 1;
             if (insunits == 5) mnoznik = 10;
             if (insunits == 6) mnoznik = 1000;
-            double a = Convert.ToDouble(dt.Rows[dataGrid.SelectedIndex][2]) / mnoznik;
-            double b = Convert.ToDouble(dt.Rows[dataGrid.SelectedIndex][3]) / mnoznik;
+            double a = Convert.ToDouble(((System.Data.DataRowView)dataGrid.SelectedItem)[2]) / mnoznik;
+            double b = Convert.ToDouble(((System.Data.DataRowView)dataGrid.SelectedItem)[3]) / mnoznik;
             // The tube is symmetric about its axis, so each outer edge lies half the side away.
             double osiec = a / 2;
 
@@ -361,8 +361,8 @@ namespace rury_kwadratowe
             if (insunits == 4) mnoznik = 1;
             if (insunits == 5) mnoznik = 10;
             if (insunits == 6) mnoznik = 1000;
-            double a = Convert.ToDouble(dt.Rows[dataGrid.SelectedIndex][2]) / mnoznik;
-            double b = Convert.ToDouble(dt.Rows[dataGrid.SelectedIndex][3]) / mnoznik;
+            double a = Convert.ToDouble(((System.Data.DataRowView)dataGrid.SelectedItem)[2]) / mnoznik;
+            double b = Convert.ToDouble(((System.Data.DataRowView)dataGrid.SelectedItem)[3]) / mnoznik;
 
 
             Document doc = Application.DocumentManager.MdiActiveDocument;
@@ -583,10 +583,10 @@ namespace rury_kwadratowe
                 if (insunits == 6) mnoznik = 1000;
                 // Column layout from Createkolumnifnotexist: 2 = side b, 3 = wall t, 4 = Rz, 5 =
                 // Rw. Here a is the side and b the wall thickness.
-                double a = Convert.ToDouble(dt.Rows[dataGrid.SelectedIndex][2]) / mnoznik;
-                double b = Convert.ToDouble(dt.Rows[dataGrid.SelectedIndex][3]) / mnoznik;
-                double ra = Convert.ToDouble(dt.Rows[dataGrid.SelectedIndex][4]) / mnoznik;
-                double rw = Convert.ToDouble(dt.Rows[dataGrid.SelectedIndex][5]) / mnoznik;
+                double a = Convert.ToDouble(((System.Data.DataRowView)dataGrid.SelectedItem)[2]) / mnoznik;
+                double b = Convert.ToDouble(((System.Data.DataRowView)dataGrid.SelectedItem)[3]) / mnoznik;
+                double ra = Convert.ToDouble(((System.Data.DataRowView)dataGrid.SelectedItem)[4]) / mnoznik;
+                double rw = Convert.ToDouble(((System.Data.DataRowView)dataGrid.SelectedItem)[5]) / mnoznik;
 
 
 
@@ -1060,8 +1060,8 @@ namespace rury_kwadratowe
 
 
         /// <summary>
-        /// Reloads the whole table into a new dt and binds the grid to it. The draw methods index
-        /// dt by the grid's SelectedIndex, so both must come from the same load.
+        /// Reloads the whole table into a new dt and binds the grid to it. The draw methods read
+        /// the row selected in the grid.
         /// </summary>
         public void Wyswietl_dane_w_grid()
         {
