@@ -311,8 +311,8 @@ namespace wg_pilnuj_zw
                     // Save the current layer before switching, so the closing handlers can put it
                     // back.
                     aaktualnawarstwa = db.Clayer;
-                    // The indexer expects the layer to exist; it is created when the panel's apply
-                    // button is clicked.
+                    // The layer is created when the panel's apply button is clicked; a name that
+                    // could not be created leaves the current layer on.
                     if (acLyrTbl.Has(layername))
                         db.Clayer = acLyrTbl[layername];
                     tr.Commit();
@@ -329,7 +329,8 @@ namespace wg_pilnuj_zw
                     LayerTable acLyrTbl;
                     acLyrTbl = (LayerTable)tr.GetObject(db.LayerTableId, OpenMode.ForRead);
                     aaktualnawarstwa = db.Clayer;
-                    db.Clayer = acLyrTbl[layerHATCHE];
+                    if (acLyrTbl.Has(layerHATCHE))
+                        db.Clayer = acLyrTbl[layerHATCHE];
                     tr.Commit();
 
                 }
@@ -343,7 +344,8 @@ namespace wg_pilnuj_zw
                     LayerTable acLyrTbl;
                     acLyrTbl = (LayerTable)tr.GetObject(db.LayerTableId, OpenMode.ForRead);
                     aaktualnawarstwa = db.Clayer;
-                    db.Clayer = acLyrTbl[layerHATCHE];
+                    if (acLyrTbl.Has(layerHATCHE))
+                        db.Clayer = acLyrTbl[layerHATCHE];
                     tr.Commit();
 
                 }
