@@ -114,6 +114,7 @@ namespace baza_zbrojenia
                         // entities are collected into it so the jig can find every piece of the
                         // table at the end.
                         AcadGroupDict.SetAt("*", Emisjagrupa);
+                        tr.AddNewlyCreatedDBObject(Emisjagrupa, true);
                         BlockTable bt;
                         bt = tr.GetObject(db.BlockTableId, OpenMode.ForRead) as BlockTable;
                         BlockTableRecord modelSpace;
@@ -1351,9 +1352,6 @@ namespace baza_zbrojenia
                         if (pr.Status == PromptStatus.OK)
                         {
                             detaljigger.TransformEntities();
-                            // The group object is registered with the transaction only on this
-                            // path, just before the commit.
-                            tr.AddNewlyCreatedDBObject(Emisjagrupa, true);
                             tr.Commit();
                         }
                         else

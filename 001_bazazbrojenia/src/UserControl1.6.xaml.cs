@@ -109,6 +109,7 @@ namespace baza_zbrojenia
                             // anonymous name, so each call creates a separate group without key
                             // collisions.
                             acGroupDict.SetAt("*", acGroup);
+                            acTrans.AddNewlyCreatedDBObject(acGroup, true);
 
 
                             BlockTable acBlkTbl;
@@ -360,11 +361,8 @@ namespace baza_zbrojenia
                                             acGroup.Append(myLinenb.ObjectId);
                                         }
                                     }
-                                    // The group is registered with the transaction only on a
-                                    // successful drag; a cancelled drag aborts the transaction,
-                                    // which discards the layer, style, group and entities created
-                                    // above.
-                                    acTrans.AddNewlyCreatedDBObject(acGroup, true);
+                                    // A cancelled drag aborts the transaction, which discards the
+                                    // layer, style, group and entities created above.
                                     acTrans.Commit();
                                 }
                                 else acTrans.Abort();

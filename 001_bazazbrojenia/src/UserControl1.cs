@@ -106,6 +106,7 @@ namespace baza_zbrojenia {
                     // The "*" key makes the dictionary generate a unique anonymous name, so
                     // repeated labels never collide.
                     groupDict.SetAt("*", grp);
+                    acTrans.AddNewlyCreatedDBObject(grp, true);
 
                   
                     // Open the Block table for read
@@ -231,10 +232,8 @@ namespace baza_zbrojenia {
                                 grp.Append(polyline.ObjectId);
                             }
                         }
-                        // The group joins the transaction only when the drag is accepted. If the
-                        // drag is cancelled, the abort discards the text, the underline and the
-                        // group together.
-                        acTrans.AddNewlyCreatedDBObject(grp, true);
+                        // If the drag is cancelled, the abort discards the text, the underline and
+                        // the group together.
                         // Save the new object to the database
                         acTrans.Commit();
                      

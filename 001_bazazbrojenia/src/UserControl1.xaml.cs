@@ -307,9 +307,9 @@ namespace baza_zbrojenia
                         DBDictionary GrDict = acTrans.GetObject(db.GroupDictionaryId, OpenMode.ForWrite) as DBDictionary;
                         Group Gr = new Group();
                         // The "*" key makes the database give the group an anonymous name, so each
-                        // caption gets its own group. The group is added to the transaction only
-                        // after a successful drag.
+                        // caption gets its own group.
                         GrDict.SetAt("*", Gr); // Nazwa grupy danych return ObjectId wewnątrz tej grupy.
+                        acTrans.AddNewlyCreatedDBObject(Gr, true);
 
                         // Open the Block table for read       
                         BlockTable acBlkTbl;
@@ -575,7 +575,6 @@ namespace baza_zbrojenia
                         if (res.Status == PromptStatus.OK)
                         {
                             drawJigger.TransformEntities();
-                            acTrans.AddNewlyCreatedDBObject(Gr, true);
                             acTrans.Commit();
                         }
                         else

@@ -404,6 +404,7 @@ namespace baza_zbrojenia
                         // add the new group to the dictionary
 
                         gd.SetAt("*", group);
+                        tr.AddNewlyCreatedDBObject(group, true);
 
 
 
@@ -600,10 +601,8 @@ namespace baza_zbrojenia
                         {
                             // update the curve positions
                             jig.TransformEntities();
-                            // The group is added to the transaction only when the drag is
-                            // accepted. On Esc the abort discards the group and all appended
-                            // entities together.
-                            tr.AddNewlyCreatedDBObject(group, true);
+                            // On Esc the abort discards the group and all appended entities
+                            // together.
                             tr.Commit();
 
                             // otherwise, they clicked Esc, so abort the transaction 

@@ -273,6 +273,8 @@ namespace kolko_detal_zw
                 // The "*" name makes the group anonymous, so repeated runs do not clash on a group
                 // name.
                 grpDict.SetAt("*", grp);
+                // Add the group to the database
+                tr.AddNewlyCreatedDBObject(grp, true);
 
                 // Get the block table
                 BlockTable bt =
@@ -496,8 +498,6 @@ namespace kolko_detal_zw
                 }
                 
                 //Koniec rysowania
-                // Add the group to the database
-                tr.AddNewlyCreatedDBObject(grp, true);
 
                 // Commit and dispose (the using statement will handle
                 // the disposal)

@@ -311,6 +311,7 @@ namespace opisz_osie_zw
                     // The group is registered before it is filled. The two texts and two circles
                     // are appended to it, so they act as one object.
                     gd.SetAt("*", grp);
+                    tr.AddNewlyCreatedDBObject(grp, true);
 
                     SelectionSet acSSet = ters.Value;
                     foreach (ObjectId acObjId in acSSet.GetObjectIds())
@@ -425,8 +426,6 @@ namespace opisz_osie_zw
 
                     }
 
-                    // The group joins the transaction after all its members have been appended.
-                    tr.AddNewlyCreatedDBObject(grp, true);
                     tr.Commit();
                 }
             }

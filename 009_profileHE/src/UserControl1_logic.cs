@@ -605,6 +605,7 @@ namespace profile_HE_
                     DBDictionary gd = (DBDictionary)tr.GetObject(db.GroupDictionaryId, OpenMode.ForWrite);
                     Group group = new Group();
                     gd.SetAt("*", group);
+                    tr.AddNewlyCreatedDBObject(group, true);
                     // Open the Block table record for write
                     BlockTable acBlkTbl;
                     acBlkTbl = tr.GetObject(db.BlockTableId, OpenMode.ForRead) as BlockTable;
@@ -794,7 +795,6 @@ namespace profile_HE_
                         // The entities are moved to the dragged point before commit. An aborted
                         // drag discards them all, including the group and any new linetype.
                         jigger.TransformEntities();
-                        tr.AddNewlyCreatedDBObject(group, true);
                         tr.Commit();
                     }
                     else

@@ -520,6 +520,7 @@ namespace profile_IN
                     DBDictionary acGroup = (DBDictionary)acTrans.GetObject(db.GroupDictionaryId, OpenMode.ForWrite);
                     Group acLGroup = new Group();
                     acGroup.SetAt("*", acLGroup);
+                    acTrans.AddNewlyCreatedDBObject(acLGroup, true);
 
                     BlockTable acBlkTbl = acTrans.GetObject(db.BlockTableId, OpenMode.ForRead) as BlockTable;
                     BlockTableRecord acBlkTblRec;
@@ -737,7 +738,6 @@ namespace profile_IN
                     if (pr.Status == PromptStatus.OK)
                     {
                         drawJigger.TransformEntities();
-                        acTrans.AddNewlyCreatedDBObject(acLGroup, true);
                         acTrans.Commit();
                     }
                     else acTrans.Abort();

@@ -529,6 +529,7 @@ namespace profile_IPE
                     // The name "*" makes an anonymous group, so repeated drawings never clash on a
                     // group name.
                     gd.SetAt("*", grp);
+                    tr.AddNewlyCreatedDBObject(grp, true);
 
                     BlockTable bt = tr.GetObject(db.BlockTableId, OpenMode.ForRead) as BlockTable;
                     BlockTableRecord btr;
@@ -693,9 +694,6 @@ namespace profile_IPE
                     if (pr.Status == PromptStatus.OK)
                     {
                         jg.TransformEntities();
-                        // The group is registered with the transaction only after the jig
-                        // succeeds. Its members are already in the database by then.
-                        tr.AddNewlyCreatedDBObject(grp, true);
                         tr.Commit();
                     }
                     else tr.Abort();

@@ -517,6 +517,7 @@ namespace profile_LN
                     DBDictionary dict = (DBDictionary)tr.GetObject(db.GroupDictionaryId, OpenMode.ForWrite);
                     Group ourGroup = new Group();
                     dict.SetAt("*", ourGroup);
+                    tr.AddNewlyCreatedDBObject(ourGroup, true);
                     BlockTable bt = tr.GetObject(db.BlockTableId, OpenMode.ForRead) as BlockTable;
                     BlockTableRecord BTRecord;
                     // Same space rule as the views: paper space only when on a layout with the
@@ -660,9 +661,6 @@ namespace profile_LN
                     if (prRes1.Status == PromptStatus.OK)
                     {
                         jigr.TransformEntities();
-                        // The group is registered only now, after all its members were appended
-                        // and transformed.
-                        tr.AddNewlyCreatedDBObject(ourGroup, true);
                         tr.Commit();   
                     }
                     else

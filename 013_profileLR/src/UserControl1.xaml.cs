@@ -572,6 +572,7 @@ namespace profile_LR
 
                     Group group = new Group(); // create a new empty group object
                     dictionary.SetAt("*", group);
+                    tr.AddNewlyCreatedDBObject(group, true);
 
                     BlockTable blockTable = tr.GetObject(db.BlockTableId, OpenMode.ForRead) as BlockTable;
 
@@ -787,10 +788,9 @@ namespace profile_LR
 
                         if (pr.Status == PromptStatus.OK)
                         {
-                            // Entities are moved to the picked position before the group is
-                            // registered and the transaction committed.
+                            // Entities are moved to the picked position before the transaction is
+                            // committed.
                             myJigger.TransformEntities();
-                            tr.AddNewlyCreatedDBObject(group, true);
                             tr.Commit();
                         }
                         else tr.Abort();

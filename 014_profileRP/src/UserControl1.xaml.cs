@@ -563,6 +563,7 @@ namespace profile_RP
                     DBDictionary doct = tr.GetObject(db.GroupDictionaryId, OpenMode.ForWrite) as DBDictionary;
                     Group gr = new Group();
                     doct.SetAt("*", gr);
+                    tr.AddNewlyCreatedDBObject(gr, true);
 
                     // "zgadywanie" czy rysować w przestrzeni modelu czy layoutu
                     var bt = tr.GetObject(db.BlockTableId, OpenMode.ForRead) as BlockTable;
@@ -783,10 +784,6 @@ namespace profile_RP
                     {
                         myJig.TransformEntities();
 
-                        // The group dictionary entry was added at creation, but the Group object
-                        // only joins the transaction here. On the abort path nothing of it is
-                        // kept.
-                        tr.AddNewlyCreatedDBObject(gr, true);
                         tr.Commit();
                     }
                     else

@@ -772,6 +772,7 @@ namespace profile_rury
                     DBDictionary gd = (DBDictionary)tr.GetObject(db.GroupDictionaryId, OpenMode.ForWrite); //GRUPOWANIE
                     Group group = new Group(); //GRUPOWANIE
                     gd.SetAt("*", group); //GRUPOWANIE
+                    tr.AddNewlyCreatedDBObject(group, true);
                     BlockTable acBlkTbl = tr.GetObject(db.BlockTableId, OpenMode.ForRead) as BlockTable;
                     BlockTableRecord acBlkTblRec;
                     // This uses the same space rule as the other views: paper space only when the
@@ -980,7 +981,6 @@ namespace profile_rury
                     {
                         jigger.TransformEntities();
 
-                        tr.AddNewlyCreatedDBObject(group, true);
 
                         tr.Commit();
                     }

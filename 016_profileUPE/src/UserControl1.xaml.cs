@@ -598,6 +598,7 @@ namespace profile_UPE
                     DBDictionary gd = tr.GetObject(db.GroupDictionaryId, OpenMode.ForWrite) as DBDictionary;
                     Group aGroup = new Group();
                     gd.SetAt("*", aGroup);
+                    tr.AddNewlyCreatedDBObject(aGroup, true);
                     #endregion
                     #region BAZA-FUNKCJI
                     BlockTable bt = tr.GetObject(db.BlockTableId, OpenMode.ForRead) as BlockTable;
@@ -792,7 +793,6 @@ namespace profile_UPE
                         // Applies the final drag displacement to the entities before commit.
                         pimp.TransformEntities();
 
-                        tr.AddNewlyCreatedDBObject(aGroup, true);
                         tr.Commit();
                     }
                     else

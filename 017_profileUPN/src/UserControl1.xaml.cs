@@ -536,6 +536,7 @@ namespace profile_UPN
                     DBDictionary groupDictionary = (DBDictionary)tr.GetObject(acCurDb.GroupDictionaryId, OpenMode.ForWrite);
                     Group myGroup = new Group();
                     groupDictionary.SetAt("*", myGroup);
+                    tr.AddNewlyCreatedDBObject(myGroup, true);
                     BlockTable bt = tr.GetObject(acCurDb.BlockTableId, OpenMode.ForRead) as BlockTable;
                     BlockTableRecord ms;
 
@@ -722,7 +723,6 @@ namespace profile_UPN
                     if (pres.Status == PromptStatus.OK)
                     {
                         drawJigger.TransformEntities();
-                        tr.AddNewlyCreatedDBObject(myGroup, true);
                         tr.Commit();
                     }
                     else

@@ -643,6 +643,7 @@ namespace rury_kwadratowe
 
                     Group grp = new Group();
                     groupDict.SetAt("*", grp);
+                    tr.AddNewlyCreatedDBObject(grp, true);
 
 
                     BlockTable bt = tr.GetObject(db.BlockTableId, OpenMode.ForRead) as BlockTable;
@@ -855,7 +856,6 @@ namespace rury_kwadratowe
                         // with OK.
                         jigger.TransformEntities();
 
-                        tr.AddNewlyCreatedDBObject(grp, true);
 
                         tr.Commit();
                     }

@@ -177,6 +177,7 @@ namespace zestaw_stal_zw
                         // The name "*" makes the group anonymous, so each label gets its own group
                         // without name clashes.
                         groups.SetAt("*", myGroup);
+                        tr1.AddNewlyCreatedDBObject(myGroup, true);
                         BlockTable bl = tr1.GetObject(db1.BlockTableId, OpenMode.ForRead) as BlockTable;
                         BlockTableRecord btr;
                         // Paper space is used only when a layout tab is active with its paper
@@ -353,9 +354,6 @@ namespace zestaw_stal_zw
                         if (res.Status == PromptStatus.OK)
                         {
                             opisz.TransformEntities();
-                            // The group is already in the dictionary from SetAt. It is registered
-                            // with the transaction only once the drag is accepted.
-                            tr1.AddNewlyCreatedDBObject(myGroup, true);
                             tr1.Commit();
                         }
                         else tr1.Abort();

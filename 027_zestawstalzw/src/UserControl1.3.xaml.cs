@@ -130,9 +130,10 @@ public void RysujOpisProfil(  )
 
                         var groups = (DBDictionary)acTrans.GetObject(db.GroupDictionaryId, OpenMode.ForWrite);
                         Group group = new Group();
-                        // The name "*" makes SetAt add an anonymous group. The group is only
-                        // registered with the transaction at commit, so on Abort it is never kept.
+                        // The name "*" makes SetAt add an anonymous group. It is registered with
+                        // the transaction at once, so on Abort it is not kept.
                         groups.SetAt("*", group);
+                        acTrans.AddNewlyCreatedDBObject(group, true);
 
                         var blkTbl = acTrans.GetObject(db.BlockTableId, OpenMode.ForRead) as BlockTable;
                         BlockTableRecord btr;
@@ -480,7 +481,6 @@ public void RysujOpisProfil(  )
 
 
                             // końcowe operacje
-                            acTrans.AddNewlyCreatedDBObject(group, true);
                             // Commit happens only on this path. Any exception thrown inside the
                             // using block disposes the transaction without committing, and the
                             // catch below writes the exception to the command line.

@@ -94,9 +94,9 @@ namespace zestaw_stal_zw
 
                         ZwSoft.ZwCAD.DatabaseServices.DBDictionary dict = (ZwSoft.ZwCAD.DatabaseServices.DBDictionary)acTrans.GetObject(acCurDb.GroupDictionaryId, ZwSoft.ZwCAD.DatabaseServices.OpenMode.ForWrite);
                         ZwSoft.ZwCAD.DatabaseServices.Group g = new ZwSoft.ZwCAD.DatabaseServices.Group();
-                        // The "*" key registers the group without a fixed name. The group itself
-                        // is only added to the transaction after the drag succeeds.
+                        // The "*" key registers the group without a fixed name.
                         dict.SetAt("*", g);
+                        acTrans.AddNewlyCreatedDBObject(g, true);
                         ZwSoft.ZwCAD.DatabaseServices.BlockTable acBlkTbl;
                         acBlkTbl = acTrans.GetObject(acCurDb.BlockTableId, ZwSoft.ZwCAD.DatabaseServices.OpenMode.ForRead) as ZwSoft.ZwCAD.DatabaseServices.BlockTable;
 
@@ -266,9 +266,8 @@ namespace zestaw_stal_zw
                                 g.Append(acPoly.ObjectId);
 
                             }
-                            // The group is added only on the OK path. Abort also rolls back a
-                            // newly created layer, text style and group dictionary entry.
-                            acTrans.AddNewlyCreatedDBObject(g, true);
+                            // Abort rolls back a newly created layer, text style, group and
+                            // its dictionary entry.
                             acTrans.Commit();
                         }
                         else
