@@ -298,12 +298,12 @@ namespace zestaw_stal_zw
 
                 DataRowView drv = (DataRowView)dataGrid_elementy.SelectedItem;
                 // Indexes 0 to 4 follow the column order Element, Sztuk, Rysunek, Uwagi, Do from
-                // DodajTabliceElementy. A NULL in Sztuk or Do becomes 0 through Convert.ToInt32.
+                // DodajTabliceElementy. A NULL in Sztuk or Do is taken as 0.
                 element = Convert.ToString(drv[0]);
-                sztuk = Convert.ToInt32(drv[1]);
+                sztuk = drv[1] == DBNull.Value ? 0 : Convert.ToInt32(drv[1]);
                 rysunek = Convert.ToString(drv[2]);
                 uwagi = Convert.ToString(drv[3]);
-                numerujdo = Convert.ToInt32(drv[4]);
+                numerujdo = drv[4] == DBNull.Value ? 0 : Convert.ToInt32(drv[4]);
 
                 // The selected row is copied into shared settings so the edit dialog opened by
                 // button_zmien_Click can read it.
