@@ -33,7 +33,11 @@ namespace ZwSoft.ZwCAD.DatabaseServices
 
         public ObjectId ObjectId { get { return Database == null ? ObjectId.Null : new ObjectId(this); } }
         public bool IsWriteEnabled { get; internal set; }
-        public void UpgradeOpen() { Database.TransactionManager.OpenForWrite(this); }
+        public void UpgradeOpen()
+        {
+            if (IsWriteEnabled) throw new Runtime.Exception("eWasOpenForWrite");
+            Database.TransactionManager.OpenForWrite(this);
+        }
         public void Erase() { Erase(true); }
         public void Erase(bool erasing)
         {
