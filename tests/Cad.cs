@@ -16,10 +16,13 @@ namespace PI.Tests
         private readonly StringBuilder output = new StringBuilder();
         public readonly string Folder = Path.Combine(Path.GetTempPath(), "pi-test-" + Guid.NewGuid().ToString("N"));
 
-        public Cad(params string[] moreAssemblies)
+        public Cad(params string[] moreAssemblies) : this(Path.Combine(Root, "bin"), moreAssemblies) { }
+
+        /// <summary>The host and start_pi_zw.dll from the folder bin.</summary>
+        public Cad(string bin, string[] moreAssemblies)
         {
             Directory.CreateDirectory(Folder);
-            var info = new ProcessStartInfo("mono", "\"" + Path.Combine(Root, "bin", "zwcad.exe") + "\" \"" + Path.Combine(Root, "bin", "start_pi_zw.dll") + "\""
+            var info = new ProcessStartInfo("mono", "\"" + Path.Combine(bin, "zwcad.exe") + "\" \"" + Path.Combine(bin, "start_pi_zw.dll") + "\""
                 + string.Concat(Array.ConvertAll(moreAssemblies, a => " \"" + a + "\"")))
             {
                 WorkingDirectory = Folder,

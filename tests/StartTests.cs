@@ -1,3 +1,5 @@
+using System;
+using System.IO;
 using Xunit;
 
 namespace PI.Tests
@@ -18,6 +20,24 @@ namespace PI.Tests
                     "WG_profile_RP", "WG_profile_rury", "WG_profile_UPE", "WG_profile_UPN", "WG_rury_kwadratowe", "WG_baza_stali_paleta" })
                     Assert.DoesNotContain("Unknown command", cad.Do(command));
             }
+        }
+
+        [Fact]
+        public void WG_PI_start_loads_the_modules_from_a_folder_whose_path_has_a_space()
+        {
+            string bin = Path.Combine(Path.GetTempPath(), "pi bin " + Guid.NewGuid().ToString("N"));
+            Directory.CreateDirectory(bin);
+            foreach (string file in Directory.GetFiles(Path.Combine(Cad.Root, "bin")))
+                File.Copy(file, Path.Combine(bin, Path.GetFileName(file)));
+            try
+            {
+                using (var cad = new Cad(bin, new string[0]))
+                {
+                    cad.Do("WG_PI_start");
+                    Assert.DoesNotContain("Unknown command", cad.Do("XY_dodajlinie"));
+                }
+            }
+            finally { Directory.Delete(bin, true); }
         }
     }
 }
