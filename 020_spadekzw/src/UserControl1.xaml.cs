@@ -203,7 +203,7 @@ namespace spadek_zw
             Matrix3d ucs = ed.CurrentUserCoordinateSystem;
             CoordinateSystem3d coordinateSystem3d = ucs.CoordinateSystem3d;
 
-            Matrix3d OCSTransMatrix = Matrix3d.AlignCoordinateSystem(Point3d.Origin, Vector3d.XAxis, Vector3d.YAxis, Vector3d.ZAxis,
+            Matrix3d UCSTransMatrix = Matrix3d.AlignCoordinateSystem(Point3d.Origin, Vector3d.XAxis, Vector3d.YAxis, Vector3d.ZAxis,
                                                                     coordinateSystem3d.Origin,
                                                                     coordinateSystem3d.Xaxis,
                                                                     coordinateSystem3d.Yaxis,
@@ -251,11 +251,11 @@ namespace spadek_zw
                 TextStyleTable acTxtTbl
                     = (TextStyleTable)tr.GetObject(db.TextStyleTableId,
                                                     OpenMode.ForRead);
-                string nazwastyluписьма = "PI_DIMENSIONTEXT";
+                string nazwastylutekstu = "PI_DIMENSIONTEXT";
                 ObjectId txtstyleId;
                 // The label style is created once per drawing with simplex.shx and an X scale of
                 // 0.65. An existing style of this name is used as it is.
-                if (!acTxtTbl.Has(nazwastyluписьма))
+                if (!acTxtTbl.Has(nazwastylutekstu))
                 {
                     // Upgrade the Text Style table for write
                     acTxtTbl.UpgradeOpen();
@@ -263,7 +263,7 @@ namespace spadek_zw
 
                     // Assign the text style a name and a font
 
-                    acTxtTblRec.Name = nazwastyluписьма;
+                    acTxtTblRec.Name = nazwastylutekstu;
                     acTxtTblRec.FileName = "simplex.shx";
                     acTxtTblRec.XScale = 0.65;
                     // Append the new text style to the Text Style table and the transaction
@@ -271,11 +271,11 @@ namespace spadek_zw
                     tr.AddNewlyCreatedDBObject(acTxtTblRec, true);
 
                     // Get the id of the text style
-                    txtstyleId = acTxtTbl[nazwastyluписьма];
+                    txtstyleId = acTxtTbl[nazwastylutekstu];
                 }
                 else
                 {
-                    txtstyleId = acTxtTbl[nazwastyluписьма];
+                    txtstyleId = acTxtTbl[nazwastylutekstu];
                 }
 
                 // Add an anonymous group to the Group dictionary
@@ -289,20 +289,20 @@ namespace spadek_zw
                 BlockTable acBlkTbl;
                 acBlkTbl = tr.GetObject(db.BlockTableId, OpenMode.ForRead) as BlockTable;
 
-                BlockTableRecord acBlkTblRecКамент;
+                BlockTableRecord acBlkTblRec;
                 // Only in paper space with no model viewport active are entities placed in paper
                 // space. There the scale is forced to 1, since paper space is drawn at plotted
                 // size.
                 if ((!modelspace) & paperspace) // Zmiana buknow
                 {
-                    acBlkTblRecКамент = tr.GetObject(acBlkTbl[BlockTableRecord.PaperSpace],
+                    acBlkTblRec = tr.GetObject(acBlkTbl[BlockTableRecord.PaperSpace],
                                                     OpenMode.ForWrite) as BlockTableRecord;
                     scale = 1;
 
                 }
                 else
                 {
-                    acBlkTblRecКамент = tr.GetObject(acBlkTbl[BlockTableRecord.ModelSpace],
+                    acBlkTblRec = tr.GetObject(acBlkTbl[BlockTableRecord.ModelSpace],
                                                     OpenMode.ForWrite) as BlockTableRecord;
                 }
 
@@ -315,10 +315,10 @@ namespace spadek_zw
                     acLine.ColorIndex = colorsymbolu;
                     // The line is moved from UCS to WCS, and so are the circle and the polyline
                     // below.
-                    acLine.TransformBy(OCSTransMatrix);
+                    acLine.TransformBy(UCSTransMatrix);
 
                     // Add the line to the drawing
-                    acBlkTblRecКамент.AppendEntity(acLine);
+                    acBlkTblRec.AppendEntity(acLine);
                     tr.AddNewlyCreatedDBObject(acLine, true);
                     gp.Append(acLine.ObjectId);
                 }
@@ -329,10 +329,10 @@ namespace spadek_zw
                     acCirc.Center = pt1;
                     acCirc.Radius = 1 * scale;
                     acCirc.Layer = nazwawarstwy;
-                    acCirc.TransformBy(OCSTransMatrix);
+                    acCirc.TransformBy(UCSTransMatrix);
 
                     // Add the circle to the drawing
-                    acBlkTblRecКамент.AppendEntity(acCirc);
+                    acBlkTblRec.AppendEntity(acCirc);
                     tr.AddNewlyCreatedDBObject(acCirc, true);
                     gp.Append(acCirc.ObjectId);
                 }
@@ -360,47 +360,47 @@ namespace spadek_zw
                     acPoly.AddVertexAt(1, new Point2d((pt2.X), (pt2.Y)), 0, 0, 0);
                     acPoly.AddVertexAt(2, pt22d, 0, 0, 0);
                     acPoly.Layer = nazwawarstwy;
-                    acPoly.TransformBy(OCSTransMatrix);
+                    acPoly.TransformBy(UCSTransMatrix);
 
                     // Add the line to the drawing
-                    acBlkTblRecКамент.AppendEntity(acPoly);
+                    acBlkTblRec.AppendEntity(acPoly);
                     tr.AddNewlyCreatedDBObject(acPoly, true);
                     gp.Append(acPoly.ObjectId);
                 }
 
                 //******Создаю текст 
-                using (DBText acTextКамент = new DBText())
+                using (DBText acText = new DBText())
                 {
                     // Whatever is typed in the box is used as is and is not parsed as a number.
                     string tekst = textbox_spadek.Text + " %";
-                    acTextКамент.TextString = tekst;
+                    acText.TextString = tekst;
 
-                    acTextКамент.HorizontalMode = TextHorizontalMode.TextCenter;
-                    acTextКамент.VerticalMode = TextVerticalMode.TextBottom;
+                    acText.HorizontalMode = TextHorizontalMode.TextCenter;
+                    acText.VerticalMode = TextVerticalMode.TextBottom;
                     // The label sits centred on the midpoint of the two picks, bottom aligned, so
                     // it rests on the line.
-                    acTextКамент.AlignmentPoint = pt1 + wektor_pierwszypkt / 2;
-                    acTextКамент.Layer = nazwawarstwy;
-                    acTextКамент.ColorIndex = coloropisu;
-                    acTextКамент.TextStyleId = txtstyleId;
-                    acTextКамент.WidthFactor = 0.7;
+                    acText.AlignmentPoint = pt1 + wektor_pierwszypkt / 2;
+                    acText.Layer = nazwawarstwy;
+                    acText.ColorIndex = coloropisu;
+                    acText.TextStyleId = txtstyleId;
+                    acText.WidthFactor = 0.7;
 
                     //предотвращаю  перевернутого текста
                     if (wektor1_jedn_2d.Angle > Math.PI / 2 && wektor1_jedn_2d.Angle <= 3 * Math.PI / 2)
                     {
-                        acTextКамент.Rotation = wektor1_jedn_2d.Angle + Math.PI;
+                        acText.Rotation = wektor1_jedn_2d.Angle + Math.PI;
                     }
                     else
                     {
-                        acTextКамент.Rotation = wektor1_jedn_2d.Angle;
+                        acText.Rotation = wektor1_jedn_2d.Angle;
                     }
 
-                    acTextКамент.Height =  2.5 * scale;
-                    acTextКамент.TransformBy(OCSTransMatrix);
+                    acText.Height =  2.5 * scale;
+                    acText.TransformBy(UCSTransMatrix);
 
-                    acBlkTblRecКамент.AppendEntity(acTextКамент);
-                    tr.AddNewlyCreatedDBObject(acTextКамент, true);
-                    gp.Append(acTextКамент.ObjectId);
+                    acBlkTblRec.AppendEntity(acText);
+                    tr.AddNewlyCreatedDBObject(acText, true);
+                    gp.Append(acText.ObjectId);
                 }
 
                 // Save the new object to the database
@@ -466,7 +466,7 @@ namespace spadek_zw
             Matrix3d ucs = ed.CurrentUserCoordinateSystem;
             CoordinateSystem3d coordinateSystem3d = ucs.CoordinateSystem3d;
 
-            Matrix3d OCSTransMatrix = Matrix3d.AlignCoordinateSystem(Point3d.Origin, Vector3d.XAxis, Vector3d.YAxis, Vector3d.ZAxis,
+            Matrix3d UCSTransMatrix = Matrix3d.AlignCoordinateSystem(Point3d.Origin, Vector3d.XAxis, Vector3d.YAxis, Vector3d.ZAxis,
                                                                     coordinateSystem3d.Origin,
                                                                     coordinateSystem3d.Xaxis,
                                                                     coordinateSystem3d.Yaxis,
@@ -510,9 +510,9 @@ namespace spadek_zw
                 TextStyleTable acTxtTbl
                     = (TextStyleTable)tr.GetObject(db.TextStyleTableId,
                                                     OpenMode.ForRead);
-                string nazwastyluписьма = "PI_DIMENSIONTEXT";
+                string nazwastylutekstu = "PI_DIMENSIONTEXT";
                 ObjectId txtstyleId;
-                if (!acTxtTbl.Has(nazwastyluписьма))
+                if (!acTxtTbl.Has(nazwastylutekstu))
                 {
                     // Upgrade the Text Style table for write
                     acTxtTbl.UpgradeOpen();
@@ -520,7 +520,7 @@ namespace spadek_zw
 
                     // Assign the text style a name and a font
 
-                    acTxtTblRec.Name = nazwastyluписьма;
+                    acTxtTblRec.Name = nazwastylutekstu;
                     acTxtTblRec.FileName = "simplex.shx";
                     acTxtTblRec.XScale = 0.65;
                     // Append the new text style to the Text Style table and the transaction
@@ -528,11 +528,11 @@ namespace spadek_zw
                     tr.AddNewlyCreatedDBObject(acTxtTblRec, true);
 
                     // Get the id of the text style
-                    txtstyleId = acTxtTbl[nazwastyluписьма];
+                    txtstyleId = acTxtTbl[nazwastylutekstu];
                 }
                 else
                 {
-                    txtstyleId = acTxtTbl[nazwastyluписьма];
+                    txtstyleId = acTxtTbl[nazwastylutekstu];
                 }
 
                 // Add an anonymous group to the Group dictionary
@@ -544,17 +544,17 @@ namespace spadek_zw
                 BlockTable acBlkTbl;
                 acBlkTbl = tr.GetObject(db.BlockTableId, OpenMode.ForRead) as BlockTable;
 
-                BlockTableRecord acBlkTblRecКамент;
+                BlockTableRecord acBlkTblRec;
                 if ((!modelspace) & paperspace) // Zmiana buknow
                 {
-                    acBlkTblRecКамент = tr.GetObject(acBlkTbl[BlockTableRecord.PaperSpace],
+                    acBlkTblRec = tr.GetObject(acBlkTbl[BlockTableRecord.PaperSpace],
                                                     OpenMode.ForWrite) as BlockTableRecord;
                     scale = 1;
 
                 }
                 else
                 {
-                    acBlkTblRecКамент = tr.GetObject(acBlkTbl[BlockTableRecord.ModelSpace],
+                    acBlkTblRec = tr.GetObject(acBlkTbl[BlockTableRecord.ModelSpace],
                                                     OpenMode.ForWrite) as BlockTableRecord;
                 }
 
@@ -584,10 +584,10 @@ namespace spadek_zw
                     acLine.Layer = nazwawarstwy;
                     acLine.EndPoint = new Point3d(pt1_2d.X, pt1_2d.Y, pt1.Z);
                     acLine.ColorIndex = colorsymbolu;
-                    acLine.TransformBy(OCSTransMatrix);
+                    acLine.TransformBy(UCSTransMatrix);
 
                     // Add the line to the drawing
-                    acBlkTblRecКамент.AppendEntity(acLine);
+                    acBlkTblRec.AppendEntity(acLine);
                     tr.AddNewlyCreatedDBObject(acLine, true);
                     gp.Append(acLine.ObjectId);
                 }
@@ -598,46 +598,46 @@ namespace spadek_zw
                     acPoly.AddVertexAt(1, new Point2d((pt1_2d.X), (pt1_2d.Y)), 0, 0, 0);
                     acPoly.AddVertexAt(2, pt22d, 0, 0, 0);
                     acPoly.Layer = nazwawarstwy;
-                    acPoly.TransformBy(OCSTransMatrix);
+                    acPoly.TransformBy(UCSTransMatrix);
 
                     // Add the line to the drawing
-                    acBlkTblRecКамент.AppendEntity(acPoly);
+                    acBlkTblRec.AppendEntity(acPoly);
                     tr.AddNewlyCreatedDBObject(acPoly, true);
                     gp.Append(acPoly.ObjectId);
                 }
 
                 //******Создаю текст 
-                using (DBText acTextКамент = new DBText())
+                using (DBText acText = new DBText())
                 {
                     string tekst = textbox_spadek.Text + " %";
-                    acTextКамент.TextString = tekst;
+                    acText.TextString = tekst;
 
-                    acTextКамент.HorizontalMode = TextHorizontalMode.TextCenter;
-                    acTextКамент.VerticalMode = TextVerticalMode.TextBottom;
+                    acText.HorizontalMode = TextHorizontalMode.TextCenter;
+                    acText.VerticalMode = TextVerticalMode.TextBottom;
                     // The label sits at the insertion point, bottom aligned, so it rests on the
                     // middle of the line.
-                    acTextКамент.AlignmentPoint = pt1;
-                    acTextКамент.Layer = nazwawarstwy;
-                    acTextКамент.ColorIndex = coloropisu;
-                    acTextКамент.TextStyleId = txtstyleId;
-                    acTextКамент.WidthFactor = 0.7;
+                    acText.AlignmentPoint = pt1;
+                    acText.Layer = nazwawarstwy;
+                    acText.ColorIndex = coloropisu;
+                    acText.TextStyleId = txtstyleId;
+                    acText.WidthFactor = 0.7;
 
                     //предотвращаю  перевернутого текста
                     if (wektor1_jedn_2d.Angle > Math.PI / 2 && wektor1_jedn_2d.Angle <= 3 * Math.PI / 2)
                     {
-                        acTextКамент.Rotation = wektor1_jedn_2d.Angle + Math.PI;
+                        acText.Rotation = wektor1_jedn_2d.Angle + Math.PI;
                     }
                     else
                     {
-                        acTextКамент.Rotation = wektor1_jedn_2d.Angle;
+                        acText.Rotation = wektor1_jedn_2d.Angle;
                     }
 
-                    acTextКамент.Height =  2.5 * scale;
-                    acTextКамент.TransformBy(OCSTransMatrix);
+                    acText.Height =  2.5 * scale;
+                    acText.TransformBy(UCSTransMatrix);
 
-                    acBlkTblRecКамент.AppendEntity(acTextКамент);
-                    tr.AddNewlyCreatedDBObject(acTextКамент, true);
-                    gp.Append(acTextКамент.ObjectId);
+                    acBlkTblRec.AppendEntity(acText);
+                    tr.AddNewlyCreatedDBObject(acText, true);
+                    gp.Append(acText.ObjectId);
                 }
 
                 // Save the new object to the database
@@ -652,7 +652,7 @@ namespace spadek_zw
         /// symbol. The symbol is a 15*scale line parallel to the picks, with a leader and a label
         /// showing the measured percent.
         /// </summary>
-        public void Rysuj_przekroj_wzniesiene()
+        public void Rysuj_przekroj_wzniesienie()
         {
             //WYKONAWCZA CZESC PROGRAMU
             //METODY I OBIEKTY ACAD
@@ -735,7 +735,7 @@ namespace spadek_zw
             Matrix3d ucs = ed.CurrentUserCoordinateSystem;
             CoordinateSystem3d coordinateSystem3d = ucs.CoordinateSystem3d;
 
-            Matrix3d OCSTransMatrix = Matrix3d.AlignCoordinateSystem(Point3d.Origin, Vector3d.XAxis, Vector3d.YAxis, Vector3d.ZAxis,
+            Matrix3d UCSTransMatrix = Matrix3d.AlignCoordinateSystem(Point3d.Origin, Vector3d.XAxis, Vector3d.YAxis, Vector3d.ZAxis,
                                                                     coordinateSystem3d.Origin,
                                                                     coordinateSystem3d.Xaxis,
                                                                     coordinateSystem3d.Yaxis,
@@ -779,9 +779,9 @@ namespace spadek_zw
                 TextStyleTable acTxtTbl
                     = (TextStyleTable)tr.GetObject(db.TextStyleTableId,
                                                     OpenMode.ForRead);
-                string nazwastyluписьма = "PI_DIMENSIONTEXT";
+                string nazwastylutekstu = "PI_DIMENSIONTEXT";
                 ObjectId txtstyleId;
-                if (!acTxtTbl.Has(nazwastyluписьма))
+                if (!acTxtTbl.Has(nazwastylutekstu))
                 {
                     // Upgrade the Text Style table for write
                     acTxtTbl.UpgradeOpen();
@@ -789,7 +789,7 @@ namespace spadek_zw
 
                     // Assign the text style a name and a font
 
-                    acTxtTblRec.Name = nazwastyluписьма;
+                    acTxtTblRec.Name = nazwastylutekstu;
                     acTxtTblRec.FileName = "simplex.shx";
                     acTxtTblRec.XScale = 0.65;
                     // Append the new text style to the Text Style table and the transaction
@@ -797,11 +797,11 @@ namespace spadek_zw
                     tr.AddNewlyCreatedDBObject(acTxtTblRec, true);
 
                     // Get the id of the text style
-                    txtstyleId = acTxtTbl[nazwastyluписьма];
+                    txtstyleId = acTxtTbl[nazwastylutekstu];
                 }
                 else
                 {
-                    txtstyleId = acTxtTbl[nazwastyluписьма];
+                    txtstyleId = acTxtTbl[nazwastylutekstu];
                 }
 
                 // Add an anonymous group to the Group dictionary
@@ -813,16 +813,16 @@ namespace spadek_zw
                 BlockTable acBlkTbl;
                 acBlkTbl = tr.GetObject(db.BlockTableId, OpenMode.ForRead) as BlockTable;
 
-                BlockTableRecord acBlkTblRecКамент;
+                BlockTableRecord acBlkTblRec;
                 if ((!modelspace) & paperspace) // Zmiana buknow
                 {
-                    acBlkTblRecКамент = tr.GetObject(acBlkTbl[BlockTableRecord.PaperSpace],
+                    acBlkTblRec = tr.GetObject(acBlkTbl[BlockTableRecord.PaperSpace],
                                                     OpenMode.ForWrite) as BlockTableRecord;
                     scale = 1;
                 }
                 else
                 {
-                    acBlkTblRecКамент = tr.GetObject(acBlkTbl[BlockTableRecord.ModelSpace],
+                    acBlkTblRec = tr.GetObject(acBlkTbl[BlockTableRecord.ModelSpace],
                                                     OpenMode.ForWrite) as BlockTableRecord;
                 }
 
@@ -856,10 +856,10 @@ namespace spadek_zw
                         acLine.Layer = nazwawarstwy;
                         acLine.EndPoint = Punkt_3 + 2 * wektor_wstawienia * scale -3 * wektor1_jedn * scale;
                         acLine.ColorIndex = colorsymbolu;
-                        acLine.TransformBy(OCSTransMatrix);
+                        acLine.TransformBy(UCSTransMatrix);
 
                         // Add the line to the drawing
-                        acBlkTblRecКамент.AppendEntity(acLine);
+                        acBlkTblRec.AppendEntity(acLine);
                         tr.AddNewlyCreatedDBObject(acLine, true);
                         gp.Append(acLine.ObjectId);
                     }
@@ -876,34 +876,34 @@ namespace spadek_zw
                             // label sits at 2.5.
                             acLine.EndPoint = Punkt_3 + 3 * wektor_wstawienia * scale;
                             acLine.ColorIndex = colorsymbolu;
-                            acLine.TransformBy(OCSTransMatrix);
+                            acLine.TransformBy(UCSTransMatrix);
 
                             // Add the line to the drawing
-                            acBlkTblRecКамент.AppendEntity(acLine);
+                            acBlkTblRec.AppendEntity(acLine);
                             tr.AddNewlyCreatedDBObject(acLine, true);
                             gp.Append(acLine.ObjectId);
                         }
 
-                        using (DBText acTextКамент = new DBText())
+                        using (DBText acText = new DBText())
                         {
                             string tekst = pochylenie.ToString() + " %";
-                            acTextКамент.TextString = tekst;
+                            acText.TextString = tekst;
 
-                            acTextКамент.HorizontalMode = TextHorizontalMode.TextLeft;
-                            acTextКамент.VerticalMode = TextVerticalMode.TextBottom;
-                            acTextКамент.AlignmentPoint = Punkt_3 + 2.5 * wektor_wstawienia * scale;
-                            acTextКамент.Layer = nazwawarstwy;
-                            acTextКамент.ColorIndex = coloropisu;
-                            acTextКамент.TextStyleId = txtstyleId;
-                            acTextКамент.WidthFactor = 0.7;
-                            acTextКамент.Rotation = wektor1_jedn_2d.Angle;//wyrownanie do kierunku linii
-                            acTextКамент.Height =  2.5 * scale;
+                            acText.HorizontalMode = TextHorizontalMode.TextLeft;
+                            acText.VerticalMode = TextVerticalMode.TextBottom;
+                            acText.AlignmentPoint = Punkt_3 + 2.5 * wektor_wstawienia * scale;
+                            acText.Layer = nazwawarstwy;
+                            acText.ColorIndex = coloropisu;
+                            acText.TextStyleId = txtstyleId;
+                            acText.WidthFactor = 0.7;
+                            acText.Rotation = wektor1_jedn_2d.Angle;//wyrownanie do kierunku linii
+                            acText.Height =  2.5 * scale;
 
-                            acTextКамент.TransformBy(OCSTransMatrix);
+                            acText.TransformBy(UCSTransMatrix);
 
-                            acBlkTblRecКамент.AppendEntity(acTextКамент);
-                            tr.AddNewlyCreatedDBObject(acTextКамент, true);
-                            gp.Append(acTextКамент.ObjectId);
+                            acBlkTblRec.AppendEntity(acText);
+                            tr.AddNewlyCreatedDBObject(acText, true);
+                            gp.Append(acText.ObjectId);
                         }
 
 
@@ -918,34 +918,34 @@ namespace spadek_zw
                             acLine.Layer = nazwawarstwy;
                             acLine.EndPoint = Punkt_3 + 3 * wektor_wstawienia * scale + 8 * wektor1_jedn * scale;
                             acLine.ColorIndex = colorsymbolu;
-                            acLine.TransformBy(OCSTransMatrix);
+                            acLine.TransformBy(UCSTransMatrix);
 
                             // Add the line to the drawing
-                            acBlkTblRecКамент.AppendEntity(acLine);
+                            acBlkTblRec.AppendEntity(acLine);
                             tr.AddNewlyCreatedDBObject(acLine, true);
                             gp.Append(acLine.ObjectId);
                         }
 
-                        using (DBText acTextКамент = new DBText())
+                        using (DBText acText = new DBText())
                         {
                             string tekst = pochylenie.ToString() + " %";
-                            acTextКамент.TextString = tekst;
+                            acText.TextString = tekst;
 
-                            acTextКамент.HorizontalMode = TextHorizontalMode.TextRight;
-                            acTextКамент.VerticalMode = TextVerticalMode.TextBottom;
-                            acTextКамент.AlignmentPoint = Punkt_3 + 2.5 * wektor_wstawienia * scale + 8 * wektor1_jedn * scale;
-                            acTextКамент.Layer = nazwawarstwy;
-                            acTextКамент.ColorIndex = coloropisu;
-                            acTextКамент.TextStyleId = txtstyleId;
-                            acTextКамент.WidthFactor = 0.7;
-                            acTextКамент.Rotation = wektor1_jedn_2d.Angle;//wyrownanie do kierunku linii
-                            acTextКамент.Height =  2.5 * scale;
+                            acText.HorizontalMode = TextHorizontalMode.TextRight;
+                            acText.VerticalMode = TextVerticalMode.TextBottom;
+                            acText.AlignmentPoint = Punkt_3 + 2.5 * wektor_wstawienia * scale + 8 * wektor1_jedn * scale;
+                            acText.Layer = nazwawarstwy;
+                            acText.ColorIndex = coloropisu;
+                            acText.TextStyleId = txtstyleId;
+                            acText.WidthFactor = 0.7;
+                            acText.Rotation = wektor1_jedn_2d.Angle;//wyrownanie do kierunku linii
+                            acText.Height =  2.5 * scale;
 
-                            acTextКамент.TransformBy(OCSTransMatrix);
+                            acText.TransformBy(UCSTransMatrix);
 
-                            acBlkTblRecКамент.AppendEntity(acTextКамент);
-                            tr.AddNewlyCreatedDBObject(acTextКамент, true);
-                            gp.Append(acTextКамент.ObjectId);
+                            acBlkTblRec.AppendEntity(acText);
+                            tr.AddNewlyCreatedDBObject(acText, true);
+                            gp.Append(acText.ObjectId);
                         }
 
                     }
@@ -963,10 +963,10 @@ namespace spadek_zw
                             acLine.Layer = nazwawarstwy;
                             acLine.EndPoint = Punkt_3 - 2 * wektor_wstawienia * scale + 3 * wektor1_jedn * scale;
                             acLine.ColorIndex = colorsymbolu;
-                            acLine.TransformBy(OCSTransMatrix);
+                            acLine.TransformBy(UCSTransMatrix);
 
                             // Add the line to the drawing
-                            acBlkTblRecКамент.AppendEntity(acLine);
+                            acBlkTblRec.AppendEntity(acLine);
                             tr.AddNewlyCreatedDBObject(acLine, true);
                             gp.Append(acLine.ObjectId);
                         }
@@ -981,33 +981,33 @@ namespace spadek_zw
                                 acLine.Layer = nazwawarstwy;
                                 acLine.EndPoint = Punkt_3 - 3 * wektor_wstawienia * scale - 8 * wektor1_jedn * scale;
                                 acLine.ColorIndex = colorsymbolu;
-                                acLine.TransformBy(OCSTransMatrix);
+                                acLine.TransformBy(UCSTransMatrix);
 
                                 // Add the line to the drawing
-                                acBlkTblRecКамент.AppendEntity(acLine);
+                                acBlkTblRec.AppendEntity(acLine);
                                 tr.AddNewlyCreatedDBObject(acLine, true);
                                 gp.Append(acLine.ObjectId);
                             }
-                            using (DBText acTextКамент = new DBText())
+                            using (DBText acText = new DBText())
                             {
                                 string tekst = pochylenie.ToString() + " %";
-                                acTextКамент.TextString = tekst;
+                                acText.TextString = tekst;
 
-                                acTextКамент.HorizontalMode = TextHorizontalMode.TextRight;
-                                acTextКамент.VerticalMode = TextVerticalMode.TextBottom;
-                                acTextКамент.AlignmentPoint = Punkt_3 - 2.5 * wektor_wstawienia * scale - 8 * wektor1_jedn * scale;
-                                acTextКамент.Layer = nazwawarstwy;
-                                acTextКамент.ColorIndex = coloropisu;
-                                acTextКамент.TextStyleId = txtstyleId;
-                                acTextКамент.WidthFactor = 0.7;
-                                acTextКамент.Rotation = wektor1_jedn_2d.Angle + Math.PI;//wyrownanie do kierunku linii
-                                acTextКамент.Height =  2.5 * scale;
+                                acText.HorizontalMode = TextHorizontalMode.TextRight;
+                                acText.VerticalMode = TextVerticalMode.TextBottom;
+                                acText.AlignmentPoint = Punkt_3 - 2.5 * wektor_wstawienia * scale - 8 * wektor1_jedn * scale;
+                                acText.Layer = nazwawarstwy;
+                                acText.ColorIndex = coloropisu;
+                                acText.TextStyleId = txtstyleId;
+                                acText.WidthFactor = 0.7;
+                                acText.Rotation = wektor1_jedn_2d.Angle + Math.PI;//wyrownanie do kierunku linii
+                                acText.Height =  2.5 * scale;
 
-                                acTextКамент.TransformBy(OCSTransMatrix);
+                                acText.TransformBy(UCSTransMatrix);
 
-                                acBlkTblRecКамент.AppendEntity(acTextКамент);
-                                tr.AddNewlyCreatedDBObject(acTextКамент, true);
-                                gp.Append(acTextКамент.ObjectId);
+                                acBlkTblRec.AppendEntity(acText);
+                                tr.AddNewlyCreatedDBObject(acText, true);
+                                gp.Append(acText.ObjectId);
                             }
 
                         }
@@ -1021,33 +1021,33 @@ namespace spadek_zw
                                 acLine.Layer = nazwawarstwy;
                                 acLine.EndPoint = Punkt_3 - 3 * wektor_wstawienia * scale;
                                 acLine.ColorIndex = colorsymbolu;
-                                acLine.TransformBy(OCSTransMatrix);
+                                acLine.TransformBy(UCSTransMatrix);
 
                                 // Add the line to the drawing
-                                acBlkTblRecКамент.AppendEntity(acLine);
+                                acBlkTblRec.AppendEntity(acLine);
                                 tr.AddNewlyCreatedDBObject(acLine, true);
                                 gp.Append(acLine.ObjectId);
                             }
-                            using (DBText acTextКамент = new DBText())
+                            using (DBText acText = new DBText())
                             {
                                 string tekst = pochylenie.ToString() + " %";
-                                acTextКамент.TextString = tekst;
+                                acText.TextString = tekst;
 
-                                acTextКамент.HorizontalMode = TextHorizontalMode.TextLeft;
-                                acTextКамент.VerticalMode = TextVerticalMode.TextBottom;
-                                acTextКамент.AlignmentPoint = Punkt_3 - 2.5 * wektor_wstawienia * scale;
-                                acTextКамент.Layer = nazwawarstwy;
-                                acTextКамент.ColorIndex = coloropisu;
-                                acTextКамент.TextStyleId = txtstyleId;
-                                acTextКамент.WidthFactor = 0.7;
-                                acTextКамент.Rotation = wektor1_jedn_2d.Angle + Math.PI;//wyrownanie do kierunku linii
-                                acTextКамент.Height =  2.5 * scale;
+                                acText.HorizontalMode = TextHorizontalMode.TextLeft;
+                                acText.VerticalMode = TextVerticalMode.TextBottom;
+                                acText.AlignmentPoint = Punkt_3 - 2.5 * wektor_wstawienia * scale;
+                                acText.Layer = nazwawarstwy;
+                                acText.ColorIndex = coloropisu;
+                                acText.TextStyleId = txtstyleId;
+                                acText.WidthFactor = 0.7;
+                                acText.Rotation = wektor1_jedn_2d.Angle + Math.PI;//wyrownanie do kierunku linii
+                                acText.Height =  2.5 * scale;
 
-                                acTextКамент.TransformBy(OCSTransMatrix);
+                                acText.TransformBy(UCSTransMatrix);
 
-                                acBlkTblRecКамент.AppendEntity(acTextКамент);
-                                tr.AddNewlyCreatedDBObject(acTextКамент, true);
-                                gp.Append(acTextКамент.ObjectId);
+                                acBlkTblRec.AppendEntity(acText);
+                                tr.AddNewlyCreatedDBObject(acText, true);
+                                gp.Append(acText.ObjectId);
                             }
 
                         }
@@ -1145,7 +1145,7 @@ namespace spadek_zw
             Matrix3d ucs = ed.CurrentUserCoordinateSystem;
             CoordinateSystem3d coordinateSystem3d = ucs.CoordinateSystem3d;
 
-            Matrix3d OCSTransMatrix = Matrix3d.AlignCoordinateSystem(Point3d.Origin, Vector3d.XAxis, Vector3d.YAxis, Vector3d.ZAxis,
+            Matrix3d UCSTransMatrix = Matrix3d.AlignCoordinateSystem(Point3d.Origin, Vector3d.XAxis, Vector3d.YAxis, Vector3d.ZAxis,
                                                                     coordinateSystem3d.Origin,
                                                                     coordinateSystem3d.Xaxis,
                                                                     coordinateSystem3d.Yaxis,
@@ -1189,9 +1189,9 @@ namespace spadek_zw
                 TextStyleTable acTxtTbl
                     = (TextStyleTable)tr.GetObject(db.TextStyleTableId,
                                                     OpenMode.ForRead);
-                string nazwastyluписьма = "PI_DIMENSIONTEXT";
+                string nazwastylutekstu = "PI_DIMENSIONTEXT";
                 ObjectId txtstyleId;
-                if (!acTxtTbl.Has(nazwastyluписьма))
+                if (!acTxtTbl.Has(nazwastylutekstu))
                 {
                     // Upgrade the Text Style table for write
                     acTxtTbl.UpgradeOpen();
@@ -1199,7 +1199,7 @@ namespace spadek_zw
 
                     // Assign the text style a name and a font
 
-                    acTxtTblRec.Name = nazwastyluписьма;
+                    acTxtTblRec.Name = nazwastylutekstu;
                     acTxtTblRec.FileName = "simplex.shx";
                     acTxtTblRec.XScale = 0.65;
                     // Append the new text style to the Text Style table and the transaction
@@ -1207,11 +1207,11 @@ namespace spadek_zw
                     tr.AddNewlyCreatedDBObject(acTxtTblRec, true);
 
                     // Get the id of the text style
-                    txtstyleId = acTxtTbl[nazwastyluписьма];
+                    txtstyleId = acTxtTbl[nazwastylutekstu];
                 }
                 else
                 {
-                    txtstyleId = acTxtTbl[nazwastyluписьма];
+                    txtstyleId = acTxtTbl[nazwastylutekstu];
                 }
 
                 // Add an anonymous group to the Group dictionary
@@ -1223,17 +1223,17 @@ namespace spadek_zw
                 BlockTable acBlkTbl;
                 acBlkTbl = tr.GetObject(db.BlockTableId, OpenMode.ForRead) as BlockTable;
 
-                BlockTableRecord acBlkTblRecКамент;
+                BlockTableRecord acBlkTblRec;
                 if ((!modelspace) & paperspace) // Zmiana buknow
                 {
-                    acBlkTblRecКамент = tr.GetObject(acBlkTbl[BlockTableRecord.PaperSpace],
+                    acBlkTblRec = tr.GetObject(acBlkTbl[BlockTableRecord.PaperSpace],
                                                     OpenMode.ForWrite) as BlockTableRecord;
                     scale = 1;
 
                 }
                 else
                 {
-                    acBlkTblRecКамент = tr.GetObject(acBlkTbl[BlockTableRecord.ModelSpace],
+                    acBlkTblRec = tr.GetObject(acBlkTbl[BlockTableRecord.ModelSpace],
                                                     OpenMode.ForWrite) as BlockTableRecord;
                 }
 
@@ -1259,10 +1259,10 @@ namespace spadek_zw
                         acLine.Layer = nazwawarstwy;
                         acLine.EndPoint = Punkt_3 + 2 * wektor_wstawienia * scale - 3 * wektor1_jedn * scale;
                         acLine.ColorIndex = colorsymbolu;
-                        acLine.TransformBy(OCSTransMatrix);
+                        acLine.TransformBy(UCSTransMatrix);
 
                         // Add the line to the drawing
-                        acBlkTblRecКамент.AppendEntity(acLine);
+                        acBlkTblRec.AppendEntity(acLine);
                         tr.AddNewlyCreatedDBObject(acLine, true);
                         gp.Append(acLine.ObjectId);
                     }
@@ -1277,34 +1277,34 @@ namespace spadek_zw
                             acLine.Layer = nazwawarstwy;
                             acLine.EndPoint = Punkt_3 + 3 * wektor_wstawienia * scale + 8 * wektor1_jedn * scale;
                             acLine.ColorIndex = colorsymbolu;
-                            acLine.TransformBy(OCSTransMatrix);
+                            acLine.TransformBy(UCSTransMatrix);
 
                             // Add the line to the drawing
-                            acBlkTblRecКамент.AppendEntity(acLine);
+                            acBlkTblRec.AppendEntity(acLine);
                             tr.AddNewlyCreatedDBObject(acLine, true);
                             gp.Append(acLine.ObjectId);
                         }
 
-                        using (DBText acTextКамент = new DBText())
+                        using (DBText acText = new DBText())
                         {
                             string tekst = pochylenie.ToString() + " %";
-                            acTextКамент.TextString = tekst;
+                            acText.TextString = tekst;
 
-                            acTextКамент.HorizontalMode = TextHorizontalMode.TextRight;
-                            acTextКамент.VerticalMode = TextVerticalMode.TextBottom;
-                            acTextКамент.AlignmentPoint = Punkt_3 + 2.5 * wektor_wstawienia * scale + 8 * wektor1_jedn * scale;
-                            acTextКамент.Layer = nazwawarstwy;
-                            acTextКамент.ColorIndex = coloropisu;
-                            acTextКамент.TextStyleId = txtstyleId;
-                            acTextКамент.WidthFactor = 0.7;
-                            acTextКамент.Rotation = wektor1_jedn_2d.Angle;//wyrownanie do kierunku linii
-                            acTextКамент.Height =  2.5 * scale;
+                            acText.HorizontalMode = TextHorizontalMode.TextRight;
+                            acText.VerticalMode = TextVerticalMode.TextBottom;
+                            acText.AlignmentPoint = Punkt_3 + 2.5 * wektor_wstawienia * scale + 8 * wektor1_jedn * scale;
+                            acText.Layer = nazwawarstwy;
+                            acText.ColorIndex = coloropisu;
+                            acText.TextStyleId = txtstyleId;
+                            acText.WidthFactor = 0.7;
+                            acText.Rotation = wektor1_jedn_2d.Angle;//wyrownanie do kierunku linii
+                            acText.Height =  2.5 * scale;
 
-                            acTextКамент.TransformBy(OCSTransMatrix);
+                            acText.TransformBy(UCSTransMatrix);
 
-                            acBlkTblRecКамент.AppendEntity(acTextКамент);
-                            tr.AddNewlyCreatedDBObject(acTextКамент, true);
-                            gp.Append(acTextКамент.ObjectId);
+                            acBlkTblRec.AppendEntity(acText);
+                            tr.AddNewlyCreatedDBObject(acText, true);
+                            gp.Append(acText.ObjectId);
                         }
 
 
@@ -1319,34 +1319,34 @@ namespace spadek_zw
                             acLine.Layer = nazwawarstwy;
                             acLine.EndPoint = Punkt_3 + 3 * wektor_wstawienia * scale;
                             acLine.ColorIndex = colorsymbolu;
-                            acLine.TransformBy(OCSTransMatrix);
+                            acLine.TransformBy(UCSTransMatrix);
 
                             // Add the line to the drawing
-                            acBlkTblRecКамент.AppendEntity(acLine);
+                            acBlkTblRec.AppendEntity(acLine);
                             tr.AddNewlyCreatedDBObject(acLine, true);
                             gp.Append(acLine.ObjectId);
                         }
 
-                        using (DBText acTextКамент = new DBText())
+                        using (DBText acText = new DBText())
                         {
                             string tekst = pochylenie.ToString() + " %";
-                            acTextКамент.TextString = tekst;
+                            acText.TextString = tekst;
 
-                            acTextКамент.HorizontalMode = TextHorizontalMode.TextLeft;
-                            acTextКамент.VerticalMode = TextVerticalMode.TextBottom;
-                            acTextКамент.AlignmentPoint = Punkt_3 + 2.5 * wektor_wstawienia * scale;
-                            acTextКамент.Layer = nazwawarstwy;
-                            acTextКамент.ColorIndex = coloropisu;
-                            acTextКамент.TextStyleId = txtstyleId;
-                            acTextКамент.WidthFactor = 0.7;
-                            acTextКамент.Rotation = wektor1_jedn_2d.Angle;//wyrownanie do kierunku linii
-                            acTextКамент.Height =  2.5 * scale;
+                            acText.HorizontalMode = TextHorizontalMode.TextLeft;
+                            acText.VerticalMode = TextVerticalMode.TextBottom;
+                            acText.AlignmentPoint = Punkt_3 + 2.5 * wektor_wstawienia * scale;
+                            acText.Layer = nazwawarstwy;
+                            acText.ColorIndex = coloropisu;
+                            acText.TextStyleId = txtstyleId;
+                            acText.WidthFactor = 0.7;
+                            acText.Rotation = wektor1_jedn_2d.Angle;//wyrownanie do kierunku linii
+                            acText.Height =  2.5 * scale;
 
-                            acTextКамент.TransformBy(OCSTransMatrix);
+                            acText.TransformBy(UCSTransMatrix);
 
-                            acBlkTblRecКамент.AppendEntity(acTextКамент);
-                            tr.AddNewlyCreatedDBObject(acTextКамент, true);
-                            gp.Append(acTextКамент.ObjectId);
+                            acBlkTblRec.AppendEntity(acText);
+                            tr.AddNewlyCreatedDBObject(acText, true);
+                            gp.Append(acText.ObjectId);
                         }
 
                     }
@@ -1362,10 +1362,10 @@ namespace spadek_zw
                             acLine.Layer = nazwawarstwy;
                             acLine.EndPoint = Punkt_3 - 2 * wektor_wstawienia * scale + 3 * wektor1_jedn * scale;
                             acLine.ColorIndex = colorsymbolu;
-                            acLine.TransformBy(OCSTransMatrix);
+                            acLine.TransformBy(UCSTransMatrix);
 
                             // Add the line to the drawing
-                            acBlkTblRecКамент.AppendEntity(acLine);
+                            acBlkTblRec.AppendEntity(acLine);
                             tr.AddNewlyCreatedDBObject(acLine, true);
                             gp.Append(acLine.ObjectId);
                         }
@@ -1380,33 +1380,33 @@ namespace spadek_zw
                                 acLine.Layer = nazwawarstwy;
                                 acLine.EndPoint = Punkt_3 - 3 * wektor_wstawienia * scale;
                                 acLine.ColorIndex = colorsymbolu;
-                                acLine.TransformBy(OCSTransMatrix);
+                                acLine.TransformBy(UCSTransMatrix);
 
                                 // Add the line to the drawing
-                                acBlkTblRecКамент.AppendEntity(acLine);
+                                acBlkTblRec.AppendEntity(acLine);
                                 tr.AddNewlyCreatedDBObject(acLine, true);
                                 gp.Append(acLine.ObjectId);
                             }
-                            using (DBText acTextКамент = new DBText())
+                            using (DBText acText = new DBText())
                             {
                                 string tekst = pochylenie.ToString() + " %";
-                                acTextКамент.TextString = tekst;
+                                acText.TextString = tekst;
 
-                                acTextКамент.HorizontalMode = TextHorizontalMode.TextLeft;
-                                acTextКамент.VerticalMode = TextVerticalMode.TextBottom;
-                                acTextКамент.AlignmentPoint = Punkt_3 - 2.5 * wektor_wstawienia * scale;
-                                acTextКамент.Layer = nazwawarstwy;
-                                acTextКамент.ColorIndex = coloropisu;
-                                acTextКамент.TextStyleId = txtstyleId;
-                                acTextКамент.WidthFactor = 0.7;
-                                acTextКамент.Rotation = wektor1_jedn_2d.Angle + Math.PI;//wyrownanie do kierunku linii
-                                acTextКамент.Height =  2.5 * scale;
+                                acText.HorizontalMode = TextHorizontalMode.TextLeft;
+                                acText.VerticalMode = TextVerticalMode.TextBottom;
+                                acText.AlignmentPoint = Punkt_3 - 2.5 * wektor_wstawienia * scale;
+                                acText.Layer = nazwawarstwy;
+                                acText.ColorIndex = coloropisu;
+                                acText.TextStyleId = txtstyleId;
+                                acText.WidthFactor = 0.7;
+                                acText.Rotation = wektor1_jedn_2d.Angle + Math.PI;//wyrownanie do kierunku linii
+                                acText.Height =  2.5 * scale;
 
-                                acTextКамент.TransformBy(OCSTransMatrix);
+                                acText.TransformBy(UCSTransMatrix);
 
-                                acBlkTblRecКамент.AppendEntity(acTextКамент);
-                                tr.AddNewlyCreatedDBObject(acTextКамент, true);
-                                gp.Append(acTextКамент.ObjectId);
+                                acBlkTblRec.AppendEntity(acText);
+                                tr.AddNewlyCreatedDBObject(acText, true);
+                                gp.Append(acText.ObjectId);
                             }
 
                         }
@@ -1420,33 +1420,33 @@ namespace spadek_zw
                                 acLine.Layer = nazwawarstwy;
                                 acLine.EndPoint = Punkt_3 - 3 * wektor_wstawienia * scale - 8 * wektor1_jedn * scale;
                                 acLine.ColorIndex = colorsymbolu;
-                                acLine.TransformBy(OCSTransMatrix);
+                                acLine.TransformBy(UCSTransMatrix);
 
                                 // Add the line to the drawing
-                                acBlkTblRecКамент.AppendEntity(acLine);
+                                acBlkTblRec.AppendEntity(acLine);
                                 tr.AddNewlyCreatedDBObject(acLine, true);
                                 gp.Append(acLine.ObjectId);
                             }
-                            using (DBText acTextКамент = new DBText())
+                            using (DBText acText = new DBText())
                             {
                                 string tekst = pochylenie.ToString() + " %";
-                                acTextКамент.TextString = tekst;
+                                acText.TextString = tekst;
 
-                                acTextКамент.HorizontalMode = TextHorizontalMode.TextRight;
-                                acTextКамент.VerticalMode = TextVerticalMode.TextBottom;
-                                acTextКамент.AlignmentPoint = Punkt_3 - 2.5 * wektor_wstawienia * scale - 8 * wektor1_jedn * scale;
-                                acTextКамент.Layer = nazwawarstwy;
-                                acTextКамент.ColorIndex = coloropisu;
-                                acTextКамент.TextStyleId = txtstyleId;
-                                acTextКамент.WidthFactor = 0.7;
-                                acTextКамент.Rotation = wektor1_jedn_2d.Angle + Math.PI;//wyrownanie do kierunku linii
-                                acTextКамент.Height =  2.5 * scale;
+                                acText.HorizontalMode = TextHorizontalMode.TextRight;
+                                acText.VerticalMode = TextVerticalMode.TextBottom;
+                                acText.AlignmentPoint = Punkt_3 - 2.5 * wektor_wstawienia * scale - 8 * wektor1_jedn * scale;
+                                acText.Layer = nazwawarstwy;
+                                acText.ColorIndex = coloropisu;
+                                acText.TextStyleId = txtstyleId;
+                                acText.WidthFactor = 0.7;
+                                acText.Rotation = wektor1_jedn_2d.Angle + Math.PI;//wyrownanie do kierunku linii
+                                acText.Height =  2.5 * scale;
 
-                                acTextКамент.TransformBy(OCSTransMatrix);
+                                acText.TransformBy(UCSTransMatrix);
 
-                                acBlkTblRecКамент.AppendEntity(acTextКамент);
-                                tr.AddNewlyCreatedDBObject(acTextКамент, true);
-                                gp.Append(acTextКамент.ObjectId);
+                                acBlkTblRec.AppendEntity(acText);
+                                tr.AddNewlyCreatedDBObject(acText, true);
+                                gp.Append(acText.ObjectId);
                             }
 
                         }
@@ -1498,7 +1498,7 @@ namespace spadek_zw
             {
                 Window.GetWindow(this).Close();
 
-                Rysuj_przekroj_wzniesiene();
+                Rysuj_przekroj_wzniesienie();
             }
             if (radio_przekr.IsChecked == true & radio_wzniesienie.IsChecked == false)
             {
