@@ -67,7 +67,7 @@ namespace baza_zbrojenia
                 // or docks it.
                 host.AutoSize = true;
                 host.Dock = DockStyle.Fill;
-                host.Child = MyControlBazaZbrojenia_1 as System.Windows.UIElement;
+                host.Child = MyControlBazaZbrojenia_1;
 
 
 

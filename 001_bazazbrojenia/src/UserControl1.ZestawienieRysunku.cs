@@ -570,7 +570,7 @@ namespace baza_zbrojenia
                                 int j = 0;
                                 for (int s = 0; s < srednice.Count(); s++)
                                 {
-                                    if (zmienna != Convert.ToString(srednice[s]))
+                                    if (zmienna != srednice[s])
                                     {
                                         j++;
                                     }
@@ -901,7 +901,7 @@ namespace baza_zbrojenia
                                     int l = 0;
                                     for (int s = 0; s < srednice.Count(); s++)
                                     {
-                                        if (tablicakolumn[k, 2] != Convert.ToString(srednice[s]))
+                                        if (tablicakolumn[k, 2] != srednice[s])
                                         {
                                             l++;
                                         }

@@ -427,7 +427,7 @@ namespace oznacz_przekroj_norma_zw
                         // long, and each head line is 3·50 = 150 along both axes.
                         acLine.StartPoint = ptStart - normal_v * 12 * skala;
                         acLine.EndPoint = ptStart - normal_v * 12 * skala + koniecznyobrot * v_do_punktu_w_lamanym * 8 * skala;
-                        acLine.ColorIndex = Convert.ToInt16(coloroznaczenia);
+                        acLine.ColorIndex = coloroznaczenia;
                         acLine.TransformBy(displayToWorldTransform);
                         acBlkTblRec.AppendEntity(acLine);
                         trans.AddNewlyCreatedDBObject(acLine, true);
@@ -471,7 +471,7 @@ namespace oznacz_przekroj_norma_zw
                         // cut). They meet the shaft's base point, which makes that point the arrow
                         // tip.
                         acLine.EndPoint = ptStart - normal_v * 12 * skala + koniecznyobrot * v_do_punktu_w_lamanym * 3 * skala - koniecznyobrot * normal_v * 3 * skala;
-                        acLine.ColorIndex = Convert.ToInt16(coloroznaczenia);
+                        acLine.ColorIndex = coloroznaczenia;
                         acLine.TransformBy(displayToWorldTransform);
                         acBlkTblRec.AppendEntity(acLine);
                         trans.AddNewlyCreatedDBObject(acLine, true);
@@ -484,7 +484,7 @@ namespace oznacz_przekroj_norma_zw
                         acLine.Layer = layername;
                         acLine.StartPoint = ptStart - normal_v * 12 * skala;
                         acLine.EndPoint = ptStart - normal_v * 12 * skala + koniecznyobrot * v_do_punktu_w_lamanym * 3 * skala + koniecznyobrot * normal_v * 3 * skala;
-                        acLine.ColorIndex = Convert.ToInt16(coloroznaczenia);
+                        acLine.ColorIndex = coloroznaczenia;
                         acLine.TransformBy(displayToWorldTransform);
                         acBlkTblRec.AppendEntity(acLine);
                         trans.AddNewlyCreatedDBObject(acLine, true);
@@ -497,7 +497,7 @@ namespace oznacz_przekroj_norma_zw
                         acLine.Layer = layername;
                         acLine.StartPoint = ptEnd + normal_v * 12 * skala;
                         acLine.EndPoint = ptEnd + normal_v * 12 * skala + koniecznyobrot * v_do_punktu_w_lamanym * 8 * skala;
-                        acLine.ColorIndex = Convert.ToInt16(coloroznaczenia);
+                        acLine.ColorIndex = coloroznaczenia;
                         acLine.TransformBy(displayToWorldTransform);
                         acBlkTblRec.AppendEntity(acLine);
                         trans.AddNewlyCreatedDBObject(acLine, true);
@@ -530,7 +530,7 @@ namespace oznacz_przekroj_norma_zw
                         acLine.Layer = layername;
                         acLine.StartPoint = ptEnd + normal_v * 12 * skala;
                         acLine.EndPoint = ptEnd + normal_v * 12 * skala + koniecznyobrot * v_do_punktu_w_lamanym * 3 * skala - koniecznyobrot * normal_v * 3 * skala;
-                        acLine.ColorIndex = Convert.ToInt16(coloroznaczenia);
+                        acLine.ColorIndex = coloroznaczenia;
                         acLine.TransformBy(displayToWorldTransform);
                         acBlkTblRec.AppendEntity(acLine);
                         trans.AddNewlyCreatedDBObject(acLine, true);
@@ -543,7 +543,7 @@ namespace oznacz_przekroj_norma_zw
                         acLine.Layer = layername;
                         acLine.StartPoint = ptEnd + normal_v * 12 * skala;
                         acLine.EndPoint = ptEnd + normal_v * 12 * skala + koniecznyobrot * v_do_punktu_w_lamanym * 3 * skala + koniecznyobrot * normal_v * 3 * skala;
-                        acLine.ColorIndex = Convert.ToInt16(coloroznaczenia);
+                        acLine.ColorIndex = coloroznaczenia;
                         acLine.TransformBy(displayToWorldTransform);
                         acBlkTblRec.AppendEntity(acLine);
                         trans.AddNewlyCreatedDBObject(acLine, true);
@@ -561,7 +561,7 @@ namespace oznacz_przekroj_norma_zw
                         // shaft at 12 units therefore starts on the tick, 3 units from its outer
                         // end.
                         acLine.EndPoint = ptStart - normal_v * 15 * skala;
-                        acLine.ColorIndex = Convert.ToInt16(coloroznaczenia);
+                        acLine.ColorIndex = coloroznaczenia;
                         acLine.TransformBy(displayToWorldTransform);
                         acBlkTblRec.AppendEntity(acLine);
                         trans.AddNewlyCreatedDBObject(acLine, true);
@@ -573,7 +573,7 @@ namespace oznacz_przekroj_norma_zw
                         acLine.Layer = layername;
                         acLine.StartPoint = ptEnd;
                         acLine.EndPoint = ptEnd + normal_v * 15 * skala;
-                        acLine.ColorIndex = Convert.ToInt16(coloroznaczenia);
+                        acLine.ColorIndex = coloroznaczenia;
                         acLine.TransformBy(displayToWorldTransform);
                         acBlkTblRec.AppendEntity(acLine);
                         trans.AddNewlyCreatedDBObject(acLine, true);
@@ -794,7 +794,7 @@ namespace oznacz_przekroj_norma_zw
                         acLine.Layer = layername;
                         acLine.StartPoint = pto1;
                         acLine.EndPoint = pto1 - normal1_10 * 15 * skala;
-                        acLine.ColorIndex = Convert.ToInt16(coloroznaczenia);
+                        acLine.ColorIndex = coloroznaczenia;
                         acLine.TransformBy(displayToWorldTransform);
                         acBlkTblRec.AppendEntity(acLine);
                         trans.AddNewlyCreatedDBObject(acLine, true);
@@ -807,7 +807,7 @@ namespace oznacz_przekroj_norma_zw
                         // At each bend, two 10-unit ticks run back along the incoming leg and
                         // forward along the outgoing leg. Together they outline the corner.
                         acLine.EndPoint = pto2 - normal1_10 * 10 * skala;
-                        acLine.ColorIndex = Convert.ToInt16(coloroznaczenia);
+                        acLine.ColorIndex = coloroznaczenia;
                         acLine.TransformBy(displayToWorldTransform);
                         acBlkTblRec.AppendEntity(acLine);
                         trans.AddNewlyCreatedDBObject(acLine, true);
@@ -818,7 +818,7 @@ namespace oznacz_przekroj_norma_zw
                         acLine.Layer = layername;
                         acLine.StartPoint = pto2;
                         acLine.EndPoint = pto2 + normal2_10 * 10 * skala;
-                        acLine.ColorIndex = Convert.ToInt16(coloroznaczenia);
+                        acLine.ColorIndex = coloroznaczenia;
                         acLine.TransformBy(displayToWorldTransform);
                         acBlkTblRec.AppendEntity(acLine);
                         trans.AddNewlyCreatedDBObject(acLine, true);
@@ -829,7 +829,7 @@ namespace oznacz_przekroj_norma_zw
                         acLine.Layer = layername;
                         acLine.StartPoint = pto3;
                         acLine.EndPoint = pto3 - normal2_10 * 10 * skala;
-                        acLine.ColorIndex = Convert.ToInt16(coloroznaczenia);
+                        acLine.ColorIndex = coloroznaczenia;
                         acLine.TransformBy(displayToWorldTransform);
                         acBlkTblRec.AppendEntity(acLine);
                         trans.AddNewlyCreatedDBObject(acLine, true);
@@ -840,7 +840,7 @@ namespace oznacz_przekroj_norma_zw
                         acLine.Layer = layername;
                         acLine.StartPoint = pto3;
                         acLine.EndPoint = pto3 + normal31_10 * 10 * skala;
-                        acLine.ColorIndex = Convert.ToInt16(coloroznaczenia);
+                        acLine.ColorIndex = coloroznaczenia;
                         acLine.TransformBy(displayToWorldTransform);
                         acBlkTblRec.AppendEntity(acLine);
                         trans.AddNewlyCreatedDBObject(acLine, true);
@@ -851,7 +851,7 @@ namespace oznacz_przekroj_norma_zw
                         acLine.Layer = layername;
                         acLine.StartPoint = pto4;
                         acLine.EndPoint = pto4 + normal31_10 * 15 * skala;
-                        acLine.ColorIndex = Convert.ToInt16(coloroznaczenia);
+                        acLine.ColorIndex = coloroznaczenia;
                         acLine.TransformBy(displayToWorldTransform);
                         acBlkTblRec.AppendEntity(acLine);
                         trans.AddNewlyCreatedDBObject(acLine, true);
@@ -865,7 +865,7 @@ namespace oznacz_przekroj_norma_zw
                         acLine.Layer = layername;
                         acLine.StartPoint = pto1 - normal1_10 * 12 * skala;
                         acLine.EndPoint = pto1 - normal1_10 * 12 * skala + koniecznyobrot * normal1_10_ID * 3 * skala - koniecznyobrot * normal1_10 * 3 * skala;
-                        acLine.ColorIndex = Convert.ToInt16(coloroznaczenia);
+                        acLine.ColorIndex = coloroznaczenia;
                         acLine.TransformBy(displayToWorldTransform);
                         acBlkTblRec.AppendEntity(acLine);
                         trans.AddNewlyCreatedDBObject(acLine, true);
@@ -876,7 +876,7 @@ namespace oznacz_przekroj_norma_zw
                         acLine.Layer = layername;
                         acLine.StartPoint = pto1 - normal1_10 * 12 * skala;
                         acLine.EndPoint = pto1 - normal1_10 * 12 * skala + koniecznyobrot * normal1_10_ID * 3 * skala + koniecznyobrot * normal1_10 * 3 * skala;
-                        acLine.ColorIndex = Convert.ToInt16(coloroznaczenia);
+                        acLine.ColorIndex = coloroznaczenia;
                         acLine.TransformBy(displayToWorldTransform);
                         acBlkTblRec.AppendEntity(acLine);
                         trans.AddNewlyCreatedDBObject(acLine, true);
@@ -887,7 +887,7 @@ namespace oznacz_przekroj_norma_zw
                         acLine.Layer = layername;
                         acLine.StartPoint = pto1 - normal1_10 * 12 * skala;
                         acLine.EndPoint = pto1 - normal1_10 * 12 * skala + koniecznyobrot * normal1_10_ID * 8 * skala;
-                        acLine.ColorIndex = Convert.ToInt16(coloroznaczenia);
+                        acLine.ColorIndex = coloroznaczenia;
                         acLine.TransformBy(displayToWorldTransform);
                         acBlkTblRec.AppendEntity(acLine);
                         trans.AddNewlyCreatedDBObject(acLine, true);
@@ -903,7 +903,7 @@ namespace oznacz_przekroj_norma_zw
                         acLine.Layer = layername;
                         acLine.StartPoint = pto4 + normal31_10 * 12 * skala;
                         acLine.EndPoint = pto4 + normal31_10 * 12 * skala + koniecznyobrot * normal3_10_ID * 3 * skala - koniecznyobrot * normal31_10 * 3 * skala;
-                        acLine.ColorIndex = Convert.ToInt16(coloroznaczenia);
+                        acLine.ColorIndex = coloroznaczenia;
                         acLine.TransformBy(displayToWorldTransform);
                         acBlkTblRec.AppendEntity(acLine);
                         trans.AddNewlyCreatedDBObject(acLine, true);
@@ -914,7 +914,7 @@ namespace oznacz_przekroj_norma_zw
                         acLine.Layer = layername;
                         acLine.StartPoint = pto4 + normal31_10 * 12 * skala;
                         acLine.EndPoint = pto4 + normal31_10 * 12 * skala + koniecznyobrot * normal3_10_ID * 3 * skala + koniecznyobrot * normal31_10 * 3 * skala;
-                        acLine.ColorIndex = Convert.ToInt16(coloroznaczenia);
+                        acLine.ColorIndex = coloroznaczenia;
                         acLine.TransformBy(displayToWorldTransform);
                         acBlkTblRec.AppendEntity(acLine);
                         trans.AddNewlyCreatedDBObject(acLine, true);
@@ -925,7 +925,7 @@ namespace oznacz_przekroj_norma_zw
                         acLine.Layer = layername;
                         acLine.StartPoint = pto4 + normal31_10 * 12 * skala;
                         acLine.EndPoint = pto4 + normal31_10 * 12 * skala + koniecznyobrot * normal3_10_ID * 8 * skala;
-                        acLine.ColorIndex = Convert.ToInt16(coloroznaczenia);
+                        acLine.ColorIndex = coloroznaczenia;
                         acLine.TransformBy(displayToWorldTransform);
                         acBlkTblRec.AppendEntity(acLine);
                         trans.AddNewlyCreatedDBObject(acLine, true);

@@ -85,7 +85,7 @@ namespace oznaczenie_poziomu_zw
             if (File.Exists(ico))
                 Window.GetWindow(this).Icon = System.Windows.Media.Imaging.BitmapFrame.Create(iconUri);
 
-            System.Drawing.Bitmap img = (System.Drawing.Bitmap)Resource1.pi_icon_png;
+            System.Drawing.Bitmap img = Resource1.pi_icon_png;
             image.Source = Konwersja_bitmap_bitmapimage_png(img);
 
             coloroznaczenia = Settings1.Default.Kolor;
@@ -108,9 +108,9 @@ namespace oznaczenie_poziomu_zw
             gridcolor.Background =
                         new SolidColorBrush(
                         System.Windows.Media.Color.FromRgb(
-                        Convert.ToByte(red),
-                        Convert.ToByte(green),
-                        Convert.ToByte(blue)));
+                        red,
+                        green,
+                        blue));
 
             textBox.Text = Settings1.Default.poziom;
 
@@ -701,9 +701,9 @@ namespace oznaczenie_poziomu_zw
                 gridcolor.Background =
                     new SolidColorBrush(
                     System.Windows.Media.Color.FromRgb(
-                    Convert.ToByte(red),
-                    Convert.ToByte(green),
-                    Convert.ToByte(blue)));
+                    red,
+                    green,
+                    blue));
 
             }
         }

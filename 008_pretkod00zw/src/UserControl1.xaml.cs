@@ -60,7 +60,7 @@ namespace pret_kod_00_zw
         private void button_kod00_Click(object sender, RoutedEventArgs e)
         {
             //zapisanie ustawien w pluginie
-            Settings1.Default.srednica00 = (int)combobox_kod00srednica.SelectedIndex;
+            Settings1.Default.srednica00 = combobox_kod00srednica.SelectedIndex;
 
 
             if (checkbox_hak.IsChecked == false)
@@ -185,7 +185,7 @@ namespace pret_kod_00_zw
                 DBDictionary acGroupDict = (DBDictionary)acTrans.GetObject(db.GroupDictionaryId, OpenMode.ForWrite);
                 Group acGroup = new Group();
                 // Wstaw grupę do słownika grup wraz z jej unikatową nazwą 
-                acGroupDict.SetAt("*", (DBObject)acGroup);
+                acGroupDict.SetAt("*", acGroup);
 
 
                 //pobieram blok aktwynej listy

@@ -156,7 +156,7 @@ namespace profile_IPE
 
                     foreach (ObjectId id in acSSet.GetObjectIds())
                     {
-                        Entity ent = (Entity)tr.GetObject(id, OpenMode.ForWrite) as Entity;
+                        Entity ent = tr.GetObject(id, OpenMode.ForWrite) as Entity;
 
                         String objname = ent.ToString();
                         String prefiks = "PI_";
@@ -334,7 +334,7 @@ namespace profile_IPE
 
                     foreach (ObjectId id in acSSet.GetObjectIds())
                     {
-                        Entity ent = (Entity)tr.GetObject(id, OpenMode.ForWrite) as Entity;
+                        Entity ent = tr.GetObject(id, OpenMode.ForWrite) as Entity;
 
                         String objname = ent.ToString();
                         String prefiks = "PI_";

@@ -1344,10 +1344,8 @@ namespace profile_LR
 
         public System.Windows.Media.Imaging.BitmapImage Konwersja_bitmap_bitmapimage_png(System.Drawing.Bitmap bm)
         {
-            System.Drawing.Bitmap bitmap = bm;
-
             MemoryStream ms = new MemoryStream();
-            bitmap.Save(ms, System.Drawing.Imaging.ImageFormat.Png);
+            bm.Save(ms, System.Drawing.Imaging.ImageFormat.Png);
             // Save leaves the stream at its end, so it is rewound before decoding.
             ms.Position = 0;
             System.Windows.Media.Imaging.BitmapImage b =

@@ -1080,10 +1080,8 @@ namespace profile_UPE
 
         public BitmapImage Konwersja_bitmap_bitmapimage_png(System.Drawing.Bitmap bm)
         {
-            System.Drawing.Imaging.ImageFormat formato = System.Drawing.Imaging.ImageFormat.Png;
-
             System.IO.MemoryStream MS = new System.IO.MemoryStream();
-            bm.Save(MS, formato);
+            bm.Save(MS, System.Drawing.Imaging.ImageFormat.Png);
             // The stream is rewound after Save, or BitmapImage would start reading at its end.
             MS.Position = 0;
             BitmapImage BI = new BitmapImage();

@@ -121,7 +121,7 @@ namespace start_pi_zw
                 ed.WriteMessage(ex.Message);
                 // Every failed load increments this counter. The final message reports success
                 // only if it is still zero.
-                zlicz = zlicz += 1;
+                zlicz += 1;
             }
 
         }

@@ -1121,7 +1121,7 @@ namespace zakotwienie_EC2
         /// </summary>
         private void Slider_ValueChanged(object sender, RoutedPropertyChangedEventArgs<double> e)
         {
-            udzial = Convert.ToDouble(Slider_udzial.Value);
+            udzial = Slider_udzial.Value;
             textbox_udział_zbrojenia.Text = udzial.ToString("0.0", CultureInfo.CurrentCulture);
             alfa6 = Math.Sqrt(udzial / 25);
             if(alfa6>1.5) {alfa6=1.5;}

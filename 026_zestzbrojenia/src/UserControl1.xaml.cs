@@ -51,8 +51,7 @@ namespace zest_zbrojenia
         public String sciezka_do_dokumentu()
         {
             ZwSoft.ZwCAD.ApplicationServices.Document acDoc = ZwSoft.ZwCAD.ApplicationServices.Application.DocumentManager.MdiActiveDocument;
-            string lol = System.IO.Path.GetDirectoryName(acDoc.Name);
-            return lol;
+            return System.IO.Path.GetDirectoryName(acDoc.Name);
         }
 
         public String sciezka_do_katalogu()

@@ -161,7 +161,7 @@ public void RysujOpisProfil(  )
                         {
                             using (DBText txt = new DBText())
                             {
-                                txt.TextString = Settings1.Default.Nazwa_profil.ToString() ?? "";
+                                txt.TextString = Settings1.Default.Nazwa_profil.ToString();
                                 txt.TextStyleId = idWarstwy;
                                 txt.HorizontalMode = TextHorizontalMode.TextCenter;
                                 txt.VerticalMode = TextVerticalMode.TextVerticalMid;
@@ -180,7 +180,7 @@ public void RysujOpisProfil(  )
                             // rozwiązanie zastępcze funkcji TextMetrics
                             using (DBText txt = new DBText())
                             {
-                                txt.TextString = Settings1.Default.Nazwa_profil.ToString() ?? "";
+                                txt.TextString = Settings1.Default.Nazwa_profil.ToString();
                                 txt.TextStyleId = idWarstwy;
                                 txt.HorizontalMode = TextHorizontalMode.TextCenter;
                                 txt.VerticalMode = TextVerticalMode.TextVerticalMid;
@@ -199,9 +199,7 @@ public void RysujOpisProfil(  )
                             }
                             using (DBText txt = new DBText())
                             {
-                                // The ?? only guards the whole concatenated string, which is never
-                                // null, so it adds nothing here.
-                                txt.TextString = "L=" + Settings1.Default.dlugosc.ToString() ?? "";
+                                txt.TextString = "L=" + Settings1.Default.dlugosc.ToString();
                                 txt.TextStyleId = idWarstwy;
                                 txt.HorizontalMode = TextHorizontalMode.TextCenter;
                                 txt.VerticalMode = TextVerticalMode.TextVerticalMid;
@@ -218,7 +216,7 @@ public void RysujOpisProfil(  )
                             // rozwiązanie zastępcze funkcji TextMetrics
                             using (DBText txt = new DBText())
                             {
-                                txt.TextString = "L=" + Settings1.Default.dlugosc.ToString() ?? "";
+                                txt.TextString = "L=" + Settings1.Default.dlugosc.ToString();
                                 txt.TextStyleId = idWarstwy;
                                 txt.HorizontalMode = TextHorizontalMode.TextCenter;
                                 txt.VerticalMode = TextVerticalMode.TextVerticalMid;
@@ -239,7 +237,7 @@ public void RysujOpisProfil(  )
                         {
                             using (DBText txt = new DBText())
                             {
-                                txt.TextString = Settings1.Default.Nazwa_profil.ToString() ?? "";
+                                txt.TextString = Settings1.Default.Nazwa_profil.ToString();
                                 txt.TextStyleId = idWarstwy;
                                 txt.HorizontalMode = TextHorizontalMode.TextCenter;
                                 txt.VerticalMode = TextVerticalMode.TextVerticalMid;
@@ -256,7 +254,7 @@ public void RysujOpisProfil(  )
                             // rozwiązanie zastępcze funkcji TextMetrics
                             using (DBText txt = new DBText())
                             {
-                                txt.TextString = Settings1.Default.Nazwa_profil.ToString() ?? "";
+                                txt.TextString = Settings1.Default.Nazwa_profil.ToString();
                                 txt.TextStyleId = idWarstwy;
                                 txt.HorizontalMode = TextHorizontalMode.TextCenter;
                                 txt.VerticalMode = TextVerticalMode.TextVerticalMid;
@@ -275,7 +273,7 @@ public void RysujOpisProfil(  )
                             using (DBText txt = new DBText())
                             {
                                 txt.TextString = "BxL=" + Settings1.Default.szerokosc.ToString()
-                                    + "x" + Settings1.Default.dlugosc.ToString() ?? "";
+                                    + "x" + Settings1.Default.dlugosc.ToString();
                                 txt.TextStyleId = idWarstwy;
                                 txt.HorizontalMode = TextHorizontalMode.TextCenter;
                                 txt.VerticalMode = TextVerticalMode.TextVerticalMid;
@@ -293,7 +291,7 @@ public void RysujOpisProfil(  )
                             using (DBText txt = new DBText())
                             {
                                 txt.TextString = "BxL=" + Settings1.Default.szerokosc.ToString()
-                                    + "x" + Settings1.Default.dlugosc.ToString() ?? "";
+                                    + "x" + Settings1.Default.dlugosc.ToString();
                                 txt.TextStyleId = idWarstwy;
                                 txt.HorizontalMode = TextHorizontalMode.TextCenter;
                                 txt.VerticalMode = TextVerticalMode.TextVerticalMid;

@@ -381,7 +381,7 @@ namespace zestaw_stal_zw
                 Settings1.Default.stal = Convert.ToString(drv[5]);
                 // The weight is stored with a dot separator whatever the culture wrote, so "12,5"
                 // from the table becomes "12.5".
-                Settings1.Default.Ciezar = Convert.ToString(drv[6].ToString().Replace(",", "."));
+                Settings1.Default.Ciezar = drv[6].ToString().Replace(",", ".");
                 Settings1.Default.Typ = Convert.ToString(drv[10]);
             }
         }
