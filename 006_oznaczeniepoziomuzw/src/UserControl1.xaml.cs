@@ -15,7 +15,7 @@ namespace oznaczenie_poziomu_zw
     using ZwCADColor = ZwSoft.ZwCAD.Colors.Color;
     using ZwException = ZwSoft.ZwCAD.Runtime.Exception;
     using ZwWindow = ZwSoft.ZwCAD.Windows;
-    using ZwWinForms = System.Windows.Forms;
+    using WinForms = System.Windows.Forms;
     using ZwDocument = ZwSoft.ZwCAD.ApplicationServices.Document;
     using ZwDatabase = ZwSoft.ZwCAD.DatabaseServices.Database;
     using ZwEditor = ZwSoft.ZwCAD.EditorInput.Editor;
@@ -685,8 +685,8 @@ namespace oznaczenie_poziomu_zw
         private void button1_Click(object sender, RoutedEventArgs e)
         {
             ZwSoft.ZwCAD.Windows.ColorDialog colorpicker = new ZwSoft.ZwCAD.Windows.ColorDialog();
-            ZwWinForms.DialogResult result = colorpicker.ShowDialog();
-            if (result == ZwWinForms.DialogResult.OK)
+            WinForms.DialogResult result = colorpicker.ShowDialog();
+            if (result == WinForms.DialogResult.OK)
             {
                 ZwSoft.ZwCAD.Colors.Color color;
                 color = colorpicker.Color;

@@ -1,5 +1,5 @@
 using System.Windows;
-using Acad = ZwSoft.ZwCAD;
+using Zw = ZwSoft.ZwCAD;
 using ZwSoft.ZwCAD.Geometry;
 using ZwSoft.ZwCAD.Runtime;
 using ZwSoft.ZwCAD.ApplicationServices;
@@ -44,7 +44,7 @@ namespace pret_kod_00_zw
             // Width 230 and height 185 fit the control's layout, whose last button sits at top
             // margin 110.
             Window1 windows = new Window1(230, 185);
-            Acad.ApplicationServices.Application.ShowModalWindow(windows);
+            Zw.ApplicationServices.Application.ShowModalWindow(windows);
 
         }
     }

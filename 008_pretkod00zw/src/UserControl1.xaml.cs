@@ -6,7 +6,7 @@ using ZwSoft.ZwCAD.Geometry;
 using ZwSoft.ZwCAD.ApplicationServices;
 using ZwSoft.ZwCAD.DatabaseServices;
 using ZwSoft.ZwCAD.EditorInput;
-using Acad = ZwSoft.ZwCAD.ApplicationServices.Application;
+using ZwApp = ZwSoft.ZwCAD.ApplicationServices.Application;
 using System.Reflection;
 using System.Windows.Media.Imaging;
 using System.IO;
@@ -76,7 +76,7 @@ namespace pret_kod_00_zw
 
         public void DrawRebar()
         {
-            Document doc = Acad.DocumentManager.MdiActiveDocument;
+            Document doc = ZwApp.DocumentManager.MdiActiveDocument;
             Database db = doc.Database;
             Editor ed = doc.Editor;
             bool model = czymodel();
@@ -85,9 +85,9 @@ namespace pret_kod_00_zw
             // Offset from the picked line to the bar edge: half the diameter plus the rib height,
             // e.g. 12 gives 6 + 0,78 = 6,78.
             double zeberko = ParseMm(srednica[combobox_kod00srednica.SelectedIndex]) / 2 + ParseMm(zeberko_pol[combobox_kod00srednica.SelectedIndex]);
-            double rozm = Convert.ToDouble(Acad.GetSystemVariable("DIMSCALE"));
+            double rozm = Convert.ToDouble(ZwApp.GetSystemVariable("DIMSCALE"));
             // Convert.ToUInt16 throws if INSUNITS ever holds a negative value.
-            int insunits = Convert.ToUInt16(Acad.GetSystemVariable("INSUNITS"));
+            int insunits = Convert.ToUInt16(ZwApp.GetSystemVariable("INSUNITS"));
             double insunits_probne = 1;
 
             // Code 5 is centimetres and 6 is metres, so millimetre sizes are scaled by 0.1 and
@@ -304,7 +304,7 @@ namespace pret_kod_00_zw
 
         public static bool czymodel()
         {
-            Document doc = Acad.DocumentManager.MdiActiveDocument;
+            Document doc = ZwApp.DocumentManager.MdiActiveDocument;
             Database db = doc.Database;
             if (db.TileMode == true) return true;
             return false;
@@ -316,7 +316,7 @@ namespace pret_kod_00_zw
         /// </summary>
         public static bool IsInLayoutPaper()
         {
-            Document doc = Acad.DocumentManager.MdiActiveDocument;
+            Document doc = ZwApp.DocumentManager.MdiActiveDocument;
             Database db = doc.Database;
             Editor ed = doc.Editor;
 

@@ -8,7 +8,6 @@ using System.Data;
 using System.Windows.Media.Imaging;
 using System.Windows;
 using System.Windows.Controls;
-using Gat = ZwSoft.ZwCAD.Geometry;
 
 using ZwSoft.ZwCAD.ApplicationServices;
 using ZwSoft.ZwCAD.DatabaseServices;
@@ -16,7 +15,6 @@ using ZwSoft.ZwCAD.Geometry;
 
 using ZwSoft.ZwCAD.EditorInput;
 using System.Reflection;
-using Gext = ZwSoft.ZwCAD.GraphicsInterface;
 
 using ZwSoft.ZwCAD.Runtime;
 using ZwSoft.ZwCAD.DatabaseServices.Filters;
@@ -302,18 +300,18 @@ namespace profile_rury
                             // The picked line itself is restyled as the dash-dot axis, so it is
                             // changed in place rather than copied.
                             Crs.Linetype = PI_String + "KRESKA_KROPKA(13mm)";
-                            Gat.Vector3d vecCrs = Crs.EndPoint - Crs.StartPoint;
+                            Vector3d vecCrs = Crs.EndPoint - Crs.StartPoint;
                             // The line must have a nonzero length, because its direction is
                             // divided by that length.
-                            Gat.Vector3d vecCrs_Normalized = vecCrs * (1.0 / vecCrs.Length);
+                            Vector3d vecCrs_Normalized = vecCrs * (1.0 / vecCrs.Length);
                             // The direction is turned 90° counter-clockwise in the XY plane to get
                             // the offset direction for the wall lines.
-                            Gat.Vector2d vector_prostopadly = new Gat.Vector2d(vecCrs_Normalized.X, vecCrs_Normalized.Y).RotateBy(Math.PI / 2);
-                            Gat.Point2d punkt_obrotu = new Gat.Point2d(Crs.StartPoint.X, Crs.StartPoint.Y) + vector_prostopadly;
+                            Vector2d vector_prostopadly = new Vector2d(vecCrs_Normalized.X, vecCrs_Normalized.Y).RotateBy(Math.PI / 2);
+                            Point2d punkt_obrotu = new Point2d(Crs.StartPoint.X, Crs.StartPoint.Y) + vector_prostopadly;
                             // The offset vector has no Z part. Its length is 1 only when the
                             // picked line lies in a plane parallel to XY; a line with a Z slope
                             // gives a shorter offset.
-                            Gat.Vector3d Vector_prostopadly_3D = new Gat.Point3d(punkt_obrotu.X, punkt_obrotu.Y, Crs.StartPoint.Z) - Crs.StartPoint;
+                            Vector3d Vector_prostopadly_3D = new Point3d(punkt_obrotu.X, punkt_obrotu.Y, Crs.StartPoint.Z) - Crs.StartPoint;
 
                             // The upper wall sits at (diameter − offset) on the positive side and
                             // the lower wall at offset on the negative side, so the two are one
@@ -572,11 +570,11 @@ namespace profile_rury
 
 
                             Crs.Linetype = PI_String + "KRESKA_KROPKA(13mm)";
-                            Gat.Vector3d vecCrs = Crs.EndPoint - Crs.StartPoint;
-                            Gat.Vector3d vecCrs_Normalized = vecCrs * (1.0 / vecCrs.Length);
-                            Gat.Vector2d vector_prostopadly = new Gat.Vector2d(vecCrs_Normalized.X, vecCrs_Normalized.Y).RotateBy(Math.PI / 2);
-                            Gat.Point2d punkt_obrotu = new Gat.Point2d(Crs.StartPoint.X, Crs.StartPoint.Y) + vector_prostopadly;
-                            Gat.Vector3d Vector_prostopadly_3D = new Gat.Point3d(punkt_obrotu.X, punkt_obrotu.Y, Crs.StartPoint.Z) - Crs.StartPoint;
+                            Vector3d vecCrs = Crs.EndPoint - Crs.StartPoint;
+                            Vector3d vecCrs_Normalized = vecCrs * (1.0 / vecCrs.Length);
+                            Vector2d vector_prostopadly = new Vector2d(vecCrs_Normalized.X, vecCrs_Normalized.Y).RotateBy(Math.PI / 2);
+                            Point2d punkt_obrotu = new Point2d(Crs.StartPoint.X, Crs.StartPoint.Y) + vector_prostopadly;
+                            Vector3d Vector_prostopadly_3D = new Point3d(punkt_obrotu.X, punkt_obrotu.Y, Crs.StartPoint.Z) - Crs.StartPoint;
 
                             // For example, D = 48.3 and t = 3.2 put the outer lines 24.15 from the
                             // axis and the dashed lines 20.95 from it.
@@ -733,7 +731,7 @@ namespace profile_rury
 
                 // This is a temporary far-off centre. The jig is built from this value before the
                 // position shift below is applied.
-                Gat.Point3d CENTER = new Gat.Point3d(-100000.0, -100000.0, 0.0);
+                Point3d CENTER = new Point3d(-100000.0, -100000.0, 0.0);
                 DrawJigger7 jigger = new DrawJigger7(CENTER);
 
 
@@ -744,25 +742,25 @@ namespace profile_rury
                 // "Bottom" moves the centre up by the radius, so the circle's lowest point lands
                 // on the base point. "Top" moves it down by the radius. "Centre" leaves it as is.
                 if (radiobutton_dół.IsChecked == true)
-                { CENTER = new Gat.Point3d(CENTER.X, CENTER.Y + wysokosc / 2.0, CENTER.Z); }
+                { CENTER = new Point3d(CENTER.X, CENTER.Y + wysokosc / 2.0, CENTER.Z); }
 
                 if (radiobutton_gora.IsChecked == true)
-                { CENTER = new Gat.Point3d(CENTER.X, CENTER.Y - wysokosc / 2, CENTER.Z); }
+                { CENTER = new Point3d(CENTER.X, CENTER.Y - wysokosc / 2, CENTER.Z); }
 
 
-                Gat.Matrix3d wsp = ed.CurrentUserCoordinateSystem;
-                Gat.CoordinateSystem3d cs = wsp.CoordinateSystem3d;
+                Matrix3d wsp = ed.CurrentUserCoordinateSystem;
+                CoordinateSystem3d cs = wsp.CoordinateSystem3d;
 
 
 
                 // This matrix maps world axes onto the current UCS. Geometry is built in UCS terms
                 // and then transformed, so it follows the user's coordinate system.
-                Gat.Matrix3d mt = Gat.Matrix3d.AlignCoordinateSystem(Gat.Point3d.Origin, Gat.Vector3d.XAxis, Gat.Vector3d.YAxis, Gat.Vector3d.ZAxis,
+                Matrix3d mt = Matrix3d.AlignCoordinateSystem(Point3d.Origin, Vector3d.XAxis, Vector3d.YAxis, Vector3d.ZAxis,
                                                                                 cs.Origin, cs.Xaxis, cs.Yaxis, cs.Zaxis);
 
-                Gat.Matrix3d rot = new Gat.Matrix3d();
+                Matrix3d rot = new Matrix3d();
 
-                rot = Gat.Matrix3d.Rotation(Math.PI / 2, cs.Zaxis, CENTER);
+                rot = Matrix3d.Rotation(Math.PI / 2, cs.Zaxis, CENTER);
 
 
 
@@ -905,8 +903,8 @@ namespace profile_rury
 
                         // The axis lines reach 1.2 × radius either side of the centre, that is 20%
                         // beyond the circle. For example, D = 100 gives axes 120 long.
-                        using (Line acLine = new Line(new Gat.Point3d(CENTER.X - 1.2 * wysokosc / 2.0, CENTER.Y, CENTER.Z),
-                                                      new Gat.Point3d(CENTER.X + 1.2 * wysokosc / 2.0, CENTER.Y, CENTER.Z)))
+                        using (Line acLine = new Line(new Point3d(CENTER.X - 1.2 * wysokosc / 2.0, CENTER.Y, CENTER.Z),
+                                                      new Point3d(CENTER.X + 1.2 * wysokosc / 2.0, CENTER.Y, CENTER.Z)))
                         {
 
                             acLine.TransformBy(mt);
@@ -930,8 +928,8 @@ namespace profile_rury
 
 
 
-                        using (Line acLine2 = new Line(new Gat.Point3d(CENTER.X, CENTER.Y + 1.2 * wysokosc / 2.0, CENTER.Z),
-                                                       new Gat.Point3d(CENTER.X, CENTER.Y - 1.2 * wysokosc / 2.0, CENTER.Z)))
+                        using (Line acLine2 = new Line(new Point3d(CENTER.X, CENTER.Y + 1.2 * wysokosc / 2.0, CENTER.Z),
+                                                       new Point3d(CENTER.X, CENTER.Y - 1.2 * wysokosc / 2.0, CENTER.Z)))
                         {
                             acLine2.TransformBy(mt);
                             acLine2.ColorIndex = 1;

@@ -10,7 +10,7 @@ using System.Windows.Media.Imaging;
 using System.Collections.Generic;
 using ZwSoft.ZwCAD.EditorInput;
 using Colors = ZwSoft.ZwCAD.Colors;
-using Colours = ZwSoft.ZwCAD.Colors.Color; 
+using Color = ZwSoft.ZwCAD.Colors.Color; 
 using Application = ZwSoft.ZwCAD.ApplicationServices.Application;
 using System.Diagnostics;
 using System.Reflection;
@@ -384,7 +384,7 @@ namespace wg_pilnuj_zw
                         LayerTableRecord acLyrTblRec = new LayerTableRecord();
                         acLyrTblRec.Name = layername;
 
-                        acLyrTblRec.Color = Colours.FromColorIndex(Colors.ColorMethod.ByAci, 1); //1 - czerwony
+                        acLyrTblRec.Color = Color.FromColorIndex(Colors.ColorMethod.ByAci, 1); //1 - czerwony
                         // The table was opened for read; it must be writable before Add.
                         acLyrTbl.UpgradeOpen();
                         ObjectId acLyrTblId = acLyrTbl.Add(acLyrTblRec);
@@ -429,7 +429,7 @@ namespace wg_pilnuj_zw
                         acLyrTblRec.Name = layername;
 
                         // Hatch layer gets colour 254 instead of the dimension layer's 1.
-                        acLyrTblRec.Color = Colours.FromColorIndex(Colors.ColorMethod.ByAci, 254);
+                        acLyrTblRec.Color = Color.FromColorIndex(Colors.ColorMethod.ByAci, 254);
                         acLyrTbl.UpgradeOpen();
                         ObjectId acLyrTblId = acLyrTbl.Add(acLyrTblRec);
                         tr.AddNewlyCreatedDBObject(acLyrTblRec, true);
