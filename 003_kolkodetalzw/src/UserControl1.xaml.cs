@@ -204,15 +204,15 @@ namespace kolko_detal_zw
                 }
                 else
             {
-                // The layer has to exist before DrawSection assigns it to the new entities.
+                // The layer has to exist before DrawDetailCircle assigns it to the new entities.
                 wstawwarstwy();
                 Settings1.Default.Kolor = coloroznaczenia;
                 Settings1.Default.Litera = textBox.Text;
                 // The dialog is closed before any points are picked, so it no longer sits on top
-                // of the drawing. DrawSection still reads textBox.Text from this control
+                // of the drawing. DrawDetailCircle still reads textBox.Text from this control
                 // afterwards.
                 Window.GetWindow(this).Close();
-                DrawSection();
+                DrawDetailCircle();
             }
            
         }
@@ -223,7 +223,7 @@ namespace kolko_detal_zw
         /// horizontal landing and puts the quoted label on that landing. All three entities are
         /// grouped. The leader and text are built in the current UCS and then transformed to WCS.
         /// </summary>
-        public void DrawSection()
+        public void DrawDetailCircle()
         {
 
             Document doc = Application.DocumentManager.MdiActiveDocument;

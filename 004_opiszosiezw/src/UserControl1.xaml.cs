@@ -228,21 +228,21 @@ namespace opisz_osie_zw
             }
             else
             {
-                // The layer has to exist before Rysuj_przekroj assigns it to the new entities.
+                // The layer has to exist before Rysuj_opis_osi assigns it to the new entities.
                 wstawwarstwy();
                 // These values feed the next UserControl_Loaded, which proposes the following
                 // label and restores the colour.
                 Settings1.Default.Kolor = coloroznaczenia;
                 Settings1.Default.Litera = textBox.Text;
                 // The modal window is closed before the selection prompt so the user can pick in
-                // the drawing. Rysuj_przekroj still reads textBox.Text from this control
+                // the drawing. Rysuj_opis_osi still reads textBox.Text from this control
                 // afterwards.
                 Window.GetWindow(this).Close();
-                Rysuj_przekroj();
+                Rysuj_opis_osi();
             }
         }
 
-        public void Rysuj_przekroj()
+        public void Rysuj_opis_osi()
         {
 
 

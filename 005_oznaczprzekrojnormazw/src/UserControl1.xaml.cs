@@ -258,13 +258,13 @@ namespace oznacz_przekroj_norma_zw
                 {
                     //zamykanie okna
                     System.Windows.Window.GetWindow(this).Close();
-                    Rysuj_kote_prosty();
+                    Rysuj_przekroj_prosty();
                 }
                 else
                 {
                     //zamykanie okna
                     System.Windows.Window.GetWindow(this).Close();
-                    Rysuj_kote_lamany();
+                    Rysuj_przekroj_lamany();
                 }
 
             }
@@ -276,7 +276,7 @@ namespace oznacz_przekroj_norma_zw
         /// end, plus an optional dash-dot line between the ends. All entities are added to a single
         /// group, so the mark can be selected and erased as one object.
         /// </summary>
-        public void Rysuj_kote_prosty()
+        public void Rysuj_przekroj_prosty()
         {
             //posluguje sie metoda tablicowa zamiast rozkazow linii w poleceniach bo wtedy jest lepsza edycja tego co sie narysowalo. dodając po każdej zatwierdzonej operacji linię do grupy i w finalnym etapie zdarzenia dodaje do modelu całą grupę to rysunek ma obiekty podpięte jako jeden obiekt grupa i można łatwo usunąć
             Document doc = Application.DocumentManager.MdiActiveDocument;
@@ -638,7 +638,7 @@ namespace oznacz_przekroj_norma_zw
         /// has end ticks and arrows at pto1 and pto4, short ticks on both sides of the two bends,
         /// and optional dash-dot segments along the three legs.
         /// </summary>
-        public void Rysuj_kote_lamany()
+        public void Rysuj_przekroj_lamany()
         {
             //posluguje sie metoda tablicowa zamiast rozkazow linii w poleceniach bo wtedy jest lepsza edycja tego co sie narysowalo. dodając po każdej zatwierdzonej operacji linię do grupy i w finalnym etapie zdarzenia dodaje do modelu całą grupę to rysunek ma obiekty podpięte jako jeden obiekt grupa i można łatwo usunąć
             Document doc = Application.DocumentManager.MdiActiveDocument;

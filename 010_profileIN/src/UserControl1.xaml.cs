@@ -851,12 +851,12 @@ namespace profile_IN
             // The table is created first so the select never fails on a new database file. It is
             // seeded only when the select returns no rows.
             Createkolumnifnotexist();
-            Pobierz_dane_Dwuteowniki_IPN();
+            Pobierz_dane_profili();
 
             int c = dt.Rows.Count;
             if (c == 0)
             {
-                WstawramkidaneIPN();
+                Wstaw_dane_profili();
             }
 
             Wyswietl_dane_w_grid();
@@ -951,7 +951,7 @@ namespace profile_IN
             db_con.Close();
 
         }
-        public void WstawramkidaneIPN()
+        public void Wstaw_dane_profili()
 
         {
 
@@ -1006,7 +1006,7 @@ namespace profile_IN
 
         }
 
-        public void Pobierz_dane_Dwuteowniki_IPN()
+        public void Pobierz_dane_profili()
         {
             db_con.Open();
             SQLiteCommand cmd = db_con.CreateCommand();

@@ -797,13 +797,13 @@ namespace profile_IPE
 
             //od razu aktualizacja
             Createkolumnifnotexist();
-            Pobierz_dane_Dwuteowniki_IPN();
+            Pobierz_dane_profili();
             int rowCount = dt.Rows.Count;
             // The seed rows go in only on an empty table, so user edits and repeat loads never add
             // duplicates.
             if (rowCount == 0)
             {
-                WstawramkidaneIPN();
+                Wstaw_dane_profili();
             }
             Wyswietl_dane_w_grid();
             dataGrid.SelectedIndex = Settings1.Default.Index;
@@ -873,7 +873,7 @@ namespace profile_IPE
             db_con.Close();
         }
 
-        public void WstawramkidaneIPN()
+        public void Wstaw_dane_profili()
         {
             db_con.Open();
             SQLiteCommand cmd = db_con.CreateCommand();
@@ -916,7 +916,7 @@ namespace profile_IPE
             db_con.Close();
         }
 
-        public void Pobierz_dane_Dwuteowniki_IPN()
+        public void Pobierz_dane_profili()
         {
             db_con.Open();
             SQLiteCommand cmd = db_con.CreateCommand();

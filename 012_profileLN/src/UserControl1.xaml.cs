@@ -796,13 +796,13 @@ namespace profile_LN
             Createkolumnifnotexist();
 
 
-            Pobierz_dane_Dwuteowniki_IPN();
+            Pobierz_dane_profili();
             int ilerkdane = dt.Rows.Count;
             // The catalogue is seeded only when the table is empty. If a user removes every row,
             // it is refilled on the next open.
             if (ilerkdane == 0)
             {
-                WstawramkidaneIPN();
+                Wstaw_dane_profili();
             }
 
 
@@ -869,7 +869,7 @@ namespace profile_LN
             db_con.Close();
         }
 
-        public void WstawramkidaneIPN()
+        public void Wstaw_dane_profili()
         {
             db_con.Open();
             System.Data.SQLite.SQLiteCommand cmd = db_con.CreateCommand();
@@ -1020,7 +1020,7 @@ namespace profile_LN
             db_con.Close();
         }
 
-        public void Pobierz_dane_Dwuteowniki_IPN()
+        public void Pobierz_dane_profili()
         {
             //otwarcie
             db_con.Open();

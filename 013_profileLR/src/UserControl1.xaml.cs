@@ -889,7 +889,7 @@ namespace profile_LR
 
             // creating or opening of the table
             Createkolumnifnotexist();
-            Pobierz_dane_Dwuteowniki_IPN();
+            Pobierz_dane_profili();
 
             // checking and filling in the data into the table
             int i = dt.Rows.Count;
@@ -897,7 +897,7 @@ namespace profile_LR
             // or replaced.
             if (i == 0)
             {
-                WstawramkidaneIPN();
+                Wstaw_dane_profili();
             }
 
             // display data from the base in the grid
@@ -1007,7 +1007,7 @@ namespace profile_LR
             db_con.Close();
         }
 
-        public void WstawramkidaneIPN()
+        public void Wstaw_dane_profili()
         {
             db_con.Open();
             SQLiteCommand command = db_con.CreateCommand();
@@ -1315,7 +1315,7 @@ namespace profile_LR
             db_con.Close();
         }
 
-        public void Pobierz_dane_Dwuteowniki_IPN()
+        public void Pobierz_dane_profili()
         {
             db_con.Open();
             SQLiteCommand command = db_con.CreateCommand();

@@ -905,14 +905,14 @@ namespace profile_RP
             // file. It is then read to see whether it is empty, seeded only when no rows exist,
             // and finally re-read for display.
             Createkolumnifnotexist(); // tworzy kolumny jak nie istnieją w bazie
-            Pobierz_dane_Dwuteowniki_RK();
+            Pobierz_dane_profili();
 
             int length = dt.Rows.Count;
             // Seeding happens only on an empty table, so rows added or edited by hand survive
             // later loads.
             if (length == 0)
             {
-                WstawramkidaneRK();
+                Wstaw_dane_profili();
             }
 
             Wyswietl_dane_w_grid();
@@ -997,7 +997,7 @@ namespace profile_RP
 
         // wstawianie danych do bazy danych
 
-        public void WstawramkidaneRK()
+        public void Wstaw_dane_profili()
         {
             //take data
             db_con.Open();
@@ -1290,7 +1290,7 @@ namespace profile_RP
         /// Fills dt only, without touching the grid. It is used at load to test whether seeding is
         /// needed.
         /// </summary>
-        public void Pobierz_dane_Dwuteowniki_RK()
+        public void Pobierz_dane_profili()
         {
             //take data
             db_con.Open();

@@ -1124,7 +1124,7 @@ namespace profile_rury
             // seeded.
             Createkolumnifnotexist();
 
-            Pobierz_dane_Dwuteowniki_RK();
+            Pobierz_dane_profili();
 
             
 
@@ -1142,7 +1142,7 @@ namespace profile_rury
             if (ilosc_rekordow == 0)       //jeżeli bazy danych są puste to dopisz rekordy startowe
             {
 
-                WstawramkidaneRK();
+                Wstaw_dane_profili();
 
             }
 
@@ -1268,7 +1268,7 @@ namespace profile_rury
         /// This seeds the standard round pipe sizes. The values are passed as text and the table's
         /// column types store them as numbers. The last column is 0 for most sizes.
         /// </summary>
-        public void WstawramkidaneRK()
+        public void Wstaw_dane_profili()
         {
             db_con.Open();
 
@@ -2149,7 +2149,7 @@ namespace profile_rury
         /// This loads the table into dt without touching the grid. It is used for the empty-table
         /// check before the display load.
         /// </summary>
-        public void Pobierz_dane_Dwuteowniki_RK()
+        public void Pobierz_dane_profili()
         {
             db_con.Open();
 

@@ -922,11 +922,11 @@ namespace profile_UPE
             // Order matters: the table must exist before it is read, and it is seeded only when
             // the read finds zero rows. After that it is read again for display.
             Createkolumnifnotexist();
-            Pobierz_dane_Dwuteowniki_IPN();
+            Pobierz_dane_profili();
             int wiersze = dt.Rows.Count;
             if (wiersze == 0)
             {
-                WstawramkidaneIPN();
+                Wstaw_dane_profili();
             }
             Wyswietl_dane_w_grid();
             dataGrid.SelectedIndex = Settings1.Default.Index;
@@ -1012,7 +1012,7 @@ namespace profile_UPE
         /// Createkolumnifnotexist, because the draw code reads them by position: 2 h, 3 b, 4 tw, 5
         /// tf, 6 r1, 12 e.
         /// </summary>
-        public void WstawramkidaneIPN()
+        public void Wstaw_dane_profili()
         {
             db_con.Open();
             SQLiteCommand command = db_con.CreateCommand();
@@ -1048,7 +1048,7 @@ namespace profile_UPE
             db_con.Close();
         }
 
-        public void Pobierz_dane_Dwuteowniki_IPN()
+        public void Pobierz_dane_profili()
         {
             db_con.Open();
             SQLiteCommand command = db_con.CreateCommand();

@@ -825,11 +825,11 @@ namespace profile_UPN
             // The table must exist before it is read, and the seed runs only when it has no rows,
             // so edited data is never overwritten.
             Createkolumnifnotexist();
-            Pobierz_dane_Dwuteowniki_IPN();
+            Pobierz_dane_profili();
             int max = dt.Rows.Count;
             if (max == 0)
             {  //ramki UPN
-                WstawramkidaneIPN();
+                Wstaw_dane_profili();
             }
             Wyswietl_dane_w_grid();
             dataGrid.SelectedIndex = Settings1.Default.Index;
@@ -903,7 +903,7 @@ namespace profile_UPN
         /// Seed rows for an empty table. Each row's values follow the column order of Ceowniki_UPN,
         /// with e and a in centimetres and the rest in millimetres.
         /// </summary>
-        public void WstawramkidaneIPN()
+        public void Wstaw_dane_profili()
         {
             db_con.Open();
             SQLiteCommand cmd = db_con.CreateCommand();
@@ -946,7 +946,7 @@ namespace profile_UPN
             cmd.ExecuteNonQuery();
             db_con.Close();
         }
-        public void Pobierz_dane_Dwuteowniki_IPN()
+        public void Pobierz_dane_profili()
         {
             db_con.Open();
             SQLiteCommand cmd = db_con.CreateCommand();

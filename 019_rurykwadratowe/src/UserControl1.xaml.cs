@@ -985,11 +985,11 @@ namespace rury_kwadratowe
             // Order matters. The table must exist before reading, the seed rows go in only when it
             // is empty, and the grid is bound last, to the freshly read data.
             Createkolumnifnotexist();
-            Pobierz_dane_Dwuteowniki_RK();
+            Pobierz_dane_profili();
             int ilewier = dt.Rows.Count;
             if (ilewier == 0)
             {
-                WstawramkidaneRK();
+                Wstaw_dane_profili();
             }
             Wyswietl_dane_w_grid();
             dataGrid.SelectedIndex = Settings1.Default.Index;
@@ -1093,7 +1093,7 @@ namespace rury_kwadratowe
         /// Seeds the catalogue with standard sizes when the table is empty. Values are quoted text,
         /// and SQLite's DOUBLE affinity stores numeric text as REAL.
         /// </summary>
-        public void WstawramkidaneRK()
+        public void Wstaw_dane_profili()
         {
 
             db_con.Open();
@@ -1378,7 +1378,7 @@ namespace rury_kwadratowe
         /// <summary>
         /// Fills dt only so the caller can count rows. The grid is bound later.
         /// </summary>
-        public void Pobierz_dane_Dwuteowniki_RK()
+        public void Pobierz_dane_profili()
         {
 
             db_con.Open();

@@ -43,7 +43,7 @@ namespace wg_pilnuj_zw
         /// unknown handlers restore it. There is one slot only, so each watched start overwrites
         /// it.
         /// </summary>
-        static ObjectId aaktualnawarstwa; 
+        static ObjectId poprzedniawarstwa; 
         #endregion
 
         #region Public Constructors
@@ -109,10 +109,10 @@ namespace wg_pilnuj_zw
                  layername = textboxdim.Text;
                 // Layers are created before subscribing, so the lookup in CommandWillStart can
                 // find them.
-                Utworzwartwe(layername);
+                Utworzwarstwe(layername);
 
                 layerHATCHE = textboxSZRAFURA.Text;
-                Utworzwartwe_HATCH(layerHATCHE);
+                Utworzwarstwe_HATCH(layerHATCHE);
 
                 Document docuc = Application.DocumentManager.MdiActiveDocument;
                 // Only the document active at this moment is watched; other open documents are
@@ -136,10 +136,10 @@ namespace wg_pilnuj_zw
             else
             {
                  layername = textboxdim.Text;
-                Utworzwartwe(layername);
+                Utworzwarstwe(layername);
 
                 layerHATCHE = textboxSZRAFURA.Text;
-                Utworzwartwe_HATCH(layerHATCHE);
+                Utworzwarstwe_HATCH(layerHATCHE);
 
                 Document docuc = Application.DocumentManager.MdiActiveDocument;
                 // Remove before adding so each handler stays attached once; removing a handler
@@ -189,7 +189,7 @@ namespace wg_pilnuj_zw
                     acLyrTbl = (LayerTable)tr.GetObject(db.LayerTableId, OpenMode.ForRead);
                     // Puts back the layer saved when the command started; the set of commands
                     // checked here is the same one that switches layers.
-                    db.Clayer = aaktualnawarstwa;
+                    db.Clayer = poprzedniawarstwa;
                     tr.Commit();
                 }
 
@@ -217,7 +217,7 @@ namespace wg_pilnuj_zw
                 {
                     LayerTable acLyrTbl;
                     acLyrTbl = (LayerTable)tr.GetObject(db.LayerTableId, OpenMode.ForRead);
-                    db.Clayer = aaktualnawarstwa;
+                    db.Clayer = poprzedniawarstwa;
 
                     tr.Commit();
                 }
@@ -247,7 +247,7 @@ namespace wg_pilnuj_zw
                 {
                     LayerTable acLyrTbl;
                     acLyrTbl = (LayerTable)tr.GetObject(db.LayerTableId, OpenMode.ForRead);
-                    db.Clayer = aaktualnawarstwa;
+                    db.Clayer = poprzedniawarstwa;
                     tr.Commit();
                 }
 
@@ -276,7 +276,7 @@ namespace wg_pilnuj_zw
                 {
                     LayerTable acLyrTbl;
                     acLyrTbl = (LayerTable)tr.GetObject(db.LayerTableId, OpenMode.ForRead);
-                    db.Clayer = aaktualnawarstwa;
+                    db.Clayer = poprzedniawarstwa;
                     tr.Commit();
                 }
 
@@ -310,7 +310,7 @@ namespace wg_pilnuj_zw
                     acLyrTbl = (LayerTable)tr.GetObject(db.LayerTableId, OpenMode.ForRead);
                     // Save the current layer before switching, so the closing handlers can put it
                     // back.
-                    aaktualnawarstwa = db.Clayer;
+                    poprzedniawarstwa = db.Clayer;
                     // The layer is created when the panel's apply button is clicked; a name that
                     // could not be created leaves the current layer on.
                     if (acLyrTbl.Has(layername))
@@ -328,7 +328,7 @@ namespace wg_pilnuj_zw
                 {
                     LayerTable acLyrTbl;
                     acLyrTbl = (LayerTable)tr.GetObject(db.LayerTableId, OpenMode.ForRead);
-                    aaktualnawarstwa = db.Clayer;
+                    poprzedniawarstwa = db.Clayer;
                     if (acLyrTbl.Has(layerHATCHE))
                         db.Clayer = acLyrTbl[layerHATCHE];
                     tr.Commit();
@@ -343,7 +343,7 @@ namespace wg_pilnuj_zw
                 {
                     LayerTable acLyrTbl;
                     acLyrTbl = (LayerTable)tr.GetObject(db.LayerTableId, OpenMode.ForRead);
-                    aaktualnawarstwa = db.Clayer;
+                    poprzedniawarstwa = db.Clayer;
                     if (acLyrTbl.Has(layerHATCHE))
                         db.Clayer = acLyrTbl[layerHATCHE];
                     tr.Commit();
@@ -357,7 +357,7 @@ namespace wg_pilnuj_zw
         /// message and creates nothing. When the layer already exists, nothing is committed and the
         /// transaction is disposed unchanged.
         /// </summary>
-        void Utworzwartwe(string layername)
+        void Utworzwarstwe(string layername)
         {
             Document doc = Application.DocumentManager.MdiActiveDocument;
 
@@ -401,7 +401,7 @@ namespace wg_pilnuj_zw
                 }
             }
         }
-        public void Utworzwartwe_HATCH(string layername)
+        public void Utworzwarstwe_HATCH(string layername)
         {
             Document doc = Application.DocumentManager.MdiActiveDocument;
 

@@ -11,18 +11,18 @@ namespace zestaw_stal_zw
         /// Kept static so every run of the command reuses one palette instead of creating a new
         /// one.
         /// </summary>
-        static PaletteSet PaletaBazaZbrojenia = null;
+        static PaletteSet PaletaBazaStali = null;
 
         [ZwSoft.ZwCAD.Runtime.CommandMethod("WG_baza_stali_paleta")]
         public void PaletaZbrojenieBaza()
         {
             // The palette and its hosted control are built only on the first run; later runs just
             // show it again.
-            if (PaletaBazaZbrojenia == null)
+            if (PaletaBazaStali == null)
             {
-                PaletaBazaZbrojenia = new PaletteSet("PI 2019-Baza profili stalowych");
-                PaletaBazaZbrojenia.Size = new System.Drawing.Size(270, 600);
-                PaletaBazaZbrojenia.DockEnabled = DockSides.Left | DockSides.Top;
+                PaletaBazaStali = new PaletteSet("PI 2019-Baza profili stalowych");
+                PaletaBazaStali.Size = new System.Drawing.Size(270, 600);
+                PaletaBazaStali.DockEnabled = DockSides.Left | DockSides.Top;
 
                 UserControl1 uc1 = new UserControl1();
                 // The WPF control needs an ElementHost because a PaletteSet holds Windows Forms
@@ -32,10 +32,10 @@ namespace zestaw_stal_zw
                 ehost.Dock = System.Windows.Forms.DockStyle.Fill;
                 ehost.Child = uc1;
 
-                PaletaBazaZbrojenia.Add("Baza stali", ehost);
+                PaletaBazaStali.Add("Baza stali", ehost);
             }
-            PaletaBazaZbrojenia.KeepFocus = true;
-            PaletaBazaZbrojenia.Visible = true;
+            PaletaBazaStali.KeepFocus = true;
+            PaletaBazaStali.Visible = true;
         }
     }
 }

@@ -149,7 +149,7 @@ namespace zestaw_stal_zw
                         {
                             DynamicDraw.TransformEntities();
                             referencePoint = DynamicDraw.Location.TransformBy(UCSmatrix);
-                            double szerokoscTestu;
+                            double szerokoscTekstu;
                             ZwSoft.ZwCAD.Geometry.Point3d punktWstawieniaOpisu;
 
 
@@ -211,7 +211,7 @@ namespace zestaw_stal_zw
                                 acTrans.AddNewlyCreatedDBObject(acText1, true);
                                 ptMax = acText1.GeometricExtents.MaxPoint;
                                 ptMin = acText1.GeometricExtents.MinPoint;
-                                szerokoscTestu = ptMax.X - ptMin.X;
+                                szerokoscTekstu = ptMax.X - ptMin.X;
                                 acText1.Erase();
                             }
                             using (ZwSoft.ZwCAD.DatabaseServices.DBText acText2 = new ZwSoft.ZwCAD.DatabaseServices.DBText())
@@ -225,13 +225,13 @@ namespace zestaw_stal_zw
                                     // The text centre is far tick end + half text width + 2 ×
                                     // scale. With scale 1, a 6-wide text and a tick half of 2.5,
                                     // it sits 2.5 + 3 + 2 = 7.5 from the tick centre.
-                                    punktWstawieniaOpisu = new Point3d(referencePoint.X + (Math.Max(szerokoscSkoslini, wysokoscSkoslini)) / 1.6 + szerokoscTestu / 2 + 2 * skalaSkosnikaZeWzorca, referencePoint.Y, referencePoint.Z);
+                                    punktWstawieniaOpisu = new Point3d(referencePoint.X + (Math.Max(szerokoscSkoslini, wysokoscSkoslini)) / 1.6 + szerokoscTekstu / 2 + 2 * skalaSkosnikaZeWzorca, referencePoint.Y, referencePoint.Z);
                                     acText2.AlignmentPoint = punktWstawieniaOpisu;
                                     acText2.HorizontalMode = ZwSoft.ZwCAD.DatabaseServices.TextHorizontalMode.TextMid;
                                 }
                                 else
                                 {
-                                    punktWstawieniaOpisu = new Point3d(referencePoint.X - (Math.Max(szerokoscSkoslini, wysokoscSkoslini)) / 1.6 - szerokoscTestu / 2 - 2 * skalaSkosnikaZeWzorca, referencePoint.Y, referencePoint.Z);
+                                    punktWstawieniaOpisu = new Point3d(referencePoint.X - (Math.Max(szerokoscSkoslini, wysokoscSkoslini)) / 1.6 - szerokoscTekstu / 2 - 2 * skalaSkosnikaZeWzorca, referencePoint.Y, referencePoint.Z);
                                     acText2.AlignmentPoint = punktWstawieniaOpisu;
                                     acText2.HorizontalMode = ZwSoft.ZwCAD.DatabaseServices.TextHorizontalMode.TextMid;
                                 }
@@ -251,13 +251,13 @@ namespace zestaw_stal_zw
                                 // × scale. Bulge 1 on vertices 1 and 3 turns the short sides into
                                 // outward semicircles of radius 2 × scale. The outermost point of
                                 // the near arc therefore lands exactly on the far end of the tick.
-                                acPoly.AddVertexAt(0, new ZwSoft.ZwCAD.Geometry.Point2d(punktWstawieniaOpisu.X + szerokoscTestu / 2, punktWstawieniaOpisu.Y + 2 * skalaSkosnikaZeWzorca), 0, 0, 0);
-                                acPoly.AddVertexAt(1, new ZwSoft.ZwCAD.Geometry.Point2d(punktWstawieniaOpisu.X - szerokoscTestu / 2, punktWstawieniaOpisu.Y + 2 * skalaSkosnikaZeWzorca), 1, 0, 0);
-                                acPoly.AddVertexAt(2, new ZwSoft.ZwCAD.Geometry.Point2d(punktWstawieniaOpisu.X - szerokoscTestu / 2, punktWstawieniaOpisu.Y - 2 * skalaSkosnikaZeWzorca), 0, 0, 0);
-                                acPoly.AddVertexAt(3, new ZwSoft.ZwCAD.Geometry.Point2d(punktWstawieniaOpisu.X + szerokoscTestu / 2, punktWstawieniaOpisu.Y - 2 * skalaSkosnikaZeWzorca), 1, 0, 0);
+                                acPoly.AddVertexAt(0, new ZwSoft.ZwCAD.Geometry.Point2d(punktWstawieniaOpisu.X + szerokoscTekstu / 2, punktWstawieniaOpisu.Y + 2 * skalaSkosnikaZeWzorca), 0, 0, 0);
+                                acPoly.AddVertexAt(1, new ZwSoft.ZwCAD.Geometry.Point2d(punktWstawieniaOpisu.X - szerokoscTekstu / 2, punktWstawieniaOpisu.Y + 2 * skalaSkosnikaZeWzorca), 1, 0, 0);
+                                acPoly.AddVertexAt(2, new ZwSoft.ZwCAD.Geometry.Point2d(punktWstawieniaOpisu.X - szerokoscTekstu / 2, punktWstawieniaOpisu.Y - 2 * skalaSkosnikaZeWzorca), 0, 0, 0);
+                                acPoly.AddVertexAt(3, new ZwSoft.ZwCAD.Geometry.Point2d(punktWstawieniaOpisu.X + szerokoscTekstu / 2, punktWstawieniaOpisu.Y - 2 * skalaSkosnikaZeWzorca), 1, 0, 0);
                                 // Repeating the first vertex closes the outline without setting
                                 // Closed.
-                                acPoly.AddVertexAt(4, new ZwSoft.ZwCAD.Geometry.Point2d(punktWstawieniaOpisu.X + szerokoscTestu / 2, punktWstawieniaOpisu.Y + 2 * skalaSkosnikaZeWzorca), 0, 0, 0);
+                                acPoly.AddVertexAt(4, new ZwSoft.ZwCAD.Geometry.Point2d(punktWstawieniaOpisu.X + szerokoscTekstu / 2, punktWstawieniaOpisu.Y + 2 * skalaSkosnikaZeWzorca), 0, 0, 0);
                                 acPoly.Layer = odnosnikWarstwaNazwa;
                                 acPoly.ColorIndex = 7;
                                 acPoly.TransformBy(matrix);

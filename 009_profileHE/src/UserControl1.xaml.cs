@@ -922,7 +922,7 @@ namespace profile_HE_
         }
 
         //--------------------funkcja wstawiająca dane o kształtownikach HE do bazy danych SQLite
-        public void WstawramkidaneIPN()
+        public void Wstaw_dane_profili()
         {
             db_con.Open();
             SQLiteCommand cmd = db_con.CreateCommand();
@@ -1112,7 +1112,7 @@ namespace profile_HE_
         //-------------------------------wczytnanie danych z proilami
 
 
-        public void Pobierz_dane_Dwuteowniki_IPN()
+        public void Pobierz_dane_profili()
         {
             db_con.Open();
             SQLiteCommand cmd = db_con.CreateCommand();

@@ -107,12 +107,12 @@ namespace profile_HE_
             //utworzenie tabeli w bazie
             Createkolumnifnotexist();
             //pobranie danych o profilach IPN z bazy danych
-            Pobierz_dane_Dwuteowniki_IPN();
+            Pobierz_dane_profili();
             //sprawdzenie czy istnieją dane w bazie danych, jeżeli nie to funkcja wstawia dane o profilach
             int lcount = dt.Rows.Count;
             if (lcount == 0)
             {
-                WstawramkidaneIPN();
+                Wstaw_dane_profili();
             }
             //załadowanie danych i rozmierzeń do wGrid
             Wyswietl_dane_w_grid();
