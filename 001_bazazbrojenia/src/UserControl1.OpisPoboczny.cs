@@ -132,8 +132,8 @@ namespace baza_zbrojenia
 
                             SelectionSet acSSet = acSSPrompt.Value;
 
-                            int fl = 0;
-                            int flga = 0;
+                            int jest_inny_obiekt = 0;
+                            int jest_pret = 0;
                             // Step through the objects in the selection set
                             Point3dCollection pts = new Point3dCollection();
                             foreach (ObjectId acSSObjId in acSSet.GetObjectIds())
@@ -169,18 +169,18 @@ namespace baza_zbrojenia
                                                    eq1.Name == "PI$$WAGACAD_pret_fi32"
                                         )
                                     {
-                                        flga = 1;
+                                        jest_pret = 1;
                                         pts.Add(eq1.Position);
                                     }
                                     else
                                     {
-                                        fl = 1;
+                                        jest_inny_obiekt = 1;
                                     }
 
                                 }
                                 else
                                 {
-                                    fl = 1;
+                                    jest_inny_obiekt = 1;
                                 }
 
                             }
@@ -188,7 +188,7 @@ namespace baza_zbrojenia
                             // The message appears only when nothing valid was picked; a mixed
                             // selection keeps the recognised bar blocks and silently ignores the
                             // rest.
-                            if (fl == 1 & flga == 0)
+                            if (jest_inny_obiekt == 1 & jest_pret == 0)
                             {
                                 MessageBox.Show("To nie jest block utworzony przez moduł PI rysujący zbrojenie w przekroju");
                                 return;
@@ -313,7 +313,7 @@ namespace baza_zbrojenia
                                     // then aligned with the same matrix as the label.
                                     ept2 = MyJig.Location.TransformBy(curUCSMatrix);
 
-                                    double dddd = 0.8;
+                                    double wspolczynnik_zalamania = 0.8;
 
                                     // Each selected bar gets a two-segment leader: a sloped line
                                     // from the bar to the label's Y level, then a horizontal line
@@ -332,8 +332,8 @@ namespace baza_zbrojenia
                                         // times the vertical distance. With a bar at (0,0) and the
                                         // label at (20,10), the knee is at (8,10); with the label
                                         // at (-20,10) it is at (-8,10).
-                                        if (oryg.X < ept2.X) { st = new Point3d(oryg.X + dddd * Math.Abs(ept2.Y - oryg.Y), ept2.Y, oryg.Z); }
-                                        else { st = new Point3d(oryg.X - dddd * Math.Abs(ept2.Y - oryg.Y), ept2.Y, oryg.Z); }
+                                        if (oryg.X < ept2.X) { st = new Point3d(oryg.X + wspolczynnik_zalamania * Math.Abs(ept2.Y - oryg.Y), ept2.Y, oryg.Z); }
+                                        else { st = new Point3d(oryg.X - wspolczynnik_zalamania * Math.Abs(ept2.Y - oryg.Y), ept2.Y, oryg.Z); }
 
                                         using (Line myLinena = new Line(oryg, st))
                                         {

@@ -34,7 +34,7 @@ namespace baza_zbrojenia
         /// </summary>
         public string[] Pobierzdaneoelementachwszystko()
         {
-            System.Data.DataTable tabelaprety;
+            System.Data.DataTable tabelaelementow;
             DataRow rw1;
 
             // The database file is read from the folder returned by sciezka_do_dokumentu.
@@ -48,14 +48,14 @@ namespace baza_zbrojenia
 
             polecenie.ExecuteNonQuery();
 
-            tabelaprety = new System.Data.DataTable();
+            tabelaelementow = new System.Data.DataTable();
             System.Data.SQLite.SQLiteDataAdapter adapter = new System.Data.SQLite.SQLiteDataAdapter(polecenie);
-            adapter.Fill(tabelaprety);
+            adapter.Fill(tabelaelementow);
             polaczenie.Close();
 
             //-------------------------zliczanie ilosci wierszy w tabeli
 
-            int rekordow = tabelaprety.Rows.Count;
+            int rekordow = tabelaelementow.Rows.Count;
 
             string[] tablica_elementow = new string[rekordow];
 
@@ -65,7 +65,7 @@ namespace baza_zbrojenia
 
                 for (int i = 0; i < rekordow; i++)
                 {
-                    rw1 = tabelaprety.Rows[i];
+                    rw1 = tabelaelementow.Rows[i];
                     tablica_elementow[i] = rw1[0].ToString();
 
                 }
@@ -110,8 +110,8 @@ namespace baza_zbrojenia
             //--------------------------------- tworzymy tablice ze stalami i srednicami z ktorej emerytuą dane do wybranego elementu
             //najpierw srednice
 
-            string tablica_tylko_srednice;
-            string tablica_tylko_stale;
+            string srednica;
+            string stal;
 
             //-------tworzenie dwuwymiarowej tablicy wierszy i srednic
             string[,] tablica_wszystko_kolumny = new string[kolumn, 3];
@@ -119,20 +119,20 @@ namespace baza_zbrojenia
 
             for (int h = 0; h < srednice.Count(); h++)
             {
-                tablica_tylko_srednice = srednice[h];
+                srednica = srednice[h];
                 for (int i = 0; i < stale.Count(); i++)
                 {
 
-                    tablica_tylko_stale = stale[i];
-                    System.Data.DataTable dt = tablicastaliifi(tablica_tylko_stale, tablica_tylko_srednice);
+                    stal = stale[i];
+                    System.Data.DataTable dt = tablicastaliifi(stal, srednica);
 
                     if (dt.Rows.Count != 0)
                     {
                         // The row index is stored as text and follows only the pairs found, so it
                         // is dense from 0.
                         tablica_wszystko_kolumny[j, 0] = j.ToString();
-                        tablica_wszystko_kolumny[j, 1] = tablica_tylko_stale;
-                        tablica_wszystko_kolumny[j, 2] = tablica_tylko_srednice;
+                        tablica_wszystko_kolumny[j, 1] = stal;
+                        tablica_wszystko_kolumny[j, 2] = srednica;
                         j = j + 1;
                     }
                 }
@@ -169,7 +169,7 @@ namespace baza_zbrojenia
 
             int rekordow = tabelaprety.Rows.Count;
 
-            string[] tablica_elementow = new string[rekordow];
+            string[] tablica_stali = new string[rekordow];
 
 
             if (rekordow > 0)
@@ -178,14 +178,14 @@ namespace baza_zbrojenia
                 for (int i = 0; i < rekordow; i++)
                 {
                     rw1 = tabelaprety.Rows[i];
-                    tablica_elementow[i] = rw1[4].ToString();
+                    tablica_stali[i] = rw1[4].ToString();
 
                 }
             }
 
 
 
-            return tablica_elementow;
+            return tablica_stali;
         }
         /// <summary>
         /// Counts diameter and steel pairs having at least one bar. This is the same set and count
@@ -302,7 +302,7 @@ namespace baza_zbrojenia
                 CoordinateSystem3d csys = ucs.CoordinateSystem3d;
                 // This maps UCS coordinates into world coordinates. Geometry is built in UCS terms
                 // and transformed at the end.
-                Matrix3d AcsToW = Matrix3d.AlignCoordinateSystem(
+                Matrix3d UcsToWcs = Matrix3d.AlignCoordinateSystem(
                     Point3d.Origin, Vector3d.XAxis, Vector3d.YAxis, Vector3d.ZAxis,
                     csys.Origin, csys.Xaxis, csys.Yaxis, csys.Zaxis);
 
@@ -321,7 +321,7 @@ namespace baza_zbrojenia
                 // them, and only reaches its final place through the jig drag. The picks only set
                 // the direction.
                 startPoint1 = new Point3d(-100000, -100000, startPoint1.Z);
-                Point3d startPointW = startPoint1.TransformBy(AcsToW);
+                Point3d startPointW = startPoint1.TransformBy(UcsToWcs);
                 Point2d startPoint = new Point2d(startPoint1.X, startPoint1.Y);
 
                 DrawJigger7 jig = new DrawJigger7(startPointW);
@@ -475,7 +475,7 @@ namespace baza_zbrojenia
                             // Rotation follows the bar direction in the UCS XY plane. The
                             // TransformBy below then carries the entity into world coordinates.
                             acDBText.Rotation = unitvect1.Angle;
-                            acDBText.TransformBy(AcsToW);
+                            acDBText.TransformBy(UcsToWcs);
                             ms.AppendEntity(acDBText);
                             tr.AddNewlyCreatedDBObject(acDBText, true);
                             group.Append(acDBText.ObjectId);
@@ -577,7 +577,7 @@ namespace baza_zbrojenia
 
                             acPoly.Layer = layerName;
                             acPoly.ColorIndex = 3;
-                            acPoly.TransformBy(AcsToW);
+                            acPoly.TransformBy(UcsToWcs);
                             ms.AppendEntity(acPoly);
                             tr.AddNewlyCreatedDBObject(acPoly, true);
                             group.Append(acPoly.ObjectId);

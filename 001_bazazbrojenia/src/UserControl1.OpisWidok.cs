@@ -49,7 +49,7 @@ namespace baza_zbrojenia {
                 DrawJigger7 Jigger = new DrawJigger7(pPtRes2);
                 Matrix3d ucs = acCurEd.CurrentUserCoordinateSystem;
                 CoordinateSystem3d cs = ucs.CoordinateSystem3d;
-                Matrix3d matWCS2DCS = Matrix3d.AlignCoordinateSystem(Point3d.Origin, Vector3d.XAxis, Vector3d.YAxis, Vector3d.ZAxis, cs.Origin, cs.Xaxis, cs.Yaxis, cs.Zaxis);
+                Matrix3d matWCS2UCS = Matrix3d.AlignCoordinateSystem(Point3d.Origin, Vector3d.XAxis, Vector3d.YAxis, Vector3d.ZAxis, cs.Origin, cs.Xaxis, cs.Yaxis, cs.Zaxis);
                 var dimscale = Convert.ToDouble(Application.GetSystemVariable("DIMSCALE"));
               
 
@@ -63,38 +63,38 @@ namespace baza_zbrojenia {
                   
 
                     string layerName = "PI_PRETY_OPIS_POB";
-                    LayerTable skladanieFundamentow = acTrans.GetObject(acCurDb.LayerTableId, OpenMode.ForRead) as LayerTable;
+                    LayerTable tabelaWarstw = acTrans.GetObject(acCurDb.LayerTableId, OpenMode.ForRead) as LayerTable;
                     ObjectId layobject;
                     // The layer is created once with colour index 2. Later calls reuse the
                     // existing record unchanged, so a user's changes to it are kept.
-                    if (!skladanieFundamentow.Has(layerName)) {
-                        LayerTableRecord skladanieFundamentuLayer = new LayerTableRecord();
-                        skladanieFundamentuLayer.Name = layerName;
-                        skladanieFundamentuLayer.Color = ZwSoft.ZwCAD.Colors.Color.FromColorIndex(ZwSoft.ZwCAD.Colors.ColorMethod.ByAci, 2);
-                        skladanieFundamentow.UpgradeOpen();
-                        ObjectId skladanieFundamentuLayerId = skladanieFundamentow.Add(skladanieFundamentuLayer);
-                        acTrans.AddNewlyCreatedDBObject(skladanieFundamentuLayer, true);
-                        layobject = skladanieFundamentow[layerName];
+                    if (!tabelaWarstw.Has(layerName)) {
+                        LayerTableRecord nowaWarstwa = new LayerTableRecord();
+                        nowaWarstwa.Name = layerName;
+                        nowaWarstwa.Color = ZwSoft.ZwCAD.Colors.Color.FromColorIndex(ZwSoft.ZwCAD.Colors.ColorMethod.ByAci, 2);
+                        tabelaWarstw.UpgradeOpen();
+                        ObjectId nowaWarstwaId = tabelaWarstw.Add(nowaWarstwa);
+                        acTrans.AddNewlyCreatedDBObject(nowaWarstwa, true);
+                        layobject = tabelaWarstw[layerName];
                     } else {
-                        layobject = skladanieFundamentow[layerName];
+                        layobject = tabelaWarstw[layerName];
                     }
                     // Style
-                    TextStyleTable acTextMiniParts = acTrans.GetObject(acCurDb.TextStyleTableId, OpenMode.ForRead) as TextStyleTable;
+                    TextStyleTable tabelaStyli = acTrans.GetObject(acCurDb.TextStyleTableId, OpenMode.ForRead) as TextStyleTable;
                     string TextStyle_title = "PI_DIMENSIONTEXT";
                     ObjectId Style_ID;
                     // The text style is created only when it is missing. An existing style with
                     // this name is used as it stands, including its font and width.
-                    if (!acTextMiniParts.Has(TextStyle_title)) {
-                        acTextMiniParts.UpgradeOpen();
+                    if (!tabelaStyli.Has(TextStyle_title)) {
+                        tabelaStyli.UpgradeOpen();
                         TextStyleTableRecord newRecord = new TextStyleTableRecord();
                         newRecord.Name = TextStyle_title;
                         newRecord.FileName = "simplex.shx";
                         newRecord.XScale = 0.65;
-                        acTextMiniParts.Add(newRecord);
+                        tabelaStyli.Add(newRecord);
                         acTrans.AddNewlyCreatedDBObject(newRecord, true);
-                        Style_ID = acTextMiniParts[TextStyle_title];
+                        Style_ID = tabelaStyli[TextStyle_title];
                     } else {
-                        Style_ID = acTextMiniParts[TextStyle_title];
+                        Style_ID = tabelaStyli[TextStyle_title];
                     }
 
                     DBDictionary groupDict = acTrans.GetObject(acCurDb.GroupDictionaryId, OpenMode.ForWrite) as DBDictionary;
@@ -125,24 +125,24 @@ namespace baza_zbrojenia {
                     }
                     
 
-                    using (DBText ptMax_description = new DBText()) {
+                    using (DBText opisText = new DBText()) {
                         // %%c is the CAD control code for the diameter symbol. The label therefore
                         // reads as the mark in brackets, then the count, then ⌀ and the diameter.
-                        ptMax_description.TextString = "[" + Settings1.Default.nr_preta.ToString() + "] " + Settings1.Default.sztuk_preta.ToString() + "%%c" + Settings1.Default.srednice.ToString();
-                        ptMax_description.TextStyleId = Style_ID;
-                        ptMax_description.HorizontalMode = TextHorizontalMode.TextLeft;
-                        ptMax_description.VerticalMode = TextVerticalMode.TextVerticalMid;
-                        ptMax_description.AlignmentPoint = pPtRes2;
-                        ptMax_description.Height = 2 * dimscale;
-                        ptMax_description.WidthFactor = 0.65;
-                        ptMax_description.Layer = layerName;
-                        ptMax_description.ColorIndex = 2;
-                        ptMax_description.TransformBy(matWCS2DCS);
-                        acBlkTblRec.AppendEntity(ptMax_description);
-                        acTrans.AddNewlyCreatedDBObject(ptMax_description, true);
+                        opisText.TextString = "[" + Settings1.Default.nr_preta.ToString() + "] " + Settings1.Default.sztuk_preta.ToString() + "%%c" + Settings1.Default.srednice.ToString();
+                        opisText.TextStyleId = Style_ID;
+                        opisText.HorizontalMode = TextHorizontalMode.TextLeft;
+                        opisText.VerticalMode = TextVerticalMode.TextVerticalMid;
+                        opisText.AlignmentPoint = pPtRes2;
+                        opisText.Height = 2 * dimscale;
+                        opisText.WidthFactor = 0.65;
+                        opisText.Layer = layerName;
+                        opisText.ColorIndex = 2;
+                        opisText.TransformBy(matWCS2UCS);
+                        acBlkTblRec.AppendEntity(opisText);
+                        acTrans.AddNewlyCreatedDBObject(opisText, true);
 
 
-                        grp.Append(ptMax_description.ObjectId);
+                        grp.Append(opisText.ObjectId);
                     }
                     double opisDlugosc;
                     // This second copy is created only to measure the label. It must be added to
@@ -172,7 +172,7 @@ namespace baza_zbrojenia {
                     {
                         linia.Layer = layerName;
                         linia.ColorIndex = 7;
-                        linia.TransformBy(matWCS2DCS);
+                        linia.TransformBy(matWCS2UCS);
                         acBlkTblRec.AppendEntity(linia);
                         acTrans.AddNewlyCreatedDBObject(linia, true);
 
@@ -210,7 +210,7 @@ namespace baza_zbrojenia {
                                 polyline.AddVertexAt(2, new Point2d(final_position.X, final_position.Y), 0, 0, 0);
                                 polyline.Layer = layerName;
                                 polyline.ColorIndex = 7;
-                                polyline.TransformBy(matWCS2DCS);
+                                polyline.TransformBy(matWCS2UCS);
                                 acBlkTblRec.AppendEntity(polyline);
                                 acTrans.AddNewlyCreatedDBObject(polyline, true);
 
@@ -225,7 +225,7 @@ namespace baza_zbrojenia {
                                 polyline.AddVertexAt(2, new Point2d(final_position.X + opisDlugosc, final_position.Y), 0, 0, 0);
                                 polyline.Layer = layerName;
                                 polyline.ColorIndex = 7;
-                                polyline.TransformBy(matWCS2DCS);
+                                polyline.TransformBy(matWCS2UCS);
                                 acBlkTblRec.AppendEntity(polyline);
                                 acTrans.AddNewlyCreatedDBObject(polyline, true);
 

@@ -49,10 +49,10 @@ namespace baza_zbrojenia
                 // The right edge depends on the number of diameter columns: 65 units for the fixed
                 // columns plus 15 per diameter column. For example, kolumn = 3 gives a width of 65
                 // + 45 = 110.
-                ZwSoft.ZwCAD.Geometry.Point3d koordtablicazestawieniadol = new ZwSoft.ZwCAD.Geometry.Point3d(spkordobl.X + dlugoscwstawki, spkordobl.Y, spkordobl.Z);
+                ZwSoft.ZwCAD.Geometry.Point3d koordtablicazestawieniaprawo = new ZwSoft.ZwCAD.Geometry.Point3d(spkordobl.X + dlugoscwstawki, spkordobl.Y, spkordobl.Z);
                 // This vector runs along world X, so its Angle is 0. Text rotation is therefore 0
                 // before TransformBy, and the matrix alone turns the text into the UCS.
-                ZwSoft.ZwCAD.Geometry.Vector2d Vector = new ZwSoft.ZwCAD.Geometry.Point2d(koordtablicazestawieniadol.X, spkordobl.Y) - new ZwSoft.ZwCAD.Geometry.Point2d(spkordobl.X, spkordobl.Y);
+                ZwSoft.ZwCAD.Geometry.Vector2d Vector = new ZwSoft.ZwCAD.Geometry.Point2d(koordtablicazestawieniaprawo.X, spkordobl.Y) - new ZwSoft.ZwCAD.Geometry.Point2d(spkordobl.X, spkordobl.Y);
                 // The jig takes the same base point the table is built around, so the dragged
                 // preview is anchored at the table's top-left corner.
                 DrawJigger7 detaljigger = new DrawJigger7(spkordobl);
@@ -87,34 +87,34 @@ namespace baza_zbrojenia
 
                         //Sprawdzenie czy styl tekstu PI_DIMENSIONTEXT wystepuje i dodanie jej jeżeli nie istnieje
                         TextStyleTable acTextStyleTbl = (TextStyleTable)tr.GetObject(db.TextStyleTableId, OpenMode.ForRead);
-                        String STyleNazwa_TekstowaCzesc_Cieniowanie = "PI_DIMENSIONTEXT";
-                        ObjectId STyleNazwa_TekstowaCzesc_Cieniowanie_ID;
+                        String nazwaStyluTekstu = "PI_DIMENSIONTEXT";
+                        ObjectId nazwaStyluTekstu_ID;
                         // The text style is created only when absent, using simplex.shx with an X
                         // scale of 0.65. An existing style of this name is left unchanged.
-                        if (!acTextStyleTbl.Has(STyleNazwa_TekstowaCzesc_Cieniowanie))
+                        if (!acTextStyleTbl.Has(nazwaStyluTekstu))
                         {
                             acTextStyleTbl.UpgradeOpen();
                             TextStyleTableRecord Tekst_styletableRecord = new TextStyleTableRecord();
-                            Tekst_styletableRecord.Name = STyleNazwa_TekstowaCzesc_Cieniowanie;
+                            Tekst_styletableRecord.Name = nazwaStyluTekstu;
                             Tekst_styletableRecord.FileName = "simplex.shx";
                             Tekst_styletableRecord.XScale = 0.65;
                             acTextStyleTbl.Add(Tekst_styletableRecord);
                             tr.AddNewlyCreatedDBObject(Tekst_styletableRecord, true);
-                            STyleNazwa_TekstowaCzesc_Cieniowanie_ID = acTextStyleTbl[STyleNazwa_TekstowaCzesc_Cieniowanie];
+                            nazwaStyluTekstu_ID = acTextStyleTbl[nazwaStyluTekstu];
                         }
                         else
                         {
-                            STyleNazwa_TekstowaCzesc_Cieniowanie_ID = acTextStyleTbl[STyleNazwa_TekstowaCzesc_Cieniowanie];
+                            nazwaStyluTekstu_ID = acTextStyleTbl[nazwaStyluTekstu];
                         }
 
                         //otwarcie bloków lub przestrzeni rysunkowej i papierowej
                         DBDictionary AcadGroupDict = (DBDictionary)tr.GetObject(db.GroupDictionaryId, OpenMode.ForWrite);
-                        Group Emisjagrupa = new Group();
+                        Group grupaZestawienia = new Group();
                         // The group is registered under "*", which makes it anonymous. Its
                         // entities are collected into it so the jig can find every piece of the
                         // table at the end.
-                        AcadGroupDict.SetAt("*", Emisjagrupa);
-                        tr.AddNewlyCreatedDBObject(Emisjagrupa, true);
+                        AcadGroupDict.SetAt("*", grupaZestawienia);
+                        tr.AddNewlyCreatedDBObject(grupaZestawienia, true);
                         BlockTable bt;
                         bt = tr.GetObject(db.BlockTableId, OpenMode.ForRead) as BlockTable;
                         BlockTableRecord modelSpace;
@@ -134,24 +134,24 @@ namespace baza_zbrojenia
 
 
                         //Rysownie linii - górna
-                        using (Line LineRysicon = new Line(spkordobl, koordtablicazestawieniadol))
+                        using (Line LineRysicon = new Line(spkordobl, koordtablicazestawieniaprawo))
                         {
                             LineRysicon.Layer = zestawstring;
                             LineRysicon.ColorIndex = 2;
                             LineRysicon.TransformBy(matrix);
                             modelSpace.AppendEntity(LineRysicon);
                             tr.AddNewlyCreatedDBObject(LineRysicon, true);
-                            Emisjagrupa.Append(LineRysicon.ObjectId);
+                            grupaZestawienia.Append(LineRysicon.ObjectId);
                         }
                         //Rysownie linii - dolna
-                        using (Line LineRysicon = new Line(new ZwSoft.ZwCAD.Geometry.Point3d(spkordobl.X, spkordobl.Y - 12, spkordobl.Z), new ZwSoft.ZwCAD.Geometry.Point3d(koordtablicazestawieniadol.X, koordtablicazestawieniadol.Y - 12, koordtablicazestawieniadol.Z)))
+                        using (Line LineRysicon = new Line(new ZwSoft.ZwCAD.Geometry.Point3d(spkordobl.X, spkordobl.Y - 12, spkordobl.Z), new ZwSoft.ZwCAD.Geometry.Point3d(koordtablicazestawieniaprawo.X, koordtablicazestawieniaprawo.Y - 12, koordtablicazestawieniaprawo.Z)))
                         {
                             LineRysicon.Layer = zestawstring;
                             LineRysicon.ColorIndex = 2;
                             LineRysicon.TransformBy(matrix);
                             modelSpace.AppendEntity(LineRysicon);
                             tr.AddNewlyCreatedDBObject(LineRysicon, true);
-                            Emisjagrupa.Append(LineRysicon.ObjectId);
+                            grupaZestawienia.Append(LineRysicon.ObjectId);
                         }
                         //rysowanie tekstu - ZESTAWIENIE STALI ZBROJENIOWEJ
                         using (DBText TextRys = new DBText())
@@ -163,7 +163,7 @@ namespace baza_zbrojenia
                             // half a unit to the left. For example, a width of 95 centres it at
                             // 47.
                             TextRys.AlignmentPoint = new ZwSoft.ZwCAD.Geometry.Point3d(spkordobl.X + dlugoscwstawki / 2, spkordobl.Y - 6, spkordobl.Z);
-                            TextRys.TextStyleId = STyleNazwa_TekstowaCzesc_Cieniowanie_ID;
+                            TextRys.TextStyleId = nazwaStyluTekstu_ID;
                             TextRys.Height = 4;
                             TextRys.Layer = zestawstring;
                             TextRys.ColorIndex = 3;
@@ -175,37 +175,37 @@ namespace baza_zbrojenia
 
                             modelSpace.AppendEntity(TextRys);
                             tr.AddNewlyCreatedDBObject(TextRys, true);
-                            Emisjagrupa.Append(TextRys.ObjectId);
+                            grupaZestawienia.Append(TextRys.ObjectId);
                         }
                         //Rysownie linii - przedział dolny
-                        using (Line LineRysicon = new Line(new ZwSoft.ZwCAD.Geometry.Point3d(spkordobl.X + 65, spkordobl.Y - 16, spkordobl.Z), new ZwSoft.ZwCAD.Geometry.Point3d(koordtablicazestawieniadol.X, koordtablicazestawieniadol.Y - 16, koordtablicazestawieniadol.Z)))
+                        using (Line LineRysicon = new Line(new ZwSoft.ZwCAD.Geometry.Point3d(spkordobl.X + 65, spkordobl.Y - 16, spkordobl.Z), new ZwSoft.ZwCAD.Geometry.Point3d(koordtablicazestawieniaprawo.X, koordtablicazestawieniaprawo.Y - 16, koordtablicazestawieniaprawo.Z)))
                         {
                             LineRysicon.Layer = zestawstring;
                             LineRysicon.ColorIndex = 1;
                             LineRysicon.TransformBy(matrix);
                             modelSpace.AppendEntity(LineRysicon);
                             tr.AddNewlyCreatedDBObject(LineRysicon, true);
-                            Emisjagrupa.Append(LineRysicon.ObjectId);
+                            grupaZestawienia.Append(LineRysicon.ObjectId);
                         }
                         //Rysownie linii - przedział górny
-                        using (Line LineRysicon = new Line(new ZwSoft.ZwCAD.Geometry.Point3d(spkordobl.X, spkordobl.Y - 20, spkordobl.Z), new ZwSoft.ZwCAD.Geometry.Point3d(koordtablicazestawieniadol.X, koordtablicazestawieniadol.Y - 20, koordtablicazestawieniadol.Z)))
+                        using (Line LineRysicon = new Line(new ZwSoft.ZwCAD.Geometry.Point3d(spkordobl.X, spkordobl.Y - 20, spkordobl.Z), new ZwSoft.ZwCAD.Geometry.Point3d(koordtablicazestawieniaprawo.X, koordtablicazestawieniaprawo.Y - 20, koordtablicazestawieniaprawo.Z)))
                         {
                             LineRysicon.Layer = zestawstring;
                             LineRysicon.ColorIndex = 1;
                             LineRysicon.TransformBy(matrix);
                             modelSpace.AppendEntity(LineRysicon);
                             tr.AddNewlyCreatedDBObject(LineRysicon, true);
-                            Emisjagrupa.Append(LineRysicon.ObjectId);
+                            grupaZestawienia.Append(LineRysicon.ObjectId);
                         }
                         //Rysownie linii - przedział druga linia górny
-                        using (Line LineRysicon = new Line(new ZwSoft.ZwCAD.Geometry.Point3d(spkordobl.X, spkordobl.Y - 24, spkordobl.Z), new ZwSoft.ZwCAD.Geometry.Point3d(koordtablicazestawieniadol.X, koordtablicazestawieniadol.Y - 24, koordtablicazestawieniadol.Z)))
+                        using (Line LineRysicon = new Line(new ZwSoft.ZwCAD.Geometry.Point3d(spkordobl.X, spkordobl.Y - 24, spkordobl.Z), new ZwSoft.ZwCAD.Geometry.Point3d(koordtablicazestawieniaprawo.X, koordtablicazestawieniaprawo.Y - 24, koordtablicazestawieniaprawo.Z)))
                         {
                             LineRysicon.Layer = zestawstring;
                             LineRysicon.ColorIndex = 2;
                             LineRysicon.TransformBy(matrix);
                             modelSpace.AppendEntity(LineRysicon);
                             tr.AddNewlyCreatedDBObject(LineRysicon, true);
-                            Emisjagrupa.Append(LineRysicon.ObjectId);
+                            grupaZestawienia.Append(LineRysicon.ObjectId);
                         }
                         //Rysownie linii boczne,lewa
                         using (Line LineRysicon = new Line(spkordobl, new ZwSoft.ZwCAD.Geometry.Point3d(spkordobl.X, spkordobl.Y - 24, spkordobl.Z)))
@@ -215,17 +215,17 @@ namespace baza_zbrojenia
                             LineRysicon.TransformBy(matrix);
                             modelSpace.AppendEntity(LineRysicon);
                             tr.AddNewlyCreatedDBObject(LineRysicon, true);
-                            Emisjagrupa.Append(LineRysicon.ObjectId);
+                            grupaZestawienia.Append(LineRysicon.ObjectId);
                         }
                         //Rysownie linii boczne,prawa
-                        using (Line LineRysicon = new Line(koordtablicazestawieniadol, new ZwSoft.ZwCAD.Geometry.Point3d(koordtablicazestawieniadol.X, koordtablicazestawieniadol.Y - 24, koordtablicazestawieniadol.Z)))
+                        using (Line LineRysicon = new Line(koordtablicazestawieniaprawo, new ZwSoft.ZwCAD.Geometry.Point3d(koordtablicazestawieniaprawo.X, koordtablicazestawieniaprawo.Y - 24, koordtablicazestawieniaprawo.Z)))
                         {
                             LineRysicon.Layer = zestawstring;
                             LineRysicon.ColorIndex = 2;
                             LineRysicon.TransformBy(matrix);
                             modelSpace.AppendEntity(LineRysicon);
                             tr.AddNewlyCreatedDBObject(LineRysicon, true);
-                            Emisjagrupa.Append(LineRysicon.ObjectId);
+                            grupaZestawienia.Append(LineRysicon.ObjectId);
                         }
                         //Rysownie linii 1 kolumna
                         using (Line LineRysicon = new Line(new ZwSoft.ZwCAD.Geometry.Point3d(spkordobl.X + 8, spkordobl.Y - 12, spkordobl.Z), new ZwSoft.ZwCAD.Geometry.Point3d(spkordobl.X + 8, spkordobl.Y - 20, spkordobl.Z)))
@@ -235,7 +235,7 @@ namespace baza_zbrojenia
                             LineRysicon.TransformBy(matrix);
                             modelSpace.AppendEntity(LineRysicon);
                             tr.AddNewlyCreatedDBObject(LineRysicon, true);
-                            Emisjagrupa.Append(LineRysicon.ObjectId);
+                            grupaZestawienia.Append(LineRysicon.ObjectId);
                         }
                         //rysowanie tekstu - Nr
                         using (DBText TextRys = new DBText())
@@ -244,7 +244,7 @@ namespace baza_zbrojenia
                             TextRys.HorizontalMode = TextHorizontalMode.TextMid;
                             TextRys.VerticalMode = TextVerticalMode.TextTop;
                             TextRys.AlignmentPoint = new ZwSoft.ZwCAD.Geometry.Point3d(spkordobl.X + 4, spkordobl.Y - 14, spkordobl.Z);
-                            TextRys.TextStyleId = STyleNazwa_TekstowaCzesc_Cieniowanie_ID;
+                            TextRys.TextStyleId = nazwaStyluTekstu_ID;
                             TextRys.Height = 2;
                             TextRys.Layer = zestawstring;
                             TextRys.ColorIndex = 2;
@@ -256,7 +256,7 @@ namespace baza_zbrojenia
 
                             modelSpace.AppendEntity(TextRys);
                             tr.AddNewlyCreatedDBObject(TextRys, true);
-                            Emisjagrupa.Append(TextRys.ObjectId);
+                            grupaZestawienia.Append(TextRys.ObjectId);
                         }
                         //rysowanie tekstu - pręta
                         using (DBText TextRys = new DBText())
@@ -265,7 +265,7 @@ namespace baza_zbrojenia
                             TextRys.HorizontalMode = TextHorizontalMode.TextMid;
                             TextRys.VerticalMode = TextVerticalMode.TextTop;
                             TextRys.AlignmentPoint = new ZwSoft.ZwCAD.Geometry.Point3d(spkordobl.X + 4, spkordobl.Y - 18, spkordobl.Z);
-                            TextRys.TextStyleId = STyleNazwa_TekstowaCzesc_Cieniowanie_ID;
+                            TextRys.TextStyleId = nazwaStyluTekstu_ID;
                             TextRys.Height = 2;
                             TextRys.Layer = zestawstring;
                             TextRys.ColorIndex = 2;
@@ -277,7 +277,7 @@ namespace baza_zbrojenia
 
                             modelSpace.AppendEntity(TextRys);
                             tr.AddNewlyCreatedDBObject(TextRys, true);
-                            Emisjagrupa.Append(TextRys.ObjectId);
+                            grupaZestawienia.Append(TextRys.ObjectId);
                         }
                         //Rysownie linii drugiej kolumnie kolumna d - Ø
                         using (Line LineRysicon = new Line(new ZwSoft.ZwCAD.Geometry.Point3d(spkordobl.X + 16, spkordobl.Y - 12, spkordobl.Z), new ZwSoft.ZwCAD.Geometry.Point3d(spkordobl.X + 16, spkordobl.Y - 20, spkordobl.Z)))
@@ -287,7 +287,7 @@ namespace baza_zbrojenia
                             LineRysicon.TransformBy(matrix);
                             modelSpace.AppendEntity(LineRysicon);
                             tr.AddNewlyCreatedDBObject(LineRysicon, true);
-                            Emisjagrupa.Append(LineRysicon.ObjectId);
+                            grupaZestawienia.Append(LineRysicon.ObjectId);
                         }
                         //rysowanie tekstu - %%c
                         using (DBText TextRys = new DBText())
@@ -298,7 +298,7 @@ namespace baza_zbrojenia
                             TextRys.HorizontalMode = TextHorizontalMode.TextMid;
                             TextRys.VerticalMode = TextVerticalMode.TextTop;
                             TextRys.AlignmentPoint = new ZwSoft.ZwCAD.Geometry.Point3d(spkordobl.X + 12, spkordobl.Y - 14, spkordobl.Z);
-                            TextRys.TextStyleId = STyleNazwa_TekstowaCzesc_Cieniowanie_ID;
+                            TextRys.TextStyleId = nazwaStyluTekstu_ID;
                             TextRys.Height = 2;
                             TextRys.Layer = zestawstring;
                             TextRys.ColorIndex = 2;
@@ -310,7 +310,7 @@ namespace baza_zbrojenia
 
                             modelSpace.AppendEntity(TextRys);
                             tr.AddNewlyCreatedDBObject(TextRys, true);
-                            Emisjagrupa.Append(TextRys.ObjectId);
+                            grupaZestawienia.Append(TextRys.ObjectId);
                         }
                         //rysowanie tekstu - [mm]
                         using (DBText TextRys = new DBText())
@@ -319,7 +319,7 @@ namespace baza_zbrojenia
                             TextRys.HorizontalMode = TextHorizontalMode.TextMid;
                             TextRys.VerticalMode = TextVerticalMode.TextTop;
                             TextRys.AlignmentPoint = new ZwSoft.ZwCAD.Geometry.Point3d(spkordobl.X + 12, spkordobl.Y - 18, spkordobl.Z);
-                            TextRys.TextStyleId = STyleNazwa_TekstowaCzesc_Cieniowanie_ID;
+                            TextRys.TextStyleId = nazwaStyluTekstu_ID;
                             TextRys.Height = 2;
                             TextRys.Layer = zestawstring;
                             TextRys.ColorIndex = 2;
@@ -331,7 +331,7 @@ namespace baza_zbrojenia
 
                             modelSpace.AppendEntity(TextRys);
                             tr.AddNewlyCreatedDBObject(TextRys, true);
-                            Emisjagrupa.Append(TextRys.ObjectId);
+                            grupaZestawienia.Append(TextRys.ObjectId);
                         }
 
                         //Rysownie linii trzeciej kolumnie kolumna Gatunek stali
@@ -342,7 +342,7 @@ namespace baza_zbrojenia
                             LineRysicon.TransformBy(matrix);
                             modelSpace.AppendEntity(LineRysicon);
                             tr.AddNewlyCreatedDBObject(LineRysicon, true);
-                            Emisjagrupa.Append(LineRysicon.ObjectId);
+                            grupaZestawienia.Append(LineRysicon.ObjectId);
                         }
                         //rysowanie tekstu - Gatunek
                         using (DBText TextRys = new DBText())
@@ -351,7 +351,7 @@ namespace baza_zbrojenia
                             TextRys.HorizontalMode = TextHorizontalMode.TextMid;
                             TextRys.VerticalMode = TextVerticalMode.TextTop;
                             TextRys.AlignmentPoint = new ZwSoft.ZwCAD.Geometry.Point3d(spkordobl.X + 22, spkordobl.Y - 14, spkordobl.Z);
-                            TextRys.TextStyleId = STyleNazwa_TekstowaCzesc_Cieniowanie_ID;
+                            TextRys.TextStyleId = nazwaStyluTekstu_ID;
                             TextRys.Height = 2;
                             TextRys.Layer = zestawstring;
                             TextRys.ColorIndex = 2;
@@ -363,7 +363,7 @@ namespace baza_zbrojenia
 
                             modelSpace.AppendEntity(TextRys);
                             tr.AddNewlyCreatedDBObject(TextRys, true);
-                            Emisjagrupa.Append(TextRys.ObjectId);
+                            grupaZestawienia.Append(TextRys.ObjectId);
                         }
                         //rysowanie tekstu - stali
                         using (DBText TextRys = new DBText())
@@ -372,7 +372,7 @@ namespace baza_zbrojenia
                             TextRys.HorizontalMode = TextHorizontalMode.TextMid;
                             TextRys.VerticalMode = TextVerticalMode.TextTop;
                             TextRys.AlignmentPoint = new ZwSoft.ZwCAD.Geometry.Point3d(spkordobl.X + 22, spkordobl.Y - 18, spkordobl.Z);
-                            TextRys.TextStyleId = STyleNazwa_TekstowaCzesc_Cieniowanie_ID;
+                            TextRys.TextStyleId = nazwaStyluTekstu_ID;
                             TextRys.Height = 2;
                             TextRys.Layer = zestawstring;
                             TextRys.ColorIndex = 2;
@@ -384,7 +384,7 @@ namespace baza_zbrojenia
 
                             modelSpace.AppendEntity(TextRys);
                             tr.AddNewlyCreatedDBObject(TextRys, true);
-                            Emisjagrupa.Append(TextRys.ObjectId);
+                            grupaZestawienia.Append(TextRys.ObjectId);
                         }
                         //Rysownie linii czwartej kolumnie kolumna liczba sztuk
                         using (Line LineRysicon = new Line(new ZwSoft.ZwCAD.Geometry.Point3d(spkordobl.X + 40, spkordobl.Y - 12, spkordobl.Z), new ZwSoft.ZwCAD.Geometry.Point3d(spkordobl.X + 40, spkordobl.Y - 20, spkordobl.Z)))
@@ -394,7 +394,7 @@ namespace baza_zbrojenia
                             LineRysicon.TransformBy(matrix);
                             modelSpace.AppendEntity(LineRysicon);
                             tr.AddNewlyCreatedDBObject(LineRysicon, true);
-                            Emisjagrupa.Append(LineRysicon.ObjectId);
+                            grupaZestawienia.Append(LineRysicon.ObjectId);
                         }
                         //rysowanie tekstu - Liczba
                         using (DBText TextRys = new DBText())
@@ -403,7 +403,7 @@ namespace baza_zbrojenia
                             TextRys.HorizontalMode = TextHorizontalMode.TextMid;
                             TextRys.VerticalMode = TextVerticalMode.TextTop;
                             TextRys.AlignmentPoint = new ZwSoft.ZwCAD.Geometry.Point3d(spkordobl.X + 34, spkordobl.Y - 14, spkordobl.Z);
-                            TextRys.TextStyleId = STyleNazwa_TekstowaCzesc_Cieniowanie_ID;
+                            TextRys.TextStyleId = nazwaStyluTekstu_ID;
                             TextRys.Height = 2;
                             TextRys.Layer = zestawstring;
                             TextRys.ColorIndex = 2;
@@ -415,7 +415,7 @@ namespace baza_zbrojenia
 
                             modelSpace.AppendEntity(TextRys);
                             tr.AddNewlyCreatedDBObject(TextRys, true);
-                            Emisjagrupa.Append(TextRys.ObjectId);
+                            grupaZestawienia.Append(TextRys.ObjectId);
                         }
                         //rysowanie tekstu - prętów
                         using (DBText TextRys = new DBText())
@@ -424,7 +424,7 @@ namespace baza_zbrojenia
                             TextRys.HorizontalMode = TextHorizontalMode.TextMid;
                             TextRys.VerticalMode = TextVerticalMode.TextTop;
                             TextRys.AlignmentPoint = new ZwSoft.ZwCAD.Geometry.Point3d(spkordobl.X + 34, spkordobl.Y - 18, spkordobl.Z);
-                            TextRys.TextStyleId = STyleNazwa_TekstowaCzesc_Cieniowanie_ID;
+                            TextRys.TextStyleId = nazwaStyluTekstu_ID;
                             TextRys.Height = 2;
                             TextRys.Layer = zestawstring;
                             TextRys.ColorIndex = 2;
@@ -436,7 +436,7 @@ namespace baza_zbrojenia
 
                             modelSpace.AppendEntity(TextRys);
                             tr.AddNewlyCreatedDBObject(TextRys, true);
-                            Emisjagrupa.Append(TextRys.ObjectId);
+                            grupaZestawienia.Append(TextRys.ObjectId);
                         }
                         //Rysownie linii piątej kolumnie kolumna Długość
                         using (Line LineRysicon = new Line(new ZwSoft.ZwCAD.Geometry.Point3d(spkordobl.X + 65, spkordobl.Y - 12, spkordobl.Z), new ZwSoft.ZwCAD.Geometry.Point3d(spkordobl.X + 65, spkordobl.Y - 24, spkordobl.Z)))
@@ -446,7 +446,7 @@ namespace baza_zbrojenia
                             LineRysicon.TransformBy(matrix);
                             modelSpace.AppendEntity(LineRysicon);
                             tr.AddNewlyCreatedDBObject(LineRysicon, true);
-                            Emisjagrupa.Append(LineRysicon.ObjectId);
+                            grupaZestawienia.Append(LineRysicon.ObjectId);
                         }
                         //rysowanie tekstu - Długość
                         using (DBText TextRys = new DBText())
@@ -455,7 +455,7 @@ namespace baza_zbrojenia
                             TextRys.HorizontalMode = TextHorizontalMode.TextMid;
                             TextRys.VerticalMode = TextVerticalMode.TextTop;
                             TextRys.AlignmentPoint = new ZwSoft.ZwCAD.Geometry.Point3d(spkordobl.X + 53, spkordobl.Y - 14, spkordobl.Z);
-                            TextRys.TextStyleId = STyleNazwa_TekstowaCzesc_Cieniowanie_ID;
+                            TextRys.TextStyleId = nazwaStyluTekstu_ID;
                             TextRys.Height = 2;
                             TextRys.Layer = zestawstring;
                             TextRys.ColorIndex = 2;
@@ -467,7 +467,7 @@ namespace baza_zbrojenia
 
                             modelSpace.AppendEntity(TextRys);
                             tr.AddNewlyCreatedDBObject(TextRys, true);
-                            Emisjagrupa.Append(TextRys.ObjectId);
+                            grupaZestawienia.Append(TextRys.ObjectId);
                         }
                         //rysowanie tekstu - [cm]
                         using (DBText TextRys = new DBText())
@@ -476,7 +476,7 @@ namespace baza_zbrojenia
                             TextRys.HorizontalMode = TextHorizontalMode.TextMid;
                             TextRys.VerticalMode = TextVerticalMode.TextTop;
                             TextRys.AlignmentPoint = new ZwSoft.ZwCAD.Geometry.Point3d(spkordobl.X + 53, spkordobl.Y - 18, spkordobl.Z);
-                            TextRys.TextStyleId = STyleNazwa_TekstowaCzesc_Cieniowanie_ID;
+                            TextRys.TextStyleId = nazwaStyluTekstu_ID;
                             TextRys.Height = 2;
                             TextRys.Layer = zestawstring;
                             TextRys.ColorIndex = 2;
@@ -488,7 +488,7 @@ namespace baza_zbrojenia
 
                             modelSpace.AppendEntity(TextRys);
                             tr.AddNewlyCreatedDBObject(TextRys, true);
-                            Emisjagrupa.Append(TextRys.ObjectId);
+                            grupaZestawienia.Append(TextRys.ObjectId);
                         }
                         //rysowanie tekstu - Masa pręta [kg/mb]
                         using (DBText TextRys = new DBText())
@@ -497,7 +497,7 @@ namespace baza_zbrojenia
                             TextRys.HorizontalMode = TextHorizontalMode.TextMid;
                             TextRys.VerticalMode = TextVerticalMode.TextTop;
                             TextRys.AlignmentPoint = new ZwSoft.ZwCAD.Geometry.Point3d(spkordobl.X + 53, spkordobl.Y - 22, spkordobl.Z);
-                            TextRys.TextStyleId = STyleNazwa_TekstowaCzesc_Cieniowanie_ID;
+                            TextRys.TextStyleId = nazwaStyluTekstu_ID;
                             TextRys.Height = 2;
                             TextRys.Layer = zestawstring;
                             TextRys.ColorIndex = 2;
@@ -509,7 +509,7 @@ namespace baza_zbrojenia
 
                             modelSpace.AppendEntity(TextRys);
                             tr.AddNewlyCreatedDBObject(TextRys, true);
-                            Emisjagrupa.Append(TextRys.ObjectId);
+                            grupaZestawienia.Append(TextRys.ObjectId);
                         }
 
                         //rysowanie słupków kolumn masy wg średnic - pętla
@@ -525,7 +525,7 @@ namespace baza_zbrojenia
                                 LineRysicon.TransformBy(matrix);
                                 modelSpace.AppendEntity(LineRysicon);
                                 tr.AddNewlyCreatedDBObject(LineRysicon, true);
-                                Emisjagrupa.Append(LineRysicon.ObjectId);
+                                grupaZestawienia.Append(LineRysicon.ObjectId);
                             }
                             w2 += 15;
                         }
@@ -537,7 +537,7 @@ namespace baza_zbrojenia
                             TextRys.HorizontalMode = TextHorizontalMode.TextMid;
                             TextRys.VerticalMode = TextVerticalMode.TextTop;
                             TextRys.AlignmentPoint = new ZwSoft.ZwCAD.Geometry.Point3d(spkordobl.X + 72, spkordobl.Y - 14, spkordobl.Z);
-                            TextRys.TextStyleId = STyleNazwa_TekstowaCzesc_Cieniowanie_ID;
+                            TextRys.TextStyleId = nazwaStyluTekstu_ID;
                             TextRys.Height = 2;
                             TextRys.Layer = zestawstring;
                             TextRys.ColorIndex = 2;
@@ -549,7 +549,7 @@ namespace baza_zbrojenia
 
                             modelSpace.AppendEntity(TextRys);
                             tr.AddNewlyCreatedDBObject(TextRys, true);
-                            Emisjagrupa.Append(TextRys.ObjectId);
+                            grupaZestawienia.Append(TextRys.ObjectId);
                         }
 
                         //wpisanie w kolumnach średnic - pętla
@@ -565,7 +565,7 @@ namespace baza_zbrojenia
                                 TextRys.HorizontalMode = TextHorizontalMode.TextMid;
                                 TextRys.VerticalMode = TextVerticalMode.TextTop;
                                 TextRys.AlignmentPoint = new ZwSoft.ZwCAD.Geometry.Point3d(spkordobl.X + 65 + 7.5 + w4, spkordobl.Y - 18, spkordobl.Z);
-                                TextRys.TextStyleId = STyleNazwa_TekstowaCzesc_Cieniowanie_ID;
+                                TextRys.TextStyleId = nazwaStyluTekstu_ID;
                                 TextRys.Height = 1.75;
                                 TextRys.Layer = zestawstring;
                                 TextRys.ColorIndex = 1;
@@ -577,7 +577,7 @@ namespace baza_zbrojenia
 
                                 modelSpace.AppendEntity(TextRys);
                                 tr.AddNewlyCreatedDBObject(TextRys, true);
-                                Emisjagrupa.Append(TextRys.ObjectId);
+                                grupaZestawienia.Append(TextRys.ObjectId);
 
                                 w4 = w4 + 15;
                             }
@@ -613,7 +613,7 @@ namespace baza_zbrojenia
                                 TextRys.HorizontalMode = TextHorizontalMode.TextMid;
                                 TextRys.VerticalMode = TextVerticalMode.TextTop;
                                 TextRys.AlignmentPoint = new ZwSoft.ZwCAD.Geometry.Point3d(spkordobl.X + 65 + 7.5 + w4, spkordobl.Y - 22, spkordobl.Z);
-                                TextRys.TextStyleId = STyleNazwa_TekstowaCzesc_Cieniowanie_ID;
+                                TextRys.TextStyleId = nazwaStyluTekstu_ID;
                                 TextRys.Height = 1.75;
                                 TextRys.Layer = zestawstring;
                                 TextRys.ColorIndex = 1;
@@ -625,15 +625,15 @@ namespace baza_zbrojenia
 
                                 modelSpace.AppendEntity(TextRys);
                                 tr.AddNewlyCreatedDBObject(TextRys, true);
-                                Emisjagrupa.Append(TextRys.ObjectId);
+                                grupaZestawienia.Append(TextRys.ObjectId);
 
                                 w4 = w4 + 15;
                             }
                         }
 
-                        double masa;
+                        double dlugosc_preta;
                         double wszkg = 0;
-                        double xxx = 0;
+                        double wysokosc_tabeli = 0;
                         int rowresult = 0;
 
                         // Each element in elementy produces one block of rows. rowresult is the
@@ -646,7 +646,7 @@ namespace baza_zbrojenia
                                 TextRys.HorizontalMode = TextHorizontalMode.TextLeft;
                                 TextRys.VerticalMode = TextVerticalMode.TextVerticalMid;
                                 TextRys.AlignmentPoint = new ZwSoft.ZwCAD.Geometry.Point3d(spkordobl.X + 1, (spkordobl.Y - 26 - rowresult), spkordobl.Z);
-                                TextRys.TextStyleId = STyleNazwa_TekstowaCzesc_Cieniowanie_ID;
+                                TextRys.TextStyleId = nazwaStyluTekstu_ID;
                                 TextRys.Height = 2;
                                 TextRys.Layer = zestawstring;
                                 TextRys.ColorIndex = 2;
@@ -658,7 +658,7 @@ namespace baza_zbrojenia
 
                                 modelSpace.AppendEntity(TextRys);
                                 tr.AddNewlyCreatedDBObject(TextRys, true);
-                                Emisjagrupa.Append(TextRys.ObjectId);
+                                grupaZestawienia.Append(TextRys.ObjectId);
                             }
 
                             //baza sqlite kat 2
@@ -689,7 +689,7 @@ namespace baza_zbrojenia
                                 TextRys.HorizontalMode = TextHorizontalMode.TextLeft;
                                 TextRys.VerticalMode = TextVerticalMode.TextVerticalMid;
                                 TextRys.AlignmentPoint = new ZwSoft.ZwCAD.Geometry.Point3d(spkordobl.X + 40, (spkordobl.Y - 26 - rowresult), spkordobl.Z);
-                                TextRys.TextStyleId = STyleNazwa_TekstowaCzesc_Cieniowanie_ID;
+                                TextRys.TextStyleId = nazwaStyluTekstu_ID;
                                 TextRys.Height = 2;
                                 TextRys.Layer = zestawstring;
                                 TextRys.ColorIndex = 2;
@@ -701,7 +701,7 @@ namespace baza_zbrojenia
 
                                 modelSpace.AppendEntity(TextRys);
                                 tr.AddNewlyCreatedDBObject(TextRys, true);
-                                Emisjagrupa.Append(TextRys.ObjectId);
+                                grupaZestawienia.Append(TextRys.ObjectId);
                             }
 
                             using (DBText TextRys = new DBText())
@@ -710,7 +710,7 @@ namespace baza_zbrojenia
                                 TextRys.HorizontalMode = TextHorizontalMode.TextLeft;
                                 TextRys.VerticalMode = TextVerticalMode.TextVerticalMid;
                                 TextRys.AlignmentPoint = new ZwSoft.ZwCAD.Geometry.Point3d(spkordobl.X + 50, (spkordobl.Y - 26 - rowresult), spkordobl.Z);
-                                TextRys.TextStyleId = STyleNazwa_TekstowaCzesc_Cieniowanie_ID;
+                                TextRys.TextStyleId = nazwaStyluTekstu_ID;
                                 TextRys.Height = 2;
                                 TextRys.Layer = zestawstring;
                                 TextRys.ColorIndex = 2;
@@ -722,7 +722,7 @@ namespace baza_zbrojenia
 
                                 modelSpace.AppendEntity(TextRys);
                                 tr.AddNewlyCreatedDBObject(TextRys, true);
-                                Emisjagrupa.Append(TextRys.ObjectId);
+                                grupaZestawienia.Append(TextRys.ObjectId);
                             }
 
                             //odstęp pomiędzy elementami
@@ -742,14 +742,14 @@ namespace baza_zbrojenia
                             //jeżeli wynik z tabeli "dt2" jest równy zero to nie ma zbrojenia wstaw opis
                             if (dt2.Rows.Count == 0)
                             {
-                                using (Line LineRysicon = new Line(new ZwSoft.ZwCAD.Geometry.Point3d(spkordobl.X, (spkordobl.Y - 28 - rowresult), spkordobl.Z), new ZwSoft.ZwCAD.Geometry.Point3d(koordtablicazestawieniadol.X, (koordtablicazestawieniadol.Y - 28 - rowresult), koordtablicazestawieniadol.Z)))
+                                using (Line LineRysicon = new Line(new ZwSoft.ZwCAD.Geometry.Point3d(spkordobl.X, (spkordobl.Y - 28 - rowresult), spkordobl.Z), new ZwSoft.ZwCAD.Geometry.Point3d(koordtablicazestawieniaprawo.X, (koordtablicazestawieniaprawo.Y - 28 - rowresult), koordtablicazestawieniaprawo.Z)))
                                 {
                                     LineRysicon.Layer = zestawstring;
                                     LineRysicon.TransformBy(matrix);
                                     LineRysicon.ColorIndex = 1;
                                     modelSpace.AppendEntity(LineRysicon);
                                     tr.AddNewlyCreatedDBObject(LineRysicon, true);
-                                    Emisjagrupa.Append(LineRysicon.ObjectId);
+                                    grupaZestawienia.Append(LineRysicon.ObjectId);
                                 }
                                 using (DBText TextRys = new DBText())
                                 {
@@ -757,7 +757,7 @@ namespace baza_zbrojenia
                                     TextRys.HorizontalMode = TextHorizontalMode.TextLeft;
                                     TextRys.VerticalMode = TextVerticalMode.TextVerticalMid;
                                     TextRys.AlignmentPoint = new ZwSoft.ZwCAD.Geometry.Point3d(spkordobl.X + 2, (spkordobl.Y - 26 - rowresult), spkordobl.Z);
-                                    TextRys.TextStyleId = STyleNazwa_TekstowaCzesc_Cieniowanie_ID;
+                                    TextRys.TextStyleId = nazwaStyluTekstu_ID;
                                     TextRys.Height = 1.75;
                                     TextRys.Layer = zestawstring;
                                     TextRys.ColorIndex = 7;
@@ -769,7 +769,7 @@ namespace baza_zbrojenia
 
                                     modelSpace.AppendEntity(TextRys);
                                     tr.AddNewlyCreatedDBObject(TextRys, true);
-                                    Emisjagrupa.Append(TextRys.ObjectId);
+                                    grupaZestawienia.Append(TextRys.ObjectId);
 
                                     rowresult = rowresult + 4;
                                 }
@@ -791,7 +791,7 @@ namespace baza_zbrojenia
                                         TextRys.HorizontalMode = TextHorizontalMode.TextRight;
                                         TextRys.VerticalMode = TextVerticalMode.TextVerticalMid;
                                         TextRys.AlignmentPoint = new ZwSoft.ZwCAD.Geometry.Point3d(spkordobl.X + 5, (spkordobl.Y - 26 - rowresult), spkordobl.Z);
-                                        TextRys.TextStyleId = STyleNazwa_TekstowaCzesc_Cieniowanie_ID;
+                                        TextRys.TextStyleId = nazwaStyluTekstu_ID;
                                         TextRys.Height = 1.75;
                                         TextRys.Layer = zestawstring;
                                         TextRys.ColorIndex = 1;
@@ -803,7 +803,7 @@ namespace baza_zbrojenia
 
                                         modelSpace.AppendEntity(TextRys);
                                         tr.AddNewlyCreatedDBObject(TextRys, true);
-                                        Emisjagrupa.Append(TextRys.ObjectId);
+                                        grupaZestawienia.Append(TextRys.ObjectId);
                                     }
 
                                     using (DBText TextRys = new DBText())
@@ -814,7 +814,7 @@ namespace baza_zbrojenia
                                         TextRys.HorizontalMode = TextHorizontalMode.TextMid;
                                         TextRys.VerticalMode = TextVerticalMode.TextVerticalMid;
                                         TextRys.AlignmentPoint = new ZwSoft.ZwCAD.Geometry.Point3d(spkordobl.X + 12, (spkordobl.Y - 26 - rowresult), spkordobl.Z);
-                                        TextRys.TextStyleId = STyleNazwa_TekstowaCzesc_Cieniowanie_ID;
+                                        TextRys.TextStyleId = nazwaStyluTekstu_ID;
                                         TextRys.Height = 1.75;
                                         TextRys.Layer = zestawstring;
                                         TextRys.ColorIndex = 1;
@@ -826,7 +826,7 @@ namespace baza_zbrojenia
 
                                         modelSpace.AppendEntity(TextRys);
                                         tr.AddNewlyCreatedDBObject(TextRys, true);
-                                        Emisjagrupa.Append(TextRys.ObjectId);
+                                        grupaZestawienia.Append(TextRys.ObjectId);
                                     }
 
                                     using (DBText TextRys = new DBText())
@@ -835,7 +835,7 @@ namespace baza_zbrojenia
                                         TextRys.HorizontalMode = TextHorizontalMode.TextMid;
                                         TextRys.VerticalMode = TextVerticalMode.TextVerticalMid;
                                         TextRys.AlignmentPoint = new ZwSoft.ZwCAD.Geometry.Point3d(spkordobl.X + 22, (spkordobl.Y - 26 - rowresult), spkordobl.Z);
-                                        TextRys.TextStyleId = STyleNazwa_TekstowaCzesc_Cieniowanie_ID;
+                                        TextRys.TextStyleId = nazwaStyluTekstu_ID;
                                         TextRys.Height = 1.75;
                                         TextRys.Layer = zestawstring;
                                         TextRys.ColorIndex = 1;
@@ -847,7 +847,7 @@ namespace baza_zbrojenia
 
                                         modelSpace.AppendEntity(TextRys);
                                         tr.AddNewlyCreatedDBObject(TextRys, true);
-                                        Emisjagrupa.Append(TextRys.ObjectId);
+                                        grupaZestawienia.Append(TextRys.ObjectId);
                                     }
 
                                     using (DBText TextRys = new DBText())
@@ -856,7 +856,7 @@ namespace baza_zbrojenia
                                         TextRys.HorizontalMode = TextHorizontalMode.TextMid;
                                         TextRys.VerticalMode = TextVerticalMode.TextVerticalMid;
                                         TextRys.AlignmentPoint = new ZwSoft.ZwCAD.Geometry.Point3d(spkordobl.X + 34, (spkordobl.Y - 26 - rowresult), spkordobl.Z);
-                                        TextRys.TextStyleId = STyleNazwa_TekstowaCzesc_Cieniowanie_ID;
+                                        TextRys.TextStyleId = nazwaStyluTekstu_ID;
                                         TextRys.Height = 1.75;
                                         TextRys.Layer = zestawstring;
                                         TextRys.ColorIndex = 1;
@@ -868,7 +868,7 @@ namespace baza_zbrojenia
 
                                         modelSpace.AppendEntity(TextRys);
                                         tr.AddNewlyCreatedDBObject(TextRys, true);
-                                        Emisjagrupa.Append(TextRys.ObjectId);
+                                        grupaZestawienia.Append(TextRys.ObjectId);
                                     }
 
 
@@ -878,12 +878,12 @@ namespace baza_zbrojenia
                                         // centimetres, rounded with Math.Round's default
                                         // round-half-to-even. For example, 2.347 m is shown as
                                         // 235.
-                                        masa = System.Convert.ToDouble(row2[3].ToString());
-                                        TextRys.TextString = (Math.Round((masa * 100), 0)).ToString().Replace(",", ".");
+                                        dlugosc_preta = System.Convert.ToDouble(row2[3].ToString());
+                                        TextRys.TextString = (Math.Round((dlugosc_preta * 100), 0)).ToString().Replace(",", ".");
                                         TextRys.HorizontalMode = TextHorizontalMode.TextRight;
                                         TextRys.VerticalMode = TextVerticalMode.TextVerticalMid;
                                         TextRys.AlignmentPoint = new ZwSoft.ZwCAD.Geometry.Point3d(spkordobl.X + 55, (spkordobl.Y - 26 - rowresult), spkordobl.Z);
-                                        TextRys.TextStyleId = STyleNazwa_TekstowaCzesc_Cieniowanie_ID;
+                                        TextRys.TextStyleId = nazwaStyluTekstu_ID;
                                         TextRys.Height = 1.75;
                                         TextRys.Layer = zestawstring;
                                         TextRys.ColorIndex = 1;
@@ -895,7 +895,7 @@ namespace baza_zbrojenia
 
                                         modelSpace.AppendEntity(TextRys);
                                         tr.AddNewlyCreatedDBObject(TextRys, true);
-                                        Emisjagrupa.Append(TextRys.ObjectId);
+                                        grupaZestawienia.Append(TextRys.ObjectId);
                                     }
                                     //pobieranie liczby kolumny w "tablicakolumn" wg podanej średnicy i stali wybranego elementu
                                     for (int y1 = 0; y1 < ((tablicakolumn.Length) / 3); y1++)
@@ -911,18 +911,18 @@ namespace baza_zbrojenia
                                         }
                                     }
 
-                                    double masa2;
+                                    double dlugosc_laczna;
                                     // Rounding the length to whole centimetres before multiplying
                                     // keeps this value consistent with the printed centimetre
                                     // figure. For example, 235 cm × 4 bars / 100 gives 9.40 m.
-                                    masa2 = (Math.Round((masa * 100), 0)) * System.Convert.ToInt16(row2[1].ToString()) / 100.0;
+                                    dlugosc_laczna = (Math.Round((dlugosc_preta * 100), 0)) * System.Convert.ToInt16(row2[1].ToString()) / 100.0;
 
                                     using (DBText TextRys = new DBText())
                                     {
                                         // Formatting a string with "{0:0.00}" leaves it unchanged.
                                         // The two decimals come from ToString("0.00") on the line
                                         // above.
-                                        string masa2string2 = Math.Round(masa2, 2).ToString("0.00", System.Globalization.CultureInfo.InvariantCulture).Replace(",", ".");
+                                        string masa2string2 = Math.Round(dlugosc_laczna, 2).ToString("0.00", System.Globalization.CultureInfo.InvariantCulture).Replace(",", ".");
                                         TextRys.TextString= string.Format(System.Globalization.CultureInfo.InvariantCulture, "{0:0.00}", masa2string2);
                                         TextRys.HorizontalMode = TextHorizontalMode.TextRight;
                                         TextRys.VerticalMode = TextVerticalMode.TextVerticalMid;
@@ -930,7 +930,7 @@ namespace baza_zbrojenia
                                         // 74.5 + 15n leaves a 5.5-unit gap before the right edge.
                                         // For example, n = 2 gives 104.5.
                                         TextRys.AlignmentPoint = new ZwSoft.ZwCAD.Geometry.Point3d(spkordobl.X + 65 + 9.5 + yt * 15, (spkordobl.Y - 26 - rowresult), spkordobl.Z);
-                                        TextRys.TextStyleId = STyleNazwa_TekstowaCzesc_Cieniowanie_ID;
+                                        TextRys.TextStyleId = nazwaStyluTekstu_ID;
                                         TextRys.Height = 1.75;
                                         TextRys.Layer = zestawstring;
                                         TextRys.ColorIndex = 1;
@@ -942,7 +942,7 @@ namespace baza_zbrojenia
 
                                         modelSpace.AppendEntity(TextRys);
                                         tr.AddNewlyCreatedDBObject(TextRys, true);
-                                        Emisjagrupa.Append(TextRys.ObjectId);
+                                        grupaZestawienia.Append(TextRys.ObjectId);
                                     }
 
                                     rowresult = rowresult + 4;
@@ -985,8 +985,8 @@ namespace baza_zbrojenia
                                         }
                                     }
                                     string masastring = masy[wskaznikmasy].Replace(",", ".");
-                                    double masaint = System.Convert.ToDouble(masastring, System.Globalization.CultureInfo.InvariantCulture);
-                                    double masakg2 = 0;
+                                    double masa_jednostkowa = System.Convert.ToDouble(masastring, System.Globalization.CultureInfo.InvariantCulture);
+                                    double dlugosc_kolumny = 0;
                                     if (dt3.Rows.Count != 0)
                                     {
                                         for (int y5 = 0; y5 < dt3.Rows.Count; y5++)
@@ -999,7 +999,7 @@ namespace baza_zbrojenia
                                             // multiplying by the count, so the column total equals
                                             // the sum of the printed row values. For example, 4 ×
                                             // 235 + 2 × 120 gives 1180, which is 11.80 m.
-                                            masakg2 += (System.Convert.ToInt16(row3[1].ToString()) * (masadlug2)) / 100;
+                                            dlugosc_kolumny += (System.Convert.ToInt16(row3[1].ToString()) * (masadlug2)) / 100;
                                         }
                                     }
 
@@ -1007,19 +1007,19 @@ namespace baza_zbrojenia
                                     {
                                         // A column with no bars for this element is left blank
                                         // instead of showing 0.00.
-                                        if (masakg2 == 0)
+                                        if (dlugosc_kolumny == 0)
                                         {
                                             TextRys.TextString = (" ");
                                         }
                                         else
                                         {
-                                            string masa2string = Math.Round(masakg2, 2).ToString("0.00", System.Globalization.CultureInfo.InvariantCulture).Replace(",", ".");
+                                            string masa2string = Math.Round(dlugosc_kolumny, 2).ToString("0.00", System.Globalization.CultureInfo.InvariantCulture).Replace(",", ".");
                                             TextRys.TextString = string.Format(System.Globalization.CultureInfo.InvariantCulture, "{0:0.00}", masa2string);
                                         }
                                         TextRys.HorizontalMode = TextHorizontalMode.TextRight;
                                         TextRys.VerticalMode = TextVerticalMode.TextVerticalMid;
                                         TextRys.AlignmentPoint = new ZwSoft.ZwCAD.Geometry.Point3d(spkordobl.X + 65 + 9.5 + (System.Convert.ToInt16(tablicakolumn[y1, 0].ToString())) * 15, (spkordobl.Y - 26 - rowresult), spkordobl.Z);
-                                        TextRys.TextStyleId = STyleNazwa_TekstowaCzesc_Cieniowanie_ID;
+                                        TextRys.TextStyleId = nazwaStyluTekstu_ID;
                                         TextRys.Height = 1.75;
                                         TextRys.Layer = zestawstring;
                                         TextRys.ColorIndex = 1;
@@ -1031,18 +1031,18 @@ namespace baza_zbrojenia
 
                                         modelSpace.AppendEntity(TextRys);
                                         tr.AddNewlyCreatedDBObject(TextRys, true);
-                                        Emisjagrupa.Append(TextRys.ObjectId);
+                                        grupaZestawienia.Append(TextRys.ObjectId);
                                     }
 
                                     // Mass is the unit mass in kg per metre multiplied by total
                                     // metres. For example, 0.888 × 11.80 gives 10.48 kg. These
                                     // per-column masses add up to the element's mass.
-                                    double masakgstal = masaint * masakg2;
+                                    double masakgstal = masa_jednostkowa * dlugosc_kolumny;
                                     masakg = masakg + masakgstal;
 
                                     using (DBText TextRys = new DBText())
                                     {
-                                        if (masakg2 == 0)
+                                        if (dlugosc_kolumny == 0)
                                         {
                                             TextRys.TextString = (" ");
                                         }
@@ -1057,7 +1057,7 @@ namespace baza_zbrojenia
                                         // matches where the "Masa prętów" label lands once
                                         // rowresult has advanced.
                                         TextRys.AlignmentPoint = new ZwSoft.ZwCAD.Geometry.Point3d(spkordobl.X + 65 + 9.5 + (System.Convert.ToInt16(tablicakolumn[y1, 0].ToString())) * 15, spkordobl.Y - 30 - rowresult, spkordobl.Z);
-                                        TextRys.TextStyleId = STyleNazwa_TekstowaCzesc_Cieniowanie_ID;
+                                        TextRys.TextStyleId = nazwaStyluTekstu_ID;
                                         TextRys.Height = 1.75;
                                         TextRys.Layer = zestawstring;
                                         TextRys.ColorIndex = 1;
@@ -1069,18 +1069,18 @@ namespace baza_zbrojenia
 
                                         modelSpace.AppendEntity(TextRys);
                                         tr.AddNewlyCreatedDBObject(TextRys, true);
-                                        Emisjagrupa.Append(TextRys.ObjectId);
+                                        grupaZestawienia.Append(TextRys.ObjectId);
                                     }
                                 }
 
-                                using (Line LineRysicon = new Line(new ZwSoft.ZwCAD.Geometry.Point3d(spkordobl.X, (spkordobl.Y - 28 - rowresult), spkordobl.Z), new ZwSoft.ZwCAD.Geometry.Point3d(koordtablicazestawieniadol.X, (koordtablicazestawieniadol.Y - 28 - rowresult), koordtablicazestawieniadol.Z)))
+                                using (Line LineRysicon = new Line(new ZwSoft.ZwCAD.Geometry.Point3d(spkordobl.X, (spkordobl.Y - 28 - rowresult), spkordobl.Z), new ZwSoft.ZwCAD.Geometry.Point3d(koordtablicazestawieniaprawo.X, (koordtablicazestawieniaprawo.Y - 28 - rowresult), koordtablicazestawieniaprawo.Z)))
                                 {
                                     LineRysicon.Layer = zestawstring;
                                     LineRysicon.TransformBy(matrix);
                                     LineRysicon.ColorIndex = 1;
                                     modelSpace.AppendEntity(LineRysicon);
                                     tr.AddNewlyCreatedDBObject(LineRysicon, true);
-                                    Emisjagrupa.Append(LineRysicon.ObjectId);
+                                    grupaZestawienia.Append(LineRysicon.ObjectId);
                                 }
                                 using (DBText TextRys = new DBText())
                                 {
@@ -1088,7 +1088,7 @@ namespace baza_zbrojenia
                                     TextRys.HorizontalMode = TextHorizontalMode.TextLeft;
                                     TextRys.VerticalMode = TextVerticalMode.TextVerticalMid;
                                     TextRys.AlignmentPoint = new ZwSoft.ZwCAD.Geometry.Point3d(spkordobl.X + 2, (spkordobl.Y - 26 - rowresult), spkordobl.Z);
-                                    TextRys.TextStyleId = STyleNazwa_TekstowaCzesc_Cieniowanie_ID;
+                                    TextRys.TextStyleId = nazwaStyluTekstu_ID;
                                     TextRys.Height = 1.75;
                                     TextRys.Layer = zestawstring;
                                     TextRys.ColorIndex = 1;
@@ -1100,18 +1100,18 @@ namespace baza_zbrojenia
 
                                     modelSpace.AppendEntity(TextRys);
                                     tr.AddNewlyCreatedDBObject(TextRys, true);
-                                    Emisjagrupa.Append(TextRys.ObjectId);
+                                    grupaZestawienia.Append(TextRys.ObjectId);
 
                                     rowresult = rowresult + 4;
                                 }
-                                using (Line LineRysicon = new Line(new ZwSoft.ZwCAD.Geometry.Point3d(spkordobl.X, (spkordobl.Y - 28 - rowresult), spkordobl.Z), new ZwSoft.ZwCAD.Geometry.Point3d(koordtablicazestawieniadol.X, (koordtablicazestawieniadol.Y - 28 - rowresult), koordtablicazestawieniadol.Z)))
+                                using (Line LineRysicon = new Line(new ZwSoft.ZwCAD.Geometry.Point3d(spkordobl.X, (spkordobl.Y - 28 - rowresult), spkordobl.Z), new ZwSoft.ZwCAD.Geometry.Point3d(koordtablicazestawieniaprawo.X, (koordtablicazestawieniaprawo.Y - 28 - rowresult), koordtablicazestawieniaprawo.Z)))
                                 {
                                     LineRysicon.Layer = zestawstring;
                                     LineRysicon.TransformBy(matrix);
                                     LineRysicon.ColorIndex = 1;
                                     modelSpace.AppendEntity(LineRysicon);
                                     tr.AddNewlyCreatedDBObject(LineRysicon, true);
-                                    Emisjagrupa.Append(LineRysicon.ObjectId);
+                                    grupaZestawienia.Append(LineRysicon.ObjectId);
                                 }
                                 using (DBText TextRys = new DBText())
                                 {
@@ -1119,7 +1119,7 @@ namespace baza_zbrojenia
                                     TextRys.HorizontalMode = TextHorizontalMode.TextLeft;
                                     TextRys.VerticalMode = TextVerticalMode.TextVerticalMid;
                                     TextRys.AlignmentPoint = new ZwSoft.ZwCAD.Geometry.Point3d(spkordobl.X + 2, (spkordobl.Y - 26 - rowresult), spkordobl.Z);
-                                    TextRys.TextStyleId = STyleNazwa_TekstowaCzesc_Cieniowanie_ID;
+                                    TextRys.TextStyleId = nazwaStyluTekstu_ID;
                                     TextRys.Height = 1.75;
                                     TextRys.Layer = zestawstring;
                                     TextRys.ColorIndex = 1;
@@ -1131,7 +1131,7 @@ namespace baza_zbrojenia
 
                                     modelSpace.AppendEntity(TextRys);
                                     tr.AddNewlyCreatedDBObject(TextRys, true);
-                                    Emisjagrupa.Append(TextRys.ObjectId);
+                                    grupaZestawienia.Append(TextRys.ObjectId);
 
                                     rowresult = rowresult + 4;
                                 }
@@ -1148,7 +1148,7 @@ namespace baza_zbrojenia
                                     // (kolumn * 15) / 2 is integer division. For example, kolumn =
                                     // 3 centres the value at 65 + 22 rather than 65 + 22.5.
                                     TextRys.AlignmentPoint = new ZwSoft.ZwCAD.Geometry.Point3d(spkordobl.X + 65 + ((kolumn * 15) / 2), (spkordobl.Y - 26 - rowresult), spkordobl.Z);
-                                    TextRys.TextStyleId = STyleNazwa_TekstowaCzesc_Cieniowanie_ID;
+                                    TextRys.TextStyleId = nazwaStyluTekstu_ID;
                                     TextRys.Height = 2;
                                     TextRys.Layer = zestawstring;
                                     TextRys.ColorIndex = 2;
@@ -1160,17 +1160,17 @@ namespace baza_zbrojenia
 
                                     modelSpace.AppendEntity(TextRys);
                                     tr.AddNewlyCreatedDBObject(TextRys, true);
-                                    Emisjagrupa.Append(TextRys.ObjectId);
+                                    grupaZestawienia.Append(TextRys.ObjectId);
                                 }
 
-                                using (Line LineRysicon = new Line(new ZwSoft.ZwCAD.Geometry.Point3d(spkordobl.X, (spkordobl.Y - 28 - rowresult), spkordobl.Z), new ZwSoft.ZwCAD.Geometry.Point3d(koordtablicazestawieniadol.X, (koordtablicazestawieniadol.Y - 28 - rowresult), koordtablicazestawieniadol.Z)))
+                                using (Line LineRysicon = new Line(new ZwSoft.ZwCAD.Geometry.Point3d(spkordobl.X, (spkordobl.Y - 28 - rowresult), spkordobl.Z), new ZwSoft.ZwCAD.Geometry.Point3d(koordtablicazestawieniaprawo.X, (koordtablicazestawieniaprawo.Y - 28 - rowresult), koordtablicazestawieniaprawo.Z)))
                                 {
                                     LineRysicon.Layer = zestawstring;
                                     LineRysicon.TransformBy(matrix);
                                     LineRysicon.ColorIndex = 1;
                                     modelSpace.AppendEntity(LineRysicon);
                                     tr.AddNewlyCreatedDBObject(LineRysicon, true);
-                                    Emisjagrupa.Append(LineRysicon.ObjectId);
+                                    grupaZestawienia.Append(LineRysicon.ObjectId);
                                 }
                                 using (DBText TextRys = new DBText())
                                 {
@@ -1178,7 +1178,7 @@ namespace baza_zbrojenia
                                     TextRys.HorizontalMode = TextHorizontalMode.TextLeft;
                                     TextRys.VerticalMode = TextVerticalMode.TextVerticalMid;
                                     TextRys.AlignmentPoint = new ZwSoft.ZwCAD.Geometry.Point3d(spkordobl.X + 2, (spkordobl.Y - 26 - rowresult), spkordobl.Z);
-                                    TextRys.TextStyleId = STyleNazwa_TekstowaCzesc_Cieniowanie_ID;
+                                    TextRys.TextStyleId = nazwaStyluTekstu_ID;
                                     TextRys.Height = 1.75;
                                     TextRys.Layer = zestawstring;
                                     TextRys.ColorIndex = 1;
@@ -1190,7 +1190,7 @@ namespace baza_zbrojenia
 
                                     modelSpace.AppendEntity(TextRys);
                                     tr.AddNewlyCreatedDBObject(TextRys, true);
-                                    Emisjagrupa.Append(TextRys.ObjectId);
+                                    grupaZestawienia.Append(TextRys.ObjectId);
 
                                     rowresult = rowresult + 4;
                                 }
@@ -1209,7 +1209,7 @@ namespace baza_zbrojenia
                                         TextRys.HorizontalMode = TextHorizontalMode.TextRight;
                                         TextRys.VerticalMode = TextVerticalMode.TextVerticalMid;
                                         TextRys.AlignmentPoint = new ZwSoft.ZwCAD.Geometry.Point3d(spkordobl.X + 65 + ((kolumn * 15) / 2), (spkordobl.Y - 26 - rowresult), spkordobl.Z);
-                                        TextRys.TextStyleId = STyleNazwa_TekstowaCzesc_Cieniowanie_ID;
+                                        TextRys.TextStyleId = nazwaStyluTekstu_ID;
                                         TextRys.Height = 2;
                                         TextRys.Layer = zestawstring;
                                         TextRys.ColorIndex = 2;
@@ -1221,17 +1221,17 @@ namespace baza_zbrojenia
 
                                         modelSpace.AppendEntity(TextRys);
                                         tr.AddNewlyCreatedDBObject(TextRys, true);
-                                        Emisjagrupa.Append(TextRys.ObjectId);
+                                        grupaZestawienia.Append(TextRys.ObjectId);
                                     }
 
-                                    using (Line LineRysicon = new Line(new ZwSoft.ZwCAD.Geometry.Point3d(spkordobl.X, (spkordobl.Y - 28 - rowresult), spkordobl.Z), new ZwSoft.ZwCAD.Geometry.Point3d(koordtablicazestawieniadol.X, (koordtablicazestawieniadol.Y - 28 - rowresult), koordtablicazestawieniadol.Z)))
+                                    using (Line LineRysicon = new Line(new ZwSoft.ZwCAD.Geometry.Point3d(spkordobl.X, (spkordobl.Y - 28 - rowresult), spkordobl.Z), new ZwSoft.ZwCAD.Geometry.Point3d(koordtablicazestawieniaprawo.X, (koordtablicazestawieniaprawo.Y - 28 - rowresult), koordtablicazestawieniaprawo.Z)))
                                     {
                                         LineRysicon.Layer = zestawstring;
                                         LineRysicon.TransformBy(matrix);
                                         LineRysicon.ColorIndex = 1;
                                         modelSpace.AppendEntity(LineRysicon);
                                         tr.AddNewlyCreatedDBObject(LineRysicon, true);
-                                        Emisjagrupa.Append(LineRysicon.ObjectId);
+                                        grupaZestawienia.Append(LineRysicon.ObjectId);
                                     }
                                     using (DBText TextRys = new DBText())
                                     {
@@ -1239,7 +1239,7 @@ namespace baza_zbrojenia
                                         TextRys.HorizontalMode = TextHorizontalMode.TextLeft;
                                         TextRys.VerticalMode = TextVerticalMode.TextVerticalMid;
                                         TextRys.AlignmentPoint = new ZwSoft.ZwCAD.Geometry.Point3d(spkordobl.X + 2, (spkordobl.Y - 26 - rowresult), spkordobl.Z);
-                                        TextRys.TextStyleId = STyleNazwa_TekstowaCzesc_Cieniowanie_ID;
+                                        TextRys.TextStyleId = nazwaStyluTekstu_ID;
                                         TextRys.Height = 1.75;
                                         TextRys.Layer = zestawstring;
                                         TextRys.ColorIndex = 1;
@@ -1251,7 +1251,7 @@ namespace baza_zbrojenia
 
                                         modelSpace.AppendEntity(TextRys);
                                         tr.AddNewlyCreatedDBObject(TextRys, true);
-                                        Emisjagrupa.Append(TextRys.ObjectId);
+                                        grupaZestawienia.Append(TextRys.ObjectId);
 
                                         rowresult = rowresult + 4;
                                     }
@@ -1261,15 +1261,15 @@ namespace baza_zbrojenia
                         }
 
                         //tablica łączna wszystkie elementy
-                        xxx = xxx + rowresult;
+                        wysokosc_tabeli = wysokosc_tabeli + rowresult;
 
                         using (DBText TextRys = new DBText())
                         {
                             TextRys.TextString = "Całkowita masa stali zbrojeniowej [kg]";
                             TextRys.HorizontalMode = TextHorizontalMode.TextLeft;
                             TextRys.VerticalMode = TextVerticalMode.TextVerticalMid;
-                            TextRys.AlignmentPoint = new ZwSoft.ZwCAD.Geometry.Point3d(spkordobl.X + 2, (spkordobl.Y - 27 - xxx), spkordobl.Z);
-                            TextRys.TextStyleId = STyleNazwa_TekstowaCzesc_Cieniowanie_ID;
+                            TextRys.AlignmentPoint = new ZwSoft.ZwCAD.Geometry.Point3d(spkordobl.X + 2, (spkordobl.Y - 27 - wysokosc_tabeli), spkordobl.Z);
+                            TextRys.TextStyleId = nazwaStyluTekstu_ID;
                             TextRys.Height = 3;
                             TextRys.Layer = zestawstring;
                             TextRys.ColorIndex = 3;
@@ -1281,7 +1281,7 @@ namespace baza_zbrojenia
 
                             modelSpace.AppendEntity(TextRys);
                             tr.AddNewlyCreatedDBObject(TextRys, true);
-                            Emisjagrupa.Append(TextRys.ObjectId);
+                            grupaZestawienia.Append(TextRys.ObjectId);
                         }
 
                         using (DBText TextRys = new DBText())
@@ -1290,8 +1290,8 @@ namespace baza_zbrojenia
                             TextRys.TextString = string.Format(System.Globalization.CultureInfo.InvariantCulture, "{0:0.00}", masa2string);
                             TextRys.HorizontalMode = TextHorizontalMode.TextRight;
                             TextRys.VerticalMode = TextVerticalMode.TextVerticalMid;
-                            TextRys.AlignmentPoint = new ZwSoft.ZwCAD.Geometry.Point3d(spkordobl.X + 65 + ((kolumn * 15) / 2), (spkordobl.Y - 27 - xxx), spkordobl.Z);
-                            TextRys.TextStyleId = STyleNazwa_TekstowaCzesc_Cieniowanie_ID;
+                            TextRys.AlignmentPoint = new ZwSoft.ZwCAD.Geometry.Point3d(spkordobl.X + 65 + ((kolumn * 15) / 2), (spkordobl.Y - 27 - wysokosc_tabeli), spkordobl.Z);
+                            TextRys.TextStyleId = nazwaStyluTekstu_ID;
                             TextRys.Height = 3;
                             TextRys.Layer = zestawstring;
                             TextRys.ColorIndex = 3;
@@ -1303,42 +1303,42 @@ namespace baza_zbrojenia
 
                             modelSpace.AppendEntity(TextRys);
                             tr.AddNewlyCreatedDBObject(TextRys, true);
-                            Emisjagrupa.Append(TextRys.ObjectId);
+                            grupaZestawienia.Append(TextRys.ObjectId);
                         }
 
-                        using (Line LineRysicon = new Line(new ZwSoft.ZwCAD.Geometry.Point3d(spkordobl.X, spkordobl.Y - 31 - xxx, spkordobl.Z), new ZwSoft.ZwCAD.Geometry.Point3d(koordtablicazestawieniadol.X, (koordtablicazestawieniadol.Y - 31 - xxx), koordtablicazestawieniadol.Z)))
+                        using (Line LineRysicon = new Line(new ZwSoft.ZwCAD.Geometry.Point3d(spkordobl.X, spkordobl.Y - 31 - wysokosc_tabeli, spkordobl.Z), new ZwSoft.ZwCAD.Geometry.Point3d(koordtablicazestawieniaprawo.X, (koordtablicazestawieniaprawo.Y - 31 - wysokosc_tabeli), koordtablicazestawieniaprawo.Z)))
                         {
                             LineRysicon.Layer = zestawstring;
                             LineRysicon.TransformBy(matrix);
                             modelSpace.AppendEntity(LineRysicon);
                             tr.AddNewlyCreatedDBObject(LineRysicon, true);
-                            Emisjagrupa.Append(LineRysicon.ObjectId);
+                            grupaZestawienia.Append(LineRysicon.ObjectId);
                         }
 
                         // The side borders start at Y - 24, where the header's own sides end, and
-                        // reach the bottom line at -31 - xxx.
-                        using (Line LineRysicon = new Line(new ZwSoft.ZwCAD.Geometry.Point3d(spkordobl.X, spkordobl.Y - 24, spkordobl.Z), new ZwSoft.ZwCAD.Geometry.Point3d(spkordobl.X, spkordobl.Y - 31 - xxx, spkordobl.Z)))
+                        // reach the bottom line at -31 - wysokosc_tabeli.
+                        using (Line LineRysicon = new Line(new ZwSoft.ZwCAD.Geometry.Point3d(spkordobl.X, spkordobl.Y - 24, spkordobl.Z), new ZwSoft.ZwCAD.Geometry.Point3d(spkordobl.X, spkordobl.Y - 31 - wysokosc_tabeli, spkordobl.Z)))
                         {
                             LineRysicon.Layer = zestawstring;
                             LineRysicon.TransformBy(matrix);
                             modelSpace.AppendEntity(LineRysicon);
                             tr.AddNewlyCreatedDBObject(LineRysicon, true);
-                            Emisjagrupa.Append(LineRysicon.ObjectId);
+                            grupaZestawienia.Append(LineRysicon.ObjectId);
                         }
 
-                        using (Line LineRysicon = new Line(new ZwSoft.ZwCAD.Geometry.Point3d(koordtablicazestawieniadol.X, koordtablicazestawieniadol.Y - 24, koordtablicazestawieniadol.Z), new ZwSoft.ZwCAD.Geometry.Point3d(koordtablicazestawieniadol.X, (koordtablicazestawieniadol.Y - 31 - xxx), koordtablicazestawieniadol.Z)))
+                        using (Line LineRysicon = new Line(new ZwSoft.ZwCAD.Geometry.Point3d(koordtablicazestawieniaprawo.X, koordtablicazestawieniaprawo.Y - 24, koordtablicazestawieniaprawo.Z), new ZwSoft.ZwCAD.Geometry.Point3d(koordtablicazestawieniaprawo.X, (koordtablicazestawieniaprawo.Y - 31 - wysokosc_tabeli), koordtablicazestawieniaprawo.Z)))
 
                         {
                             LineRysicon.Layer = zestawstring;
                             LineRysicon.TransformBy(matrix);
                             modelSpace.AppendEntity(LineRysicon);
                             tr.AddNewlyCreatedDBObject(LineRysicon, true);
-                            Emisjagrupa.Append(LineRysicon.ObjectId);
+                            grupaZestawienia.Append(LineRysicon.ObjectId);
                         }
 
                         // Every entity in the group is handed to the jig so that the whole table
                         // moves together during the drag.
-                        foreach (ObjectId id in Emisjagrupa.GetAllEntityIds())
+                        foreach (ObjectId id in grupaZestawienia.GetAllEntityIds())
                         {
                             Entity ent = (Entity)tr.GetObject(id, OpenMode.ForWrite);
                             detaljigger.AddEntity(ent);

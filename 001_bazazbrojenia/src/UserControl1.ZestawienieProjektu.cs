@@ -54,7 +54,7 @@ namespace baza_zbrojenia
                 // Maps world axes onto the current UCS. Every entity below is built in plain table
                 // coordinates and then passed through this matrix, so the table lies flat in
                 // whatever UCS is active.
-                Matrix3d megrat2 = Matrix3d.AlignCoordinateSystem(Point3d.Origin, Vector3d.XAxis, Vector3d.YAxis, Vector3d.ZAxis,
+                Matrix3d macierzUcs = Matrix3d.AlignCoordinateSystem(Point3d.Origin, Vector3d.XAxis, Vector3d.YAxis, Vector3d.ZAxis,
                                                                       currentcoordinatesystem.Origin, currentcoordinatesystem.Xaxis, currentcoordinatesystem.Yaxis, currentcoordinatesystem.Zaxis);
 
 
@@ -76,7 +76,7 @@ namespace baza_zbrojenia
 
                 // The jig receives the same base corner that the geometry is built from, so
                 // dragging moves the table relative to its top-left point.
-                DrawJigger7 pline_jig2 = new DrawJigger7(point_of_zest0);
+                DrawJigger7 jig = new DrawJigger7(point_of_zest0);
 
                 // The document is locked for the whole build because the entities, layer, style
                 // and group are written from the WPF control's context rather than from a command.
@@ -114,40 +114,40 @@ namespace baza_zbrojenia
 
                         //sprawdzenie czy jest styl tekstu o tej nazwie, tak jak warstwa
 
-                        TextStyleTable ttr = (TextStyleTable)tr.GetObject(dataB.TextStyleTableId, OpenMode.ForRead);
-                        string nazwatabelkitablicy = "PI_DIMENSIONTEXT";
+                        TextStyleTable tabelaStyli = (TextStyleTable)tr.GetObject(dataB.TextStyleTableId, OpenMode.ForRead);
+                        string nazwaStyluTekstu = "PI_DIMENSIONTEXT";
                         ObjectId id3;
 
                         // The text style is created only when it is missing: simplex.shx with an X
                         // scale of 0.65. An existing style of this name is used as it stands.
-                        if (!ttr.Has(nazwatabelkitablicy))
+                        if (!tabelaStyli.Has(nazwaStyluTekstu))
                         {
 
-                            ttr.UpgradeOpen();
+                            tabelaStyli.UpgradeOpen();
 
-                            TextStyleTableRecord tbl = new TextStyleTableRecord();
-                            tbl.Name = nazwatabelkitablicy;
-                            tbl.FileName = "simplex.shx";
-                            tbl.XScale = 0.65;
-                            ttr.Add(tbl);
-                            tr.AddNewlyCreatedDBObject(tbl, true);
-                            id3 = ttr[nazwatabelkitablicy];
+                            TextStyleTableRecord nowyStyl = new TextStyleTableRecord();
+                            nowyStyl.Name = nazwaStyluTekstu;
+                            nowyStyl.FileName = "simplex.shx";
+                            nowyStyl.XScale = 0.65;
+                            tabelaStyli.Add(nowyStyl);
+                            tr.AddNewlyCreatedDBObject(nowyStyl, true);
+                            id3 = tabelaStyli[nazwaStyluTekstu];
                         }
                         else
                         {
-                            id3 = ttr[nazwatabelkitablicy];
+                            id3 = tabelaStyli[nazwaStyluTekstu];
                         }
 
 
                         //wyciągnięcie słownika i rozpoznanie grup
 
                         DBDictionary dict2 = (DBDictionary)tr.GetObject(dataB.GroupDictionaryId, OpenMode.ForWrite);
-                        Group zestawlistwz2 = new Group();
+                        Group grupaZestawienia = new Group();
                         // The "*" name makes the group anonymous, so each run gets its own unnamed
                         // group. The group collects every entity id so the table can be dragged
                         // and kept as one unit.
-                        dict2.SetAt("*", zestawlistwz2);
-                        tr.AddNewlyCreatedDBObject(zestawlistwz2, true);
+                        dict2.SetAt("*", grupaZestawienia);
+                        tr.AddNewlyCreatedDBObject(grupaZestawienia, true);
 
                         BlockTable bt;
                         bt = tr.GetObject(dataB.BlockTableId, OpenMode.ForRead) as BlockTable;
@@ -186,11 +186,11 @@ namespace baza_zbrojenia
                             tableL.Layer = warstwazestawieniestali;
                             tableL.ColorIndex = 2;
 
-                            tableL.TransformBy(megrat2);
+                            tableL.TransformBy(macierzUcs);
                             btr.AppendEntity(tableL);
                             tr.AddNewlyCreatedDBObject(tableL, true);
 
-                            zestawlistwz2.Append(tableL.ObjectId);
+                            grupaZestawienia.Append(tableL.ObjectId);
                         }
 
                         // linia 1
@@ -204,12 +204,12 @@ namespace baza_zbrojenia
                             tableL.EndPoint = new Point3d(point_of_zest.X, point_of_zest.Y - 12, point_of_zest.Z);
                             tableL.Layer = warstwazestawieniestali;
                             tableL.ColorIndex = 2; //żółty
-                            tableL.TransformBy(megrat2);
+                            tableL.TransformBy(macierzUcs);
                             btr.AppendEntity(tableL);
 
                             tr.AddNewlyCreatedDBObject(tableL, true);
 
-                            zestawlistwz2.Append(tableL.ObjectId);
+                            grupaZestawienia.Append(tableL.ObjectId);
                         }
 
                         using (DBText tekscik = new DBText())
@@ -227,11 +227,11 @@ namespace baza_zbrojenia
                             tekscik.ColorIndex = 3;
                             tekscik.WidthFactor = 0.7;
                             tekscik.Rotation = katlinii3tabela.Angle;
-                            tekscik.TransformBy(megrat2);
+                            tekscik.TransformBy(macierzUcs);
                             btr.AppendEntity(tekscik);
                             tr.AddNewlyCreatedDBObject(tekscik, true);
 
-                            zestawlistwz2.Append(tekscik.ObjectId);
+                            grupaZestawienia.Append(tekscik.ObjectId);
 
                         }
 
@@ -244,11 +244,11 @@ namespace baza_zbrojenia
                             tableL.EndPoint = new Point3d(point_of_zest.X, point_of_zest.Y - 16, point_of_zest.Z);
                             tableL.Layer = warstwazestawieniestali;
                             tableL.ColorIndex = 1; //czerwony
-                            tableL.TransformBy(megrat2);
+                            tableL.TransformBy(macierzUcs);
                             btr.AppendEntity(tableL);
                             tr.AddNewlyCreatedDBObject(tableL, true);
 
-                            zestawlistwz2.Append(tableL.ObjectId);
+                            grupaZestawienia.Append(tableL.ObjectId);
                         }
                         //linia 3
                         using (Line tableL = new Line())
@@ -257,10 +257,10 @@ namespace baza_zbrojenia
                             tableL.EndPoint = new Point3d(point_of_zest.X, point_of_zest.Y - 20, point_of_zest.Z);
                             tableL.Layer = warstwazestawieniestali;
                             tableL.ColorIndex = 1; //czerwony
-                            tableL.TransformBy(megrat2);
+                            tableL.TransformBy(macierzUcs);
                             btr.AppendEntity(tableL);
                             tr.AddNewlyCreatedDBObject(tableL, true);
-                            zestawlistwz2.Append(tableL.ObjectId);
+                            grupaZestawienia.Append(tableL.ObjectId);
                         }
                         //linia 4
                         using (Line tableL = new Line())
@@ -271,10 +271,10 @@ namespace baza_zbrojenia
                             tableL.EndPoint = new Point3d(point_of_zest.X, point_of_zest.Y - 24, point_of_zest.Z);
                             tableL.Layer = warstwazestawieniestali;
                             tableL.ColorIndex = 2; //żółty
-                            tableL.TransformBy(megrat2);
+                            tableL.TransformBy(macierzUcs);
                             btr.AppendEntity(tableL);
                             tr.AddNewlyCreatedDBObject(tableL, true);
-                            zestawlistwz2.Append(tableL.ObjectId);
+                            grupaZestawienia.Append(tableL.ObjectId);
                         }
                         //lewa pionowa linia tabeli
                         using (Line tableL = new Line())
@@ -283,10 +283,10 @@ namespace baza_zbrojenia
                             tableL.EndPoint = new Point3d(point_of_zest0.X, point_of_zest0.Y - 24, point_of_zest0.Z);
                             tableL.Layer = warstwazestawieniestali;
                             tableL.ColorIndex = 2; //żółty
-                            tableL.TransformBy(megrat2);
+                            tableL.TransformBy(macierzUcs);
                             btr.AppendEntity(tableL);
                             tr.AddNewlyCreatedDBObject(tableL, true);
-                            zestawlistwz2.Append(tableL.ObjectId);
+                            grupaZestawienia.Append(tableL.ObjectId);
                         }
                         //prawa żółta pionowa linia tabeli
                         using (Line tableL = new Line())
@@ -295,10 +295,10 @@ namespace baza_zbrojenia
                             tableL.EndPoint = new Point3d(point_of_zest.X, point_of_zest.Y - 24, point_of_zest.Z);
                             tableL.Layer = warstwazestawieniestali;
                             tableL.ColorIndex = 2; //żółty
-                            tableL.TransformBy(megrat2);
+                            tableL.TransformBy(macierzUcs);
                             btr.AppendEntity(tableL);
                             tr.AddNewlyCreatedDBObject(tableL, true);
-                            zestawlistwz2.Append(tableL.ObjectId);
+                            grupaZestawienia.Append(tableL.ObjectId);
                         }
                         //pierwsza pionowa linia 
                         using (Line tableL = new Line())
@@ -310,10 +310,10 @@ namespace baza_zbrojenia
                             tableL.EndPoint = new Point3d(point_of_zest0.X + 8, point_of_zest0.Y - 20, point_of_zest0.Z);
                             tableL.Layer = warstwazestawieniestali;
                             tableL.ColorIndex = 2; //żółty
-                            tableL.TransformBy(megrat2);
+                            tableL.TransformBy(macierzUcs);
                             btr.AppendEntity(tableL);
                             tr.AddNewlyCreatedDBObject(tableL, true);
-                            zestawlistwz2.Append(tableL.ObjectId);
+                            grupaZestawienia.Append(tableL.ObjectId);
                         }
                         // opisy w tabeli
                         #region TEKST
@@ -330,10 +330,10 @@ namespace baza_zbrojenia
                             tekscik.ColorIndex = 2;
                             tekscik.WidthFactor = 0.7;
                             tekscik.Rotation = katlinii3tabela.Angle;
-                            tekscik.TransformBy(megrat2);
+                            tekscik.TransformBy(macierzUcs);
                             btr.AppendEntity(tekscik);
                             tr.AddNewlyCreatedDBObject(tekscik, true);
-                            zestawlistwz2.Append(tekscik.ObjectId);
+                            grupaZestawienia.Append(tekscik.ObjectId);
 
                         }
                         using (DBText tekscik = new DBText())
@@ -348,11 +348,11 @@ namespace baza_zbrojenia
                             tekscik.ColorIndex = 2;
                             tekscik.WidthFactor = 0.7;
                             tekscik.Rotation = katlinii3tabela.Angle;
-                            tekscik.TransformBy(megrat2);
+                            tekscik.TransformBy(macierzUcs);
                             btr.AppendEntity(tekscik);
                             tr.AddNewlyCreatedDBObject(tekscik, true);
 
-                            zestawlistwz2.Append(tekscik.ObjectId);
+                            grupaZestawienia.Append(tekscik.ObjectId);
                         }
                         using (Line tableL = new Line())                        //linia 1 tabeli
                         {
@@ -360,10 +360,10 @@ namespace baza_zbrojenia
                             tableL.EndPoint = new Point3d(point_of_zest0.X + 16, point_of_zest0.Y - 20, point_of_zest0.Z);
                             tableL.Layer = warstwazestawieniestali;
                             tableL.ColorIndex = 2; //żółty
-                            tableL.TransformBy(megrat2);
+                            tableL.TransformBy(macierzUcs);
                             btr.AppendEntity(tableL);
                             tr.AddNewlyCreatedDBObject(tableL, true);
-                            zestawlistwz2.Append(tableL.ObjectId);
+                            grupaZestawienia.Append(tableL.ObjectId);
                         }
                         using (DBText tekscik = new DBText())
                         {
@@ -378,11 +378,11 @@ namespace baza_zbrojenia
                             tekscik.ColorIndex = 2;
                             tekscik.WidthFactor = 0.7;
                             tekscik.Rotation = katlinii3tabela.Angle;
-                            tekscik.TransformBy(megrat2);
+                            tekscik.TransformBy(macierzUcs);
                             btr.AppendEntity(tekscik);
                             tr.AddNewlyCreatedDBObject(tekscik, true);
 
-                            zestawlistwz2.Append(tekscik.ObjectId);
+                            grupaZestawienia.Append(tekscik.ObjectId);
                         }
                         using (DBText tekscik = new DBText())
                         {
@@ -396,11 +396,11 @@ namespace baza_zbrojenia
                             tekscik.ColorIndex = 2;
                             tekscik.WidthFactor = 0.7;
                             tekscik.Rotation = katlinii3tabela.Angle;
-                            tekscik.TransformBy(megrat2);
+                            tekscik.TransformBy(macierzUcs);
                             btr.AppendEntity(tekscik);
                             tr.AddNewlyCreatedDBObject(tekscik, true);
 
-                            zestawlistwz2.Append(tekscik.ObjectId);
+                            grupaZestawienia.Append(tekscik.ObjectId);
                         }
                         using (Line tableL = new Line())                        //linia 2 tabeli
                         {
@@ -408,10 +408,10 @@ namespace baza_zbrojenia
                             tableL.EndPoint = new Point3d(point_of_zest0.X + 28, point_of_zest0.Y - 20, point_of_zest0.Z);
                             tableL.Layer = warstwazestawieniestali;
                             tableL.ColorIndex = 2; //żółty
-                            tableL.TransformBy(megrat2);
+                            tableL.TransformBy(macierzUcs);
                             btr.AppendEntity(tableL);
                             tr.AddNewlyCreatedDBObject(tableL, true);
-                            zestawlistwz2.Append(tableL.ObjectId);
+                            grupaZestawienia.Append(tableL.ObjectId);
                         }
                         using (DBText tekscik = new DBText())
                         {
@@ -425,11 +425,11 @@ namespace baza_zbrojenia
                             tekscik.ColorIndex = 2;
                             tekscik.WidthFactor = 0.7;
                             tekscik.Rotation = katlinii3tabela.Angle;
-                            tekscik.TransformBy(megrat2);
+                            tekscik.TransformBy(macierzUcs);
                             btr.AppendEntity(tekscik);
                             tr.AddNewlyCreatedDBObject(tekscik, true);
 
-                            zestawlistwz2.Append(tekscik.ObjectId);
+                            grupaZestawienia.Append(tekscik.ObjectId);
                         }
                         using (DBText tekscik = new DBText())
                         {
@@ -443,11 +443,11 @@ namespace baza_zbrojenia
                             tekscik.ColorIndex = 2;
                             tekscik.WidthFactor = 0.7;
                             tekscik.Rotation = katlinii3tabela.Angle;
-                            tekscik.TransformBy(megrat2);
+                            tekscik.TransformBy(macierzUcs);
                             btr.AppendEntity(tekscik);
                             tr.AddNewlyCreatedDBObject(tekscik, true);
 
-                            zestawlistwz2.Append(tekscik.ObjectId);
+                            grupaZestawienia.Append(tekscik.ObjectId);
                         }
                         using (Line tableL = new Line())                        //linia 3 tabeli
                         {
@@ -455,12 +455,12 @@ namespace baza_zbrojenia
                             tableL.EndPoint = new Point3d(point_of_zest0.X + 40, point_of_zest0.Y - 20, point_of_zest0.Z);
                             tableL.Layer = warstwazestawieniestali;
                             tableL.ColorIndex = 2; //żółty
-                            tableL.TransformBy(megrat2);
+                            tableL.TransformBy(macierzUcs);
                             btr.AppendEntity(tableL);
 
                             tr.AddNewlyCreatedDBObject(tableL, true);
 
-                            zestawlistwz2.Append(tableL.ObjectId);
+                            grupaZestawienia.Append(tableL.ObjectId);
                         }
                         using (DBText tekscik = new DBText())
                         {
@@ -474,11 +474,11 @@ namespace baza_zbrojenia
                             tekscik.ColorIndex = 2;
                             tekscik.WidthFactor = 0.7;
                             tekscik.Rotation = katlinii3tabela.Angle;
-                            tekscik.TransformBy(megrat2);
+                            tekscik.TransformBy(macierzUcs);
                             btr.AppendEntity(tekscik);
                             tr.AddNewlyCreatedDBObject(tekscik, true);
 
-                            zestawlistwz2.Append(tekscik.ObjectId);
+                            grupaZestawienia.Append(tekscik.ObjectId);
                         }
                         using (DBText tekscik = new DBText())
                         {
@@ -492,11 +492,11 @@ namespace baza_zbrojenia
                             tekscik.ColorIndex = 2;
                             tekscik.WidthFactor = 0.7;
                             tekscik.Rotation = katlinii3tabela.Angle;
-                            tekscik.TransformBy(megrat2);
+                            tekscik.TransformBy(macierzUcs);
                             btr.AppendEntity(tekscik);
                             tr.AddNewlyCreatedDBObject(tekscik, true);
 
-                            zestawlistwz2.Append(tekscik.ObjectId);
+                            grupaZestawienia.Append(tekscik.ObjectId);
                         }
                         using (Line tableL = new Line())                        //linia 4 tabeli
                         {
@@ -506,13 +506,13 @@ namespace baza_zbrojenia
                             tableL.EndPoint = new Point3d(point_of_zest0.X + 65, point_of_zest0.Y - 24, point_of_zest0.Z);
                             tableL.Layer = warstwazestawieniestali;
                             tableL.ColorIndex = 2; //żółty
-                            tableL.TransformBy(megrat2);
+                            tableL.TransformBy(macierzUcs);
                             btr.AppendEntity(tableL);
 
                             
                             tr.AddNewlyCreatedDBObject(tableL, true);
 
-                            zestawlistwz2.Append(tableL.ObjectId);
+                            grupaZestawienia.Append(tableL.ObjectId);
                         }
                         using (DBText tekscik = new DBText())
                         {
@@ -526,11 +526,11 @@ namespace baza_zbrojenia
                             tekscik.ColorIndex = 2;
                             tekscik.WidthFactor = 0.7;
                             tekscik.Rotation = katlinii3tabela.Angle;
-                            tekscik.TransformBy(megrat2);
+                            tekscik.TransformBy(macierzUcs);
                             btr.AppendEntity(tekscik);
                             tr.AddNewlyCreatedDBObject(tekscik, true);
 
-                            zestawlistwz2.Append(tekscik.ObjectId);
+                            grupaZestawienia.Append(tekscik.ObjectId);
                         }
                         using (DBText tekscik = new DBText())
                         {
@@ -544,11 +544,11 @@ namespace baza_zbrojenia
                             tekscik.ColorIndex = 2;
                             tekscik.WidthFactor = 0.7;
                             tekscik.Rotation = katlinii3tabela.Angle;
-                            tekscik.TransformBy(megrat2);
+                            tekscik.TransformBy(macierzUcs);
                             btr.AppendEntity(tekscik);
                             tr.AddNewlyCreatedDBObject(tekscik, true);
 
-                            zestawlistwz2.Append(tekscik.ObjectId);
+                            grupaZestawienia.Append(tekscik.ObjectId);
                         }
                         using (DBText tekscik = new DBText())
                         {
@@ -562,11 +562,11 @@ namespace baza_zbrojenia
                             tekscik.ColorIndex = 2;
                             tekscik.WidthFactor = 0.7;
                             tekscik.Rotation = katlinii3tabela.Angle;
-                            tekscik.TransformBy(megrat2);
+                            tekscik.TransformBy(macierzUcs);
                             btr.AppendEntity(tekscik);
                             tr.AddNewlyCreatedDBObject(tekscik, true);
 
-                            zestawlistwz2.Append(tekscik.ObjectId);
+                            grupaZestawienia.Append(tekscik.ObjectId);
                         }
 
                         #endregion
@@ -586,10 +586,10 @@ namespace baza_zbrojenia
                                 linirozm6.EndPoint = new Point3d(point_of_zest0.X + 65 + offsetlinii, point_of_zest0.Y - 24, point_of_zest0.Z);
                                 linirozm6.Layer = warstwazestawieniestali;
                                 linirozm6.ColorIndex = 1;
-                                linirozm6.TransformBy(megrat2);
+                                linirozm6.TransformBy(macierzUcs);
                                 btr.AppendEntity(linirozm6);
                                 tr.AddNewlyCreatedDBObject(linirozm6, true);
-                                zestawlistwz2.Append(linirozm6.ObjectId);
+                                grupaZestawienia.Append(linirozm6.ObjectId);
                             }
                             offsetlinii += 15;
                         }
@@ -610,11 +610,11 @@ namespace baza_zbrojenia
                             tekscik.ColorIndex = 2;
                             tekscik.WidthFactor = 0.7;
                             tekscik.Rotation = katlinii3tabela.Angle;
-                            tekscik.TransformBy(megrat2);
+                            tekscik.TransformBy(macierzUcs);
                             btr.AppendEntity(tekscik);
                             tr.AddNewlyCreatedDBObject(tekscik, true);
 
-                            zestawlistwz2.Append(tekscik.ObjectId);
+                            grupaZestawienia.Append(tekscik.ObjectId);
                         }
 
                         #region stal_LOOP
@@ -639,11 +639,11 @@ namespace baza_zbrojenia
                                 tekscik.ColorIndex = 1;
                                 tekscik.WidthFactor = 0.7;
                                 tekscik.Rotation = katlinii3tabela.Angle;
-                                tekscik.TransformBy(megrat2);
+                                tekscik.TransformBy(macierzUcs);
                                 btr.AppendEntity(tekscik);
                                 tr.AddNewlyCreatedDBObject(tekscik, true);
 
-                                zestawlistwz2.Append(tekscik.ObjectId);
+                                grupaZestawienia.Append(tekscik.ObjectId);
                                 offsettext += 15;
                             }
                         }
@@ -654,7 +654,7 @@ namespace baza_zbrojenia
                             {
                                 string staldane3;
                                 staldane3 = tablicakolumn[i, 2];
-                                int masa11 = 0;
+                                int indeks_masy = 0;
                                 // masy and srednice are read as parallel lists. The index of the
                                 // column's diameter in srednice picks the mass per metre shown
                                 // under that column.
@@ -664,10 +664,10 @@ namespace baza_zbrojenia
                                     {
                                         break;
                                     }
-                                    else masa11++;
+                                    else indeks_masy++;
                                 }
 
-                                tekscik.TextString = masy[masa11];
+                                tekscik.TextString = masy[indeks_masy];
 
                                 tekscik.HorizontalMode = TextHorizontalMode.TextMid;
                                 tekscik.VerticalMode = TextVerticalMode.TextTop;
@@ -678,11 +678,11 @@ namespace baza_zbrojenia
                                 tekscik.ColorIndex = 1;
                                 tekscik.WidthFactor = 0.7;
                                 tekscik.Rotation = katlinii3tabela.Angle;
-                                tekscik.TransformBy(megrat2);
+                                tekscik.TransformBy(macierzUcs);
                                 btr.AppendEntity(tekscik);
                                 tr.AddNewlyCreatedDBObject(tekscik, true);
 
-                                zestawlistwz2.Append(tekscik.ObjectId);
+                                grupaZestawienia.Append(tekscik.ObjectId);
                                 offsettext += 15;
                             }
                         }
@@ -716,11 +716,11 @@ namespace baza_zbrojenia
                                 tekscik.ColorIndex = 2;
                                 tekscik.WidthFactor = 0.7;
                                 tekscik.Rotation = katlinii3tabela.Angle;
-                                tekscik.TransformBy(megrat2);
+                                tekscik.TransformBy(macierzUcs);
                                 btr.AppendEntity(tekscik);
 
                                 tr.AddNewlyCreatedDBObject(tekscik, true);
-                                zestawlistwz2.Append(tekscik.ObjectId);
+                                grupaZestawienia.Append(tekscik.ObjectId);
                             }
 
                             #region sztuki
@@ -732,7 +732,7 @@ namespace baza_zbrojenia
                             sciezka = sciezka_do_dokumentu() + "\\bazazbrojenia.wgd";         //to jest miejsce gdzie znajduje się baza
 
                             SQLiteConnection polaczone = new SQLiteConnection("Data Source = " + sciezka + "; Version = 3");
-                            int id2;
+                            int ilosc_sztuk;
 
                             polaczone.Open();
                             SQLiteCommand cmd2 = polaczone.CreateCommand();
@@ -757,7 +757,7 @@ namespace baza_zbrojenia
                             DataRow rowsa1 = tabelka2.Rows[0];
                             // Convert.ToInt16 limits the piece count to the Int16 range. A larger
                             // or non-numeric value throws and ends the whole schedule.
-                            id2 = Convert.ToInt16(rowsa1.ItemArray[1].ToString());
+                            ilosc_sztuk = Convert.ToInt16(rowsa1.ItemArray[1].ToString());
 
 
 
@@ -765,7 +765,7 @@ namespace baza_zbrojenia
                             {
 
 
-                                tekscik.TextString = "szt: " + id2.ToString();
+                                tekscik.TextString = "szt: " + ilosc_sztuk.ToString();
                                 tekscik.HorizontalMode = TextHorizontalMode.TextLeft;   //Positions text with left side of text on insertion point
                                 tekscik.VerticalMode = TextVerticalMode.TextVerticalMid;
                                 tekscik.AlignmentPoint = new Point3d(point_of_zest0.X + 40, point_of_zest0.Y - 26 - offsettext2, point_of_zest0.Z);
@@ -776,11 +776,11 @@ namespace baza_zbrojenia
                                 tekscik.WidthFactor = 0.7;
                                 tekscik.Rotation = katlinii3tabela.Angle;
 
-                                tekscik.TransformBy(megrat2);
+                                tekscik.TransformBy(macierzUcs);
                                 btr.AppendEntity(tekscik);
 
                                 tr.AddNewlyCreatedDBObject(tekscik, true);
-                                zestawlistwz2.Append(tekscik.ObjectId);
+                                grupaZestawienia.Append(tekscik.ObjectId);
                             }
                             using (DBText tekscik = new DBText())
                             {
@@ -797,11 +797,11 @@ namespace baza_zbrojenia
                                 tekscik.WidthFactor = 0.7;
                                 tekscik.Rotation = katlinii3tabela.Angle;
 
-                                tekscik.TransformBy(megrat2);
+                                tekscik.TransformBy(macierzUcs);
                                 btr.AppendEntity(tekscik);
 
                                 tr.AddNewlyCreatedDBObject(tekscik, true);
-                                zestawlistwz2.Append(tekscik.ObjectId);
+                                grupaZestawienia.Append(tekscik.ObjectId);
                             }
 
                             // Moves down one 4-unit row after the element's title line.
@@ -835,11 +835,11 @@ namespace baza_zbrojenia
                                     linirozm6.StartPoint = new Point3d(point_of_zest0.X, point_of_zest0.Y - 28 - offsettext2, point_of_zest0.Z);
                                     linirozm6.EndPoint = new Point3d(point_of_zest.X, point_of_zest.Y - 28 - offsettext2, point_of_zest.Z);
                                     linirozm6.Layer = warstwazestawieniestali;
-                                    linirozm6.TransformBy(megrat2);
+                                    linirozm6.TransformBy(macierzUcs);
                                     linirozm6.ColorIndex = 1;
                                     btr.AppendEntity(linirozm6);
                                     tr.AddNewlyCreatedDBObject(linirozm6, true);
-                                    zestawlistwz2.Append(linirozm6.ObjectId);
+                                    grupaZestawienia.Append(linirozm6.ObjectId);
 
                                 }
 
@@ -856,11 +856,11 @@ namespace baza_zbrojenia
                                     tekscik.WidthFactor = 0.7;
                                     tekscik.Rotation = katlinii3tabela.Angle;
 
-                                    tekscik.TransformBy(megrat2);
+                                    tekscik.TransformBy(macierzUcs);
                                     btr.AppendEntity(tekscik);
 
                                     tr.AddNewlyCreatedDBObject(tekscik, true);
-                                    zestawlistwz2.Append(tekscik.ObjectId);
+                                    grupaZestawienia.Append(tekscik.ObjectId);
                                     offsettext2 += 4;
                                 }
                             }
@@ -869,7 +869,7 @@ namespace baza_zbrojenia
                             else
                             {
                                 double sumaposrednicy = 0;              //Łączna masa prętów elementu
-                                int licztevv = 0;
+                                int nr_kolumny = 0;
 
 
                                 // Each bar row shows column 0 as the mark, column 2 as the
@@ -892,11 +892,11 @@ namespace baza_zbrojenia
                                         tekscik.ColorIndex = 1;
                                         tekscik.WidthFactor = 0.7;
                                         tekscik.Rotation = katlinii3tabela.Angle;
-                                        tekscik.TransformBy(megrat2);
+                                        tekscik.TransformBy(macierzUcs);
                                         btr.AppendEntity(tekscik);
 
                                         tr.AddNewlyCreatedDBObject(tekscik, true);
-                                        zestawlistwz2.Append(tekscik.ObjectId);
+                                        grupaZestawienia.Append(tekscik.ObjectId);
                                     }
 
                                     using (DBText tekscik = new DBText())
@@ -914,10 +914,10 @@ namespace baza_zbrojenia
                                         tekscik.ColorIndex = 1;
                                         tekscik.WidthFactor = 0.7;
                                         tekscik.Rotation = katlinii3tabela.Angle;
-                                        tekscik.TransformBy(megrat2);
+                                        tekscik.TransformBy(macierzUcs);
                                         btr.AppendEntity(tekscik);
                                         tr.AddNewlyCreatedDBObject(tekscik, true);
-                                        zestawlistwz2.Append(tekscik.ObjectId);
+                                        grupaZestawienia.Append(tekscik.ObjectId);
                                     }
 
                                     using (DBText tekscik = new DBText())
@@ -932,10 +932,10 @@ namespace baza_zbrojenia
                                         tekscik.ColorIndex = 1;
                                         tekscik.WidthFactor = 0.7;
                                         tekscik.Rotation = katlinii3tabela.Angle;
-                                        tekscik.TransformBy(megrat2);
+                                        tekscik.TransformBy(macierzUcs);
                                         btr.AppendEntity(tekscik);
                                         tr.AddNewlyCreatedDBObject(tekscik, true);
-                                        zestawlistwz2.Append(tekscik.ObjectId);
+                                        grupaZestawienia.Append(tekscik.ObjectId);
                                     }
 
                                     using (DBText tekscik = new DBText())
@@ -950,19 +950,19 @@ namespace baza_zbrojenia
                                         tekscik.ColorIndex = 1;
                                         tekscik.WidthFactor = 0.7;
                                         tekscik.Rotation = katlinii3tabela.Angle;
-                                        tekscik.TransformBy(megrat2);
+                                        tekscik.TransformBy(macierzUcs);
                                         btr.AppendEntity(tekscik);
                                         tr.AddNewlyCreatedDBObject(tekscik, true);
-                                        zestawlistwz2.Append(tekscik.ObjectId);
+                                        grupaZestawienia.Append(tekscik.ObjectId);
                                     }
 
                                     using (DBText tekscik = new DBText())
                                     {
-                                        Double sss = Convert.ToDouble(rowsa2.ItemArray[3].ToString());
+                                        Double dlugosc_preta = Convert.ToDouble(rowsa2.ItemArray[3].ToString());
                                         // The length is stored in metres and shown in whole
                                         // centimetres. For example, 2.346 m becomes 234.6, which
                                         // rounds to 235.
-                                        tekscik.TextString = Math.Round(sss * 100).ToString().Replace(",", ".");
+                                        tekscik.TextString = Math.Round(dlugosc_preta * 100).ToString().Replace(",", ".");
                                         tekscik.HorizontalMode = TextHorizontalMode.TextRight;
                                         tekscik.VerticalMode = TextVerticalMode.TextVerticalMid;
                                         tekscik.AlignmentPoint = new Point3d(point_of_zest0.X + 55, point_of_zest0.Y - 26 - offsettext2, point_of_zest0.Z);
@@ -973,11 +973,11 @@ namespace baza_zbrojenia
                                         tekscik.WidthFactor = 0.7;
                                         tekscik.Rotation = katlinii3tabela.Angle;
 
-                                        tekscik.TransformBy(megrat2);
+                                        tekscik.TransformBy(macierzUcs);
                                         btr.AppendEntity(tekscik);
 
                                         tr.AddNewlyCreatedDBObject(tekscik, true);
-                                        zestawlistwz2.Append(tekscik.ObjectId);
+                                        grupaZestawienia.Append(tekscik.ObjectId);
                                     }
 
 
@@ -990,7 +990,7 @@ namespace baza_zbrojenia
                                         if ((tablicakolumn[gfd, 1].ToString() == rowsa2.ItemArray[4].ToString() && tablicakolumn[gfd, 2].ToString() ==
                                                          rowsa2.ItemArray[2].ToString().Replace(",", ".")))
                                         {
-                                            licztevv = Convert.ToInt16(tablicakolumn[gfd, 0].ToString());
+                                            nr_kolumny = Convert.ToInt16(tablicakolumn[gfd, 0].ToString());
                                         }
                                     }
 
@@ -1008,7 +1008,7 @@ namespace baza_zbrojenia
                                         tekscik.VerticalMode = TextVerticalMode.TextVerticalMid;
                                         // 74.5 + 15 · position is 2 units inside the right edge of
                                         // that column, and the text is right-aligned to it.
-                                        tekscik.AlignmentPoint = new Point3d(point_of_zest0.X + 74.5 + licztevv * 15, point_of_zest0.Y - 26 - offsettext2, point_of_zest0.Z);
+                                        tekscik.AlignmentPoint = new Point3d(point_of_zest0.X + 74.5 + nr_kolumny * 15, point_of_zest0.Y - 26 - offsettext2, point_of_zest0.Z);
                                         tekscik.TextStyleId = id3;
                                         tekscik.Height = 1.75;
                                         tekscik.Layer = warstwazestawieniestali;
@@ -1016,11 +1016,11 @@ namespace baza_zbrojenia
                                         tekscik.WidthFactor = 0.7;
                                         tekscik.Rotation = katlinii3tabela.Angle;
 
-                                        tekscik.TransformBy(megrat2);
+                                        tekscik.TransformBy(macierzUcs);
                                         btr.AppendEntity(tekscik);
 
                                         tr.AddNewlyCreatedDBObject(tekscik, true);
-                                        zestawlistwz2.Append(tekscik.ObjectId);
+                                        grupaZestawienia.Append(tekscik.ObjectId);
                                         offsettext2 += 4;
                                     }
                                 }
@@ -1048,7 +1048,7 @@ namespace baza_zbrojenia
                                     polaczone.Close();
 
                                     int loklist = 0;
-                                    string umsywwa;
+                                    string masa_tekst;
                                     for (int pp = 0; pp < srednice.Count(); pp++)
                                     {
                                         if (tablicakolumn[z, 2] == srednice[pp])
@@ -1059,10 +1059,10 @@ namespace baza_zbrojenia
                                     }
 
                                     //ciężar wszystkich prętów
-                                    umsywwa = masy[loklist].Replace(",", ".");                  // podmianka przecinka na kropkę przed konwersja na wartość double
-                                    double DodajDlugosc = Convert.ToDouble(umsywwa, System.Globalization.CultureInfo.InvariantCulture);
-                                    double DodajDlugosc2 = 0;
-                                    double DodajDlugosccal = 0;
+                                    masa_tekst = masy[loklist].Replace(",", ".");                  // podmianka przecinka na kropkę przed konwersja na wartość double
+                                    double masa_jednostkowa = Convert.ToDouble(masa_tekst, System.Globalization.CultureInfo.InvariantCulture);
+                                    double dlugosc_kolumny = 0;
+                                    double masa_kolumny = 0;
 
                                     if (tabelka16.Rows.Count != 0)
                                     {
@@ -1074,20 +1074,20 @@ namespace baza_zbrojenia
                                             // The same centimetre rounding is applied as for the
                                             // single rows, so the column sum equals the sum of the
                                             // printed row totals.
-                                            DodajDlugosc2 += Convert.ToInt16(rowsa3.ItemArray[1].ToString()) * dlpr / 100;
+                                            dlugosc_kolumny += Convert.ToInt16(rowsa3.ItemArray[1].ToString()) * dlpr / 100;
                                         }
                                     }
                                     using (DBText tekscik = new DBText())
                                     {
                                         // Columns that this element does not use stay blank
                                         // instead of showing 0.00.
-                                        if (DodajDlugosc2 == 0)
+                                        if (dlugosc_kolumny == 0)
                                         {
                                             tekscik.TextString = " ";
                                         }
                                         else
                                         {
-                                            string dlugosczaok3 = Math.Round(DodajDlugosc2, 2).ToString("0.00", System.Globalization.CultureInfo.InvariantCulture).Replace(",", ".");
+                                            string dlugosczaok3 = Math.Round(dlugosc_kolumny, 2).ToString("0.00", System.Globalization.CultureInfo.InvariantCulture).Replace(",", ".");
 
                                             tekscik.TextString = String.Format(System.Globalization.CultureInfo.InvariantCulture, "{0:0.00}", dlugosczaok3);
                                         }
@@ -1102,27 +1102,27 @@ namespace baza_zbrojenia
                                         tekscik.WidthFactor = 0.7;
                                         tekscik.Rotation = katlinii3tabela.Angle;
 
-                                        tekscik.TransformBy(megrat2);
+                                        tekscik.TransformBy(macierzUcs);
                                         btr.AppendEntity(tekscik);
 
                                         tr.AddNewlyCreatedDBObject(tekscik, true);
-                                        zestawlistwz2.Append(tekscik.ObjectId);
+                                        grupaZestawienia.Append(tekscik.ObjectId);
                                     }
                                     // The mass for the column is kg/m times total metres. For
                                     // example, 0.888 × 9.40 = 8.35 kg. It is added to the
                                     // element's mass for one piece.
-                                    DodajDlugosccal = DodajDlugosc * DodajDlugosc2;
-                                    sumaposrednicy = sumaposrednicy + DodajDlugosccal;
+                                    masa_kolumny = masa_jednostkowa * dlugosc_kolumny;
+                                    sumaposrednicy = sumaposrednicy + masa_kolumny;
 
                                     using (DBText tekscik = new DBText())
                                     {
-                                        if (DodajDlugosc2 == 0)
+                                        if (dlugosc_kolumny == 0)
                                         {
                                             tekscik.TextString = " ";
                                         }
                                         else
                                         {
-                                            string dlugosczaok3 = Math.Round(DodajDlugosccal, 2).ToString("0.00", System.Globalization.CultureInfo.InvariantCulture).Replace(",", ".");
+                                            string dlugosczaok3 = Math.Round(masa_kolumny, 2).ToString("0.00", System.Globalization.CultureInfo.InvariantCulture).Replace(",", ".");
                                             tekscik.TextString = String.Format(System.Globalization.CultureInfo.InvariantCulture, "{0:0.00}", dlugosczaok3);
 
                                         }
@@ -1139,11 +1139,11 @@ namespace baza_zbrojenia
                                         tekscik.WidthFactor = 0.7;
                                         tekscik.Rotation = katlinii3tabela.Angle;
 
-                                        tekscik.TransformBy(megrat2);
+                                        tekscik.TransformBy(macierzUcs);
                                         btr.AppendEntity(tekscik);
 
                                         tr.AddNewlyCreatedDBObject(tekscik, true);
-                                        zestawlistwz2.Append(tekscik.ObjectId);
+                                        grupaZestawienia.Append(tekscik.ObjectId);
                                     }
                                 }
 
@@ -1155,13 +1155,13 @@ namespace baza_zbrojenia
                                     linirozm6.StartPoint = new Point3d(point_of_zest0.X, point_of_zest0.Y - 28 - offsettext2, point_of_zest0.Z);
                                     linirozm6.EndPoint = new Point3d(point_of_zest.X, point_of_zest.Y - 28 - offsettext2, point_of_zest.Z);
                                     linirozm6.Layer = warstwazestawieniestali;
-                                    linirozm6.TransformBy(megrat2);
+                                    linirozm6.TransformBy(macierzUcs);
                                     linirozm6.ColorIndex = 1;
 
                                     btr.AppendEntity(linirozm6);
 
                                     tr.AddNewlyCreatedDBObject(linirozm6, true);
-                                    zestawlistwz2.Append(linirozm6.ObjectId);
+                                    grupaZestawienia.Append(linirozm6.ObjectId);
 
                                 }
 
@@ -1181,10 +1181,10 @@ namespace baza_zbrojenia
                                     tekscik5.ColorIndex = 1;
                                     tekscik5.WidthFactor = 0.7;
                                     tekscik5.Rotation = katlinii3tabela.Angle;
-                                    tekscik5.TransformBy(megrat2);
+                                    tekscik5.TransformBy(macierzUcs);
                                     btr.AppendEntity(tekscik5);
                                     tr.AddNewlyCreatedDBObject(tekscik5, true);
-                                    zestawlistwz2.Append(tekscik5.ObjectId);
+                                    grupaZestawienia.Append(tekscik5.ObjectId);
 
 
                                     offsettext2 += 4;
@@ -1196,11 +1196,11 @@ namespace baza_zbrojenia
                                     linirozm6.StartPoint = new Point3d(point_of_zest0.X, point_of_zest0.Y - 28 - offsettext2, point_of_zest0.Z);
                                     linirozm6.EndPoint = new Point3d(point_of_zest.X, point_of_zest.Y - 28 - offsettext2, point_of_zest.Z);
                                     linirozm6.Layer = warstwazestawieniestali;
-                                    linirozm6.TransformBy(megrat2);
+                                    linirozm6.TransformBy(macierzUcs);
                                     linirozm6.ColorIndex = 1;
                                     btr.AppendEntity(linirozm6);
                                     tr.AddNewlyCreatedDBObject(linirozm6, true);
-                                    zestawlistwz2.Append(linirozm6.ObjectId);
+                                    grupaZestawienia.Append(linirozm6.ObjectId);
 
                                 }
 
@@ -1219,10 +1219,10 @@ namespace baza_zbrojenia
                                     tekscik4.ColorIndex = 1;
                                     tekscik4.WidthFactor = 0.7;
                                     tekscik4.Rotation = katlinii3tabela.Angle;
-                                    tekscik4.TransformBy(megrat2);
+                                    tekscik4.TransformBy(macierzUcs);
                                     btr.AppendEntity(tekscik4);
                                     tr.AddNewlyCreatedDBObject(tekscik4, true);
-                                    zestawlistwz2.Append(tekscik4.ObjectId);
+                                    grupaZestawienia.Append(tekscik4.ObjectId);
 
                                     offsettext2 += 4;
                                 }
@@ -1245,10 +1245,10 @@ namespace baza_zbrojenia
                                     tekscik5.ColorIndex = 2;
                                     tekscik5.WidthFactor = 0.7;
                                     tekscik5.Rotation = katlinii3tabela.Angle;
-                                    tekscik5.TransformBy(megrat2);
+                                    tekscik5.TransformBy(macierzUcs);
                                     btr.AppendEntity(tekscik5);
                                     tr.AddNewlyCreatedDBObject(tekscik5, true);
-                                    zestawlistwz2.Append(tekscik5.ObjectId);
+                                    grupaZestawienia.Append(tekscik5.ObjectId);
                                 }
 
 
@@ -1260,12 +1260,12 @@ namespace baza_zbrojenia
                                     linirozm6.StartPoint = new Point3d(point_of_zest0.X, point_of_zest0.Y - 28 - offsettext2, point_of_zest0.Z);
                                     linirozm6.EndPoint = new Point3d(point_of_zest.X, point_of_zest.Y - 28 - offsettext2, point_of_zest.Z);
                                     linirozm6.Layer = warstwazestawieniestali;
-                                    linirozm6.TransformBy(megrat2);
+                                    linirozm6.TransformBy(macierzUcs);
                                     linirozm6.ColorIndex = 1;
                                     btr.AppendEntity(linirozm6);
 
                                     tr.AddNewlyCreatedDBObject(linirozm6, true);
-                                    zestawlistwz2.Append(linirozm6.ObjectId);
+                                    grupaZestawienia.Append(linirozm6.ObjectId);
 
                                 }
 
@@ -1283,10 +1283,10 @@ namespace baza_zbrojenia
                                     tekscik4.ColorIndex = 1;
                                     tekscik4.WidthFactor = 0.7;
                                     tekscik4.Rotation = katlinii3tabela.Angle;
-                                    tekscik4.TransformBy(megrat2);
+                                    tekscik4.TransformBy(macierzUcs);
                                     btr.AppendEntity(tekscik4);
                                     tr.AddNewlyCreatedDBObject(tekscik4, true);
-                                    zestawlistwz2.Append(tekscik4.ObjectId);
+                                    grupaZestawienia.Append(tekscik4.ObjectId);
 
                                     offsettext2 += 4;
                                 }
@@ -1295,11 +1295,11 @@ namespace baza_zbrojenia
                                 // The mass of all pieces gets its own row only when there is more
                                 // than one piece. For a single piece, the one-piece mass already
                                 // shown is the total.
-                                if (id2 > 1)            //sprawdzenie czy ilość sztuk jest > niż 1
+                                if (ilosc_sztuk > 1)            //sprawdzenie czy ilość sztuk jest > niż 1
                                 {
                                     // sumaposrednicy now holds the mass of all pieces, and that is
                                     // what is added to the grand total.
-                                    sumaposrednicy = sumaposrednicy * id2;
+                                    sumaposrednicy = sumaposrednicy * ilosc_sztuk;
 
                                     using (DBText tekscik5 = new DBText())
                                     {
@@ -1316,10 +1316,10 @@ namespace baza_zbrojenia
                                         tekscik5.ColorIndex = 2;
                                         tekscik5.WidthFactor = 0.7;
                                         tekscik5.Rotation = katlinii3tabela.Angle;
-                                        tekscik5.TransformBy(megrat2);
+                                        tekscik5.TransformBy(macierzUcs);
                                         btr.AppendEntity(tekscik5);
                                         tr.AddNewlyCreatedDBObject(tekscik5, true);
-                                        zestawlistwz2.Append(tekscik5.ObjectId);
+                                        grupaZestawienia.Append(tekscik5.ObjectId);
                                     }
 
 
@@ -1329,18 +1329,18 @@ namespace baza_zbrojenia
                                         linirozm6.StartPoint = new Point3d(point_of_zest0.X, point_of_zest0.Y - 28 - offsettext2, point_of_zest0.Z);
                                         linirozm6.EndPoint = new Point3d(point_of_zest.X, point_of_zest.Y - 28 - offsettext2, point_of_zest.Z);
                                         linirozm6.Layer = warstwazestawieniestali;
-                                        linirozm6.TransformBy(megrat2);
+                                        linirozm6.TransformBy(macierzUcs);
                                         linirozm6.ColorIndex = 1;
                                         btr.AppendEntity(linirozm6);
                                         tr.AddNewlyCreatedDBObject(linirozm6, true);
-                                        zestawlistwz2.Append(linirozm6.ObjectId);
+                                        grupaZestawienia.Append(linirozm6.ObjectId);
 
                                     }
 
                                     using (DBText tekscik4 = new DBText())
                                     {
 
-                                        tekscik4.TextString = "Masa " + id2.ToString() + " sztuk. [kg]";
+                                        tekscik4.TextString = "Masa " + ilosc_sztuk.ToString() + " sztuk. [kg]";
                                         tekscik4.HorizontalMode = TextHorizontalMode.TextLeft;   //Positions text with left side of text on insertion point
                                         tekscik4.VerticalMode = TextVerticalMode.TextVerticalMid;
                                         tekscik4.AlignmentPoint = new Point3d(point_of_zest0.X + 2, point_of_zest0.Y - 26 - offsettext2, point_of_zest0.Z);
@@ -1350,10 +1350,10 @@ namespace baza_zbrojenia
                                         tekscik4.ColorIndex = 1;
                                         tekscik4.WidthFactor = 0.7;
                                         tekscik4.Rotation = katlinii3tabela.Angle;
-                                        tekscik4.TransformBy(megrat2);
+                                        tekscik4.TransformBy(macierzUcs);
                                         btr.AppendEntity(tekscik4);
                                         tr.AddNewlyCreatedDBObject(tekscik4, true);
-                                        zestawlistwz2.Append(tekscik4.ObjectId);
+                                        grupaZestawienia.Append(tekscik4.ObjectId);
 
                                         offsettext2 += 4;
                                     }
@@ -1387,11 +1387,11 @@ namespace baza_zbrojenia
                             tekscik.WidthFactor = 0.7;
                             tekscik.Rotation = katlinii3tabela.Angle;
 
-                            tekscik.TransformBy(megrat2);
+                            tekscik.TransformBy(macierzUcs);
                             btr.AppendEntity(tekscik);
 
                             tr.AddNewlyCreatedDBObject(tekscik, true);
-                            zestawlistwz2.Append(tekscik.ObjectId);
+                            grupaZestawienia.Append(tekscik.ObjectId);
                         }
                         using (DBText tekscik = new DBText())
                         {
@@ -1408,11 +1408,11 @@ namespace baza_zbrojenia
                             tekscik.WidthFactor = 0.7;
                             tekscik.Rotation = katlinii3tabela.Angle;
 
-                            tekscik.TransformBy(megrat2);
+                            tekscik.TransformBy(macierzUcs);
                             btr.AppendEntity(tekscik);
 
                             tr.AddNewlyCreatedDBObject(tekscik, true);
-                            zestawlistwz2.Append(tekscik.ObjectId);
+                            grupaZestawienia.Append(tekscik.ObjectId);
                         }
 
                         using (Line linirozm6 = new Line())
@@ -1423,11 +1423,11 @@ namespace baza_zbrojenia
                             linirozm6.StartPoint = new Point3d(point_of_zest0.X, point_of_zest0.Y - 31 - sumaposuma2, point_of_zest0.Z);
                             linirozm6.EndPoint = new Point3d(point_of_zest.X, point_of_zest.Y - 31 - sumaposuma2, point_of_zest.Z);
                             linirozm6.Layer = warstwazestawieniestali;
-                            linirozm6.TransformBy(megrat2);
+                            linirozm6.TransformBy(macierzUcs);
 
                             btr.AppendEntity(linirozm6);
                             tr.AddNewlyCreatedDBObject(linirozm6, true);
-                            zestawlistwz2.Append(linirozm6.ObjectId);
+                            grupaZestawienia.Append(linirozm6.ObjectId);
 
                         }
 
@@ -1439,11 +1439,11 @@ namespace baza_zbrojenia
                             linirozm6.StartPoint = new Point3d(point_of_zest0.X, point_of_zest0.Y - 24, point_of_zest0.Z);
                             linirozm6.EndPoint = new Point3d(point_of_zest0.X, point_of_zest0.Y - 31 - sumaposuma2, point_of_zest0.Z);
                             linirozm6.Layer = warstwazestawieniestali;
-                            linirozm6.TransformBy(megrat2);
+                            linirozm6.TransformBy(macierzUcs);
 
                             btr.AppendEntity(linirozm6);
                             tr.AddNewlyCreatedDBObject(linirozm6, true);
-                            zestawlistwz2.Append(linirozm6.ObjectId);
+                            grupaZestawienia.Append(linirozm6.ObjectId);
 
                         }
 
@@ -1453,11 +1453,11 @@ namespace baza_zbrojenia
                             linirozm6.StartPoint = new Point3d(point_of_zest.X, point_of_zest.Y - 24, point_of_zest.Z);
                             linirozm6.EndPoint = new Point3d(point_of_zest.X, point_of_zest.Y - 31 - sumaposuma2, point_of_zest.Z);
                             linirozm6.Layer = warstwazestawieniestali;
-                            linirozm6.TransformBy(megrat2);
+                            linirozm6.TransformBy(macierzUcs);
 
                             btr.AppendEntity(linirozm6);
                             tr.AddNewlyCreatedDBObject(linirozm6, true);
-                            zestawlistwz2.Append(linirozm6.ObjectId);
+                            grupaZestawienia.Append(linirozm6.ObjectId);
 
                         }
 
@@ -1477,12 +1477,12 @@ namespace baza_zbrojenia
                         // drag i drop
 
 
-                        foreach (ObjectId objId in zestawlistwz2.GetAllEntityIds())
+                        foreach (ObjectId objId in grupaZestawienia.GetAllEntityIds())
                         {
                             // Each entity is opened for write so the jig can move it while the
                             // user drags.
                             Entity ent = (Entity)tr.GetObject(objId, OpenMode.ForWrite);
-                            pline_jig2.AddEntity(ent);
+                            jig.AddEntity(ent);
                         }
 
                         #region PRZECIĄGANIE
@@ -1492,11 +1492,11 @@ namespace baza_zbrojenia
                         // then moved for good and everything is
                         // committed. Cancelling aborts the transaction and removes the whole
                         // table, layer and style changes included.
-                        PromptResult pr3 = editor.Drag(pline_jig2);
+                        PromptResult pr3 = editor.Drag(jig);
 
                         if (pr3.Status == PromptStatus.OK)
                         {
-                            pline_jig2.TransformEntities();
+                            jig.TransformEntities();
 
                             tr.Commit();
                         }

@@ -566,11 +566,11 @@ namespace baza_zbrojenia
                                 // j becomes the position of the first entry in srednice whose text
                                 // equals this column's diameter. masy is read at that same
                                 // position, so srednice and masy must be parallel lists.
-                                string zmienna = tablicakolumn[i, 2];
+                                string srednica = tablicakolumn[i, 2];
                                 int j = 0;
                                 for (int s = 0; s < srednice.Count(); s++)
                                 {
-                                    if (zmienna != srednice[s])
+                                    if (srednica != srednice[s])
                                     {
                                         j++;
                                     }
@@ -741,7 +741,7 @@ namespace baza_zbrojenia
                                 for (int j = 0; j < dt2.Rows.Count; j++)
                                 {
                                     DataRow row = dt2.Rows[j];
-                                    double zmienna1;
+                                    double dlugosc_preta;
                                     using (DBText acText = new DBText())
                                     {
                                         acText.TextString = row[0].ToString();
@@ -817,8 +817,8 @@ namespace baza_zbrojenia
                                         // Column 3 holds the bar length in metres. It is shown
                                         // rounded to whole centimetres, for example 2.346 becomes
                                         // 235.
-                                        zmienna1 = Convert.ToDouble(row[3].ToString());
-                                        acText.TextString = Math.Round(zmienna1 * 100, 0).ToString().Replace(",", ".");
+                                        dlugosc_preta = Convert.ToDouble(row[3].ToString());
+                                        acText.TextString = Math.Round(dlugosc_preta * 100, 0).ToString().Replace(",", ".");
                                         acText.HorizontalMode = TextHorizontalMode.TextRight;
                                         acText.VerticalMode = TextVerticalMode.TextVerticalMid;
                                         acText.AlignmentPoint = new Point3d(basePt.X + 55, basePt.Y - 26 - offset, basePt.Z);
@@ -850,12 +850,12 @@ namespace baza_zbrojenia
                                     // The total length uses the centimetre-rounded value, so the
                                     // text matches the shown bar length. For example, 235 cm × 4
                                     // bars / 100 = 9.40 m.
-                                    double zmienna2 = Math.Round(zmienna1 * 100, 0) * Convert.ToInt16(row[1].ToString()) / 100;
+                                    double dlugosc_laczna = Math.Round(dlugosc_preta * 100, 0) * Convert.ToInt16(row[1].ToString()) / 100;
                                     using (DBText acText = new DBText())
                                     {
                                         // Round-trip through the invariant "0.00" format, so the
                                         // text always shows two decimals with a dot.
-                                        string zmiennazaokraglenie = Math.Round(zmienna2, 2).ToString("0.00", CultureInfo.InvariantCulture).Replace(",", ".");
+                                        string zmiennazaokraglenie = Math.Round(dlugosc_laczna, 2).ToString("0.00", CultureInfo.InvariantCulture).Replace(",", ".");
                                         acText.TextString = string.Format(CultureInfo.InvariantCulture, "{0:0.00}", zmiennazaokraglenie);
                                         acText.HorizontalMode = TextHorizontalMode.TextRight;
                                         acText.VerticalMode = TextVerticalMode.TextVerticalMid;
@@ -923,12 +923,12 @@ namespace baza_zbrojenia
                                         for (int m = 0; m < dt3.Rows.Count; m++)
                                         {
                                             DataRow row = dt3.Rows[m];
-                                            double zmienna1 = Convert.ToDouble(row[3].ToString());
-                                            zmienna1 = Math.Round(zmienna1 * 100, 0);
+                                            double dlugosc_preta = Convert.ToDouble(row[3].ToString());
+                                            dlugosc_preta = Math.Round(dlugosc_preta * 100, 0);
                                             // Uses the same centimetre rounding as the bar rows,
                                             // so the column sum equals the sum of the shown
                                             // per-bar totals.
-                                            dlugosc = dlugosc + Convert.ToInt16(row[1].ToString()) * zmienna1 / 100;
+                                            dlugosc = dlugosc + Convert.ToInt16(row[1].ToString()) * dlugosc_preta / 100;
                                         }
                                     }
 

@@ -288,10 +288,10 @@ namespace baza_zbrojenia
                 // w przypadku wykorzystania niestandardowych UCS, trzeba obliczyć transformatę. :
 
                 Matrix3d matrix = ed.CurrentUserCoordinateSystem;
-                CoordinateSystem3d wcs = matrix.CoordinateSystem3d;
+                CoordinateSystem3d ucs = matrix.CoordinateSystem3d;
 
                 Matrix3d matrix2 = Matrix3d.AlignCoordinateSystem(Point3d.Origin, Vector3d.XAxis, Vector3d.YAxis, Vector3d.ZAxis,
-                                     wcs.Origin, wcs.Xaxis, wcs.Yaxis, wcs.Zaxis);
+                                     ucs.Origin, ucs.Xaxis, ucs.Yaxis, ucs.Zaxis);
 
                 p.TransformBy(matrix2);         // testowo
                 // skalowanie obiektów aby uniknąć nadmiernego ich zmniejszania w oknach wsadzonych na rysunek

@@ -910,7 +910,7 @@ namespace command_zw
             Editor ed = doc.Editor;
 
 
-            int cofsopi = Convert.ToInt16(Zw.ApplicationServices.Application.GetSystemVariable("OSMODE"));
+            int zapisanyOsmode = Convert.ToInt16(Zw.ApplicationServices.Application.GetSystemVariable("OSMODE"));
             double ScaleFactor = Convert.ToDouble(Zw.ApplicationServices.Application.GetSystemVariable("DIMSCALE"));
 
             bool model = Komendy.Czymodel();
@@ -933,7 +933,7 @@ namespace command_zw
             Point3d ptStart = pPtRes.Value;
             if (pPtRes.Status == PromptStatus.Cancel)
             {
-                Zw.ApplicationServices.Application.SetSystemVariable("Osmode", cofsopi);
+                Zw.ApplicationServices.Application.SetSystemVariable("Osmode", zapisanyOsmode);
                 return;
 
             }
@@ -951,7 +951,7 @@ namespace command_zw
             Point3d ptEnd = pPtRes.Value;
             if (pPtRes.Status == PromptStatus.Cancel)
             {
-                Zw.ApplicationServices.Application.SetSystemVariable("Osmode", cofsopi);
+                Zw.ApplicationServices.Application.SetSystemVariable("Osmode", zapisanyOsmode);
                 return;
 
             }
@@ -986,11 +986,11 @@ namespace command_zw
             Point3d ptStart2 = pPtRes.Value;
             if (pPtRes.Status == PromptStatus.Cancel)
             {
-                Zw.ApplicationServices.Application.SetSystemVariable("Osmode", cofsopi);
+                Zw.ApplicationServices.Application.SetSystemVariable("Osmode", zapisanyOsmode);
                 return;
 
             }
-            Zw.ApplicationServices.Application.SetSystemVariable("Osmode", cofsopi);
+            Zw.ApplicationServices.Application.SetSystemVariable("Osmode", zapisanyOsmode);
             //Matrix do przenoszenia miedzy ucs a word
 
             Matrix3d curUCS = ed.CurrentUserCoordinateSystem;
@@ -1095,7 +1095,7 @@ namespace command_zw
 
                 }
 
-                Zw.ApplicationServices.Application.SetSystemVariable("Osmode", cofsopi);
+                Zw.ApplicationServices.Application.SetSystemVariable("Osmode", zapisanyOsmode);
                 trans.Commit();
 
 
@@ -1124,7 +1124,7 @@ namespace command_zw
             Editor ed = doc.Editor;
 
             int tmod = Convert.ToInt16(Zw.ApplicationServices.Application.GetSystemVariable("TILEMODE"));
-            int cofsopi = Convert.ToInt16(Zw.ApplicationServices.Application.GetSystemVariable("OSMODE"));
+            int zapisanyOsmode = Convert.ToInt16(Zw.ApplicationServices.Application.GetSystemVariable("OSMODE"));
             double ScaleFactor = Convert.ToDouble(Zw.ApplicationServices.Application.GetSystemVariable("DIMSCALE"));
 
             bool model = Komendy.Czymodel();
@@ -1154,7 +1154,7 @@ namespace command_zw
                 Point3d ptStart = pPtRes.Value;
                 if (pPtRes.Status == PromptStatus.Cancel)
                 {
-                    Zw.ApplicationServices.Application.SetSystemVariable("Osmode", cofsopi);
+                    Zw.ApplicationServices.Application.SetSystemVariable("Osmode", zapisanyOsmode);
                     return;
 
                 }
@@ -1173,13 +1173,13 @@ namespace command_zw
                 Point3d ptEnd = pPtRes.Value;
                 if (pPtRes.Status == PromptStatus.Cancel)
                 {
-                    Zw.ApplicationServices.Application.SetSystemVariable("Osmode", cofsopi);
+                    Zw.ApplicationServices.Application.SetSystemVariable("Osmode", zapisanyOsmode);
                     return;
 
                 }
                 //koniec pobierania punktów
 
-                Zw.ApplicationServices.Application.SetSystemVariable("Osmode", cofsopi);
+                Zw.ApplicationServices.Application.SetSystemVariable("Osmode", zapisanyOsmode);
                 //Matrix do przenoszenia miedzy ucs a word
 
                 Matrix3d curUCS = ed.CurrentUserCoordinateSystem;

@@ -88,18 +88,18 @@ namespace kolko_detal_zw
                 case 2:
 
                     {
-                        JigPromptDistanceOptions curJigPointOpt
+                        JigPromptDistanceOptions curJigDistOpt
                              = new JigPromptDistanceOptions("\nWskaż zasięg kółka detalu:");
                         // The distance is measured from the centre picked in step 1, so mCenter
                         // must be set before mCurJigFactorNumber becomes 2.
-                        curJigPointOpt.BasePoint = mCenter;
+                        curJigDistOpt.BasePoint = mCenter;
 
-                        PromptDoubleResult curJigPointRes = prompts.AcquireDistance(curJigPointOpt);
+                        PromptDoubleResult curJigDistRes = prompts.AcquireDistance(curJigDistOpt);
 
-                        if (curJigPointRes.Status == PromptStatus.Cancel)
+                        if (curJigDistRes.Status == PromptStatus.Cancel)
                             return (SamplerStatus.Cancel);
 
-                        if (curJigPointRes.Value.Equals(mRadius))
+                        if (curJigDistRes.Value.Equals(mRadius))
                         {
                             return (SamplerStatus.NoChange);
                         }
@@ -107,12 +107,12 @@ namespace kolko_detal_zw
                         // Distances below 0.0001 are rejected with NoChange, so the preview and
                         // the stored radius never fall under that floor. A zero radius cannot be
                         // set on a circle.
-                        if (curJigPointRes.Value < 0.0001)
+                        if (curJigDistRes.Value < 0.0001)
                         {
                             return (SamplerStatus.NoChange); // zabezpieczenie przed promieniem 0
                         }
 
-                        mRadius = curJigPointRes.Value;
+                        mRadius = curJigDistRes.Value;
 
                         return (SamplerStatus.OK);
                     }

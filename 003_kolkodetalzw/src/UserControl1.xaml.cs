@@ -88,12 +88,12 @@ namespace kolko_detal_zw
                 else
                     temp[i] = System.Convert.ToChar(ascii[i]).ToString();
             }
-            string tesst = "";
+            string wynik = "";
             for (int i = 0; i < ascii.Length; i++)
             {
-                tesst = tesst + temp[i].ToString();
+                wynik = wynik + temp[i].ToString();
             }
-            textBox.Text = tesst;
+            textBox.Text = wynik;
             coloroznaczenia = Settings1.Default.Kolor;
             // A temporary Line, never added to the drawing, converts the ACI index into RGB for
             // the colour swatch.
@@ -132,12 +132,12 @@ namespace kolko_detal_zw
                 else
                 temp[i] = System.Convert.ToChar(ascii[i]).ToString();
             }
-            string tesst = "";
+            string wynik = "";
             for (int i = 0; i < ascii.Length; i++)
             {
-                tesst = tesst + temp[i].ToString();
+                wynik = wynik + temp[i].ToString();
             }
-            textBox.Text = tesst;
+            textBox.Text = wynik;
             textBox.Focus();
             textBox.SelectionStart = 0;
             textBox.SelectionLength = textBox.Text.Length;
@@ -159,12 +159,12 @@ namespace kolko_detal_zw
                 else
                     temp[i] = System.Convert.ToChar(ascii[i]).ToString();
             }
-            string tesst = "";
+            string wynik = "";
             for (int i = 0; i < ascii.Length; i++)
             {
-                tesst = tesst + temp[i].ToString();
+                wynik = wynik + temp[i].ToString();
             }
-            textBox.Text = tesst;
+            textBox.Text = wynik;
             textBox.Focus();
             textBox.SelectionStart = 0;
             textBox.SelectionLength = textBox.Text.Length;
@@ -307,7 +307,7 @@ namespace kolko_detal_zw
 
                 PromptResult res;
                 Point3d midpoint;
-                double wysrodkadetalu;
+                double promienDetalu;
 
                 // Loop until the jig is cancelled or all its inputs are taken
                 do
@@ -317,7 +317,7 @@ namespace kolko_detal_zw
                     // the counter exceeds 2.
                     jigger.mCurJigFactorNumber++;
                     midpoint = jigger.mCenter;
-                    wysrodkadetalu = jigger.mRadius;
+                    promienDetalu = jigger.mRadius;
                 } while (res.Status != PromptStatus.Cancel && !(jigger.mCurJigFactorNumber > 2));
 
                 // Unless cancelled, we add the circle to the database; a cancelled drag ends the
@@ -369,7 +369,7 @@ namespace kolko_detal_zw
                 Vector2d vectorMidUcs = thirdPt - ucsPt;
                 // For a centre of (0,0), radius 10 and a pick at (30,0), vecof is (10,0) and
                 // krotszy is (10,0), which lies on the circle edge.
-                Vector2d vecof = wysrodkadetalu / vectorMidUcs.Length * vectorMidUcs;
+                Vector2d vecof = promienDetalu / vectorMidUcs.Length * vectorMidUcs;
                 Vector2d perunitydlugosci = (vectorMidUcs * 1) / vectorMidUcs.Length;
                 Vector2d vectorMidUcs2 = fourPt - thirdPt;
                 Point2d krotszy = ucsPt + vecof.Length*perunitydlugosci;
@@ -400,26 +400,26 @@ namespace kolko_detal_zw
                 }
 
                 //Tekst
-                TextStyleTable textStyleTableId = (TextStyleTable)tr.GetObject(db.TextStyleTableId, OpenMode.ForRead);
+                TextStyleTable textStyleTable = (TextStyleTable)tr.GetObject(db.TextStyleTableId, OpenMode.ForRead);
                 const string STYLE_NAME = "PI_TYTUL";
 
                 ObjectId txtId;
                 // The style is created once, with arial.ttf and an X scale of 0.8. An existing
                 // style is reused unchanged.
-                if (!textStyleTableId.Has(STYLE_NAME))
+                if (!textStyleTable.Has(STYLE_NAME))
                 {
-                    textStyleTableId.UpgradeOpen();
+                    textStyleTable.UpgradeOpen();
                     TextStyleTableRecord txtStyleTableRec = new TextStyleTableRecord();
                     txtStyleTableRec.Name = STYLE_NAME;
                     txtStyleTableRec.FileName = "arial.ttf";
                     txtStyleTableRec.XScale = 0.80;
-                    textStyleTableId.Add(txtStyleTableRec);
+                    textStyleTable.Add(txtStyleTableRec);
                     tr.AddNewlyCreatedDBObject(txtStyleTableRec, true);
-                    txtId = textStyleTableId[STYLE_NAME];
+                    txtId = textStyleTable[STYLE_NAME];
                 }
                 else
                 {
-                    txtId = textStyleTableId[STYLE_NAME];
+                    txtId = textStyleTable[STYLE_NAME];
                 }
             
 
@@ -439,14 +439,14 @@ namespace kolko_detal_zw
                         // anchor is (16.5,0).
                         if (thirdPt.X >= ucsPt.X)
                         {
-                            Point2d texextpoint = thirdPt + (0.5 * vectorMidUcs2);
-                            Point3d texextpoint3 = new Point3d(texextpoint.X, texextpoint.Y, midpoint.Z);
+                            Point2d textPoint = thirdPt + (0.5 * vectorMidUcs2);
+                            Point3d texextpoint3 = new Point3d(textPoint.X, textPoint.Y, midpoint.Z);
                             txt.AlignmentPoint = texextpoint3;
                         }
                         else
                         {
-                            Point2d texextpoint = thirdPt - (0.5 * vectorMidUcs2);
-                            Point3d texextpoint3 = new Point3d(texextpoint.X, texextpoint.Y, midpoint.Z);
+                            Point2d textPoint = thirdPt - (0.5 * vectorMidUcs2);
+                            Point3d texextpoint3 = new Point3d(textPoint.X, textPoint.Y, midpoint.Z);
                             txt.AlignmentPoint = texextpoint3;
                         }
                         txt.TextStyleId = txtId;
@@ -472,14 +472,14 @@ namespace kolko_detal_zw
 
                         if (thirdPt.X >= ucsPt.X)
                         {
-                            Point2d texextpoint = thirdPt + (0.5 * vectorMidUcs2);
-                            Point3d texextpoint3 = new Point3d(texextpoint.X, texextpoint.Y, midpoint.Z);
+                            Point2d textPoint = thirdPt + (0.5 * vectorMidUcs2);
+                            Point3d texextpoint3 = new Point3d(textPoint.X, textPoint.Y, midpoint.Z);
                             txt.AlignmentPoint = texextpoint3;
                         }
                         else
                         {
-                            Point2d texextpoint = thirdPt - (0.5 * vectorMidUcs2);
-                            Point3d texextpoint3 = new Point3d(texextpoint.X, texextpoint.Y, midpoint.Z);
+                            Point2d textPoint = thirdPt - (0.5 * vectorMidUcs2);
+                            Point3d texextpoint3 = new Point3d(textPoint.X, textPoint.Y, midpoint.Z);
                             txt.AlignmentPoint = texextpoint3;
                         }
 

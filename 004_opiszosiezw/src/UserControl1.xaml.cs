@@ -252,13 +252,13 @@ namespace opisz_osie_zw
             Database acCurDb = acDoc.Database;
             Editor ed = acDoc.Editor;
             PromptSelectionOptions opt = new PromptSelectionOptions();
-            PromptSelectionResult ters = acDoc.Editor.SelectImplied();
+            PromptSelectionResult psr = acDoc.Editor.SelectImplied();
             Boolean JestModel = czymodel();
             Boolean JestPaper = IsInLayoutPaper();
 
 
 
-            int _ustawieniaseperatora = Convert.ToInt16(ZwSoft.ZwCAD.ApplicationServices.Application.GetSystemVariable("TILEMODE"));
+            int tilemode = Convert.ToInt16(ZwSoft.ZwCAD.ApplicationServices.Application.GetSystemVariable("TILEMODE"));
 
             // Request for objects to be selected in the drawing area
 
@@ -266,11 +266,11 @@ namespace opisz_osie_zw
 
             opt.MessageForAdding = "\nWskaż oś do opisania: ";
             opt.SingleOnly = true;
-            ters = acDoc.Editor.GetSelection(opt);
+            psr = acDoc.Editor.GetSelection(opt);
 
             // Cancel ends quietly. Any other status that is not OK also draws nothing, because of
             // the check below.
-            if (ters.Status == PromptStatus.Cancel) return;
+            if (psr.Status == PromptStatus.Cancel) return;
 
             Matrix3d UCS = ed.CurrentUserCoordinateSystem;
             var xform = UCS.CoordinateSystem3d;
@@ -284,7 +284,7 @@ namespace opisz_osie_zw
             double dimentionsscale = Convert.ToDouble(ZwSoft.ZwCAD.ApplicationServices.Application.GetSystemVariable("DIMSCALE"));
 
 
-            if (ters.Status == PromptStatus.OK)
+            if (psr.Status == PromptStatus.OK)
             {
                 using (Transaction tr = acCurDb.TransactionManager.StartTransaction())
                 {
@@ -313,7 +313,7 @@ namespace opisz_osie_zw
                     gd.SetAt("*", grp);
                     tr.AddNewlyCreatedDBObject(grp, true);
 
-                    SelectionSet acSSet = ters.Value;
+                    SelectionSet acSSet = psr.Value;
                     foreach (ObjectId acObjId in acSSet.GetObjectIds())
                     {
                         Entity entin = tr.GetObject(acObjId, OpenMode.ForWrite) as Entity;
@@ -334,13 +334,13 @@ namespace opisz_osie_zw
                             // the line.
                             Vector3d moved = pointB.TransformBy(ucsMatrix) -
                                              pointA.TransformBy(ucsMatrix);
-                            Vector2d angleSnapped = new Vector2d(moved.X, moved.Y);
+                            Vector2d ucsXAxis2d = new Vector2d(moved.X, moved.Y);
 
 
-                            Vector3d fromUnitVector = p2 - p1;
+                            Vector3d lineVector = p2 - p1;
                             // This is a unit vector along the line, pointing from the start point
                             // to the end point.
-                            Vector3d toUnitVector = fromUnitVector * 1.0d / fromUnitVector.Length;
+                            Vector3d lineUnitVector = lineVector * 1.0d / lineVector.Length;
 
 
                             // Create a Text descriptionLabel
@@ -353,13 +353,13 @@ namespace opisz_osie_zw
                                 // The centre lies one radius beyond the start point, so the circle
                                 // touches the line end. For a line from (0,0) to (100,0) at scale
                                 // 1, the centres are (-5.5,0) and (105.5,0).
-                                acText1.AlignmentPoint = p1 - toUnitVector * 5.5 * dimentionsscale;
+                                acText1.AlignmentPoint = p1 - lineUnitVector * 5.5 * dimentionsscale;
                                 acText1.Height = dimentionsscale * 7;
                                 acText1.Layer = layername;
                                 // Text colour is fixed at index 3. Only the circles use the chosen
                                 // colour.
                                 acText1.ColorIndex = 3;
-                                acText1.Rotation = angleSnapped.Angle;
+                                acText1.Rotation = ucsXAxis2d.Angle;
                                 // The first call creates PI_TYTUL, and later calls return the
                                 // existing id.
                                 acText1.TextStyleId = Dodaj_styl_PI_TYTUL();
@@ -382,11 +382,11 @@ namespace opisz_osie_zw
                                 acText1.VerticalMode = TextVerticalMode.TextVerticalMid;
                                 // The second label is mirrored past the end point, along the line
                                 // direction.
-                                acText1.AlignmentPoint = p2 + toUnitVector * 5.5 * dimentionsscale;
+                                acText1.AlignmentPoint = p2 + lineUnitVector * 5.5 * dimentionsscale;
                                 acText1.Height = dimentionsscale * 7;
                                 acText1.Layer = layername;
                                 acText1.ColorIndex = 3;
-                                acText1.Rotation = angleSnapped.Angle;
+                                acText1.Rotation = ucsXAxis2d.Angle;
                                 acText1.TextStyleId = Dodaj_styl_PI_TYTUL();
                                 acText1.WidthFactor = 0.8;
 
@@ -397,7 +397,7 @@ namespace opisz_osie_zw
 
                             using (Circle acCir = new Circle())
                             {
-                                acCir.Center = p1 - toUnitVector * 5.5 * dimentionsscale;
+                                acCir.Center = p1 - lineUnitVector * 5.5 * dimentionsscale;
                                 acCir.Radius = 5.5 * dimentionsscale;
                                 acCir.Layer = layername;
                                 acCir.ColorIndex = coloroznaczenia;
@@ -407,7 +407,7 @@ namespace opisz_osie_zw
                             }
                             using (Circle acCir = new Circle())
                             {
-                                acCir.Center = p2 + toUnitVector * 5.5 * dimentionsscale;
+                                acCir.Center = p2 + lineUnitVector * 5.5 * dimentionsscale;
                                 acCir.Radius = 5.5 * dimentionsscale;
                                 acCir.Layer = layername;
                                 acCir.ColorIndex = coloroznaczenia;

@@ -292,7 +292,7 @@ namespace oznacz_przekroj_norma_zw
             bool modelczypaperspace = czymodel();
             bool wpaperspace = IsInLayoutPaper();
 
-            int windoklikniety = Convert.ToInt16(Application.GetSystemVariable("TILEMODE")); //0 jesli to paperspace a 1 jesli model
+            int tilemode = Convert.ToInt16(Application.GetSystemVariable("TILEMODE")); //0 jesli to paperspace a 1 jesli model
 
            
                 PromptPointResult pr1;
@@ -649,7 +649,7 @@ namespace oznacz_przekroj_norma_zw
             bool modelczypaperspace = czymodel();
             bool wpaperspace = IsInLayoutPaper();
 
-            int windoklikniety = Convert.ToInt16(Application.GetSystemVariable("TILEMODE")); //0 jesli to paperspace a 1 jesli model
+            int tilemode = Convert.ToInt16(Application.GetSystemVariable("TILEMODE")); //0 jesli to paperspace a 1 jesli model
 
 
                 PromptPointResult pr1;
@@ -749,7 +749,7 @@ namespace oznacz_przekroj_norma_zw
                 Vector3d normal2_10 = normalsrodka * 1 / normalsrodka.Length;
 
                 Vector3d normalkoncu = pto4 - pto3;
-                Vector3d normal31_10 = normalkoncu * 1 / normalkoncu.Length;
+                Vector3d normal3_10 = normalkoncu * 1 / normalkoncu.Length;
 
 
                 // rzut normalnych na ID system
@@ -760,12 +760,12 @@ namespace oznacz_przekroj_norma_zw
                 Vector3d normal1_10_ID = new Vector3d(normal1_10_xy_plus90.X, normal1_10_xy_plus90.Y, normal1_10.Z);
 
 
-                Vector2d normal3_10_xy = new Vector2d(normal31_10.X, normal31_10.Y);
+                Vector2d normal3_10_xy = new Vector2d(normal3_10.X, normal3_10.Y);
                 // This is the left perpendicular of the last leg. Its own perpendicular is used
                 // here rather than the first leg's, so the arrow at pto4 stays square to its leg
                 // even when the legs are not parallel.
                 Vector2d normal3_10_xy_plus90 = normal3_10_xy.RotateBy(Math.PI / 2);
-                Vector3d normal3_10_ID = new Vector3d(normal3_10_xy_plus90.X, normal3_10_xy_plus90.Y, normal31_10.Z);
+                Vector3d normal3_10_ID = new Vector3d(normal3_10_xy_plus90.X, normal3_10_xy_plus90.Y, normal3_10.Z);
 
 
                 //sprawdzanie czy wykryty kierunek oznaczenia strzałek jest równy czy zbyt duża jest krzywa uzyskana miedzy kierunkami
@@ -839,7 +839,7 @@ namespace oznacz_przekroj_norma_zw
                     {
                         acLine.Layer = layername;
                         acLine.StartPoint = pto3;
-                        acLine.EndPoint = pto3 + normal31_10 * 10 * skala;
+                        acLine.EndPoint = pto3 + normal3_10 * 10 * skala;
                         acLine.ColorIndex = coloroznaczenia;
                         acLine.TransformBy(displayToWorldTransform);
                         acBlkTblRec.AppendEntity(acLine);
@@ -850,7 +850,7 @@ namespace oznacz_przekroj_norma_zw
                     {
                         acLine.Layer = layername;
                         acLine.StartPoint = pto4;
-                        acLine.EndPoint = pto4 + normal31_10 * 15 * skala;
+                        acLine.EndPoint = pto4 + normal3_10 * 15 * skala;
                         acLine.ColorIndex = coloroznaczenia;
                         acLine.TransformBy(displayToWorldTransform);
                         acBlkTblRec.AppendEntity(acLine);
@@ -901,8 +901,8 @@ namespace oznacz_przekroj_norma_zw
                     using (Line acLine = new Line())
                     {
                         acLine.Layer = layername;
-                        acLine.StartPoint = pto4 + normal31_10 * 12 * skala;
-                        acLine.EndPoint = pto4 + normal31_10 * 12 * skala + koniecznyobrot * normal3_10_ID * 3 * skala - koniecznyobrot * normal31_10 * 3 * skala;
+                        acLine.StartPoint = pto4 + normal3_10 * 12 * skala;
+                        acLine.EndPoint = pto4 + normal3_10 * 12 * skala + koniecznyobrot * normal3_10_ID * 3 * skala - koniecznyobrot * normal3_10 * 3 * skala;
                         acLine.ColorIndex = coloroznaczenia;
                         acLine.TransformBy(displayToWorldTransform);
                         acBlkTblRec.AppendEntity(acLine);
@@ -912,8 +912,8 @@ namespace oznacz_przekroj_norma_zw
                     using (Line acLine = new Line())
                     {
                         acLine.Layer = layername;
-                        acLine.StartPoint = pto4 + normal31_10 * 12 * skala;
-                        acLine.EndPoint = pto4 + normal31_10 * 12 * skala + koniecznyobrot * normal3_10_ID * 3 * skala + koniecznyobrot * normal31_10 * 3 * skala;
+                        acLine.StartPoint = pto4 + normal3_10 * 12 * skala;
+                        acLine.EndPoint = pto4 + normal3_10 * 12 * skala + koniecznyobrot * normal3_10_ID * 3 * skala + koniecznyobrot * normal3_10 * 3 * skala;
                         acLine.ColorIndex = coloroznaczenia;
                         acLine.TransformBy(displayToWorldTransform);
                         acBlkTblRec.AppendEntity(acLine);
@@ -923,8 +923,8 @@ namespace oznacz_przekroj_norma_zw
                     using (Line acLine = new Line())
                     {
                         acLine.Layer = layername;
-                        acLine.StartPoint = pto4 + normal31_10 * 12 * skala;
-                        acLine.EndPoint = pto4 + normal31_10 * 12 * skala + koniecznyobrot * normal3_10_ID * 8 * skala;
+                        acLine.StartPoint = pto4 + normal3_10 * 12 * skala;
+                        acLine.EndPoint = pto4 + normal3_10 * 12 * skala + koniecznyobrot * normal3_10_ID * 8 * skala;
                         acLine.ColorIndex = coloroznaczenia;
                         acLine.TransformBy(displayToWorldTransform);
                         acBlkTblRec.AppendEntity(acLine);
@@ -959,7 +959,7 @@ namespace oznacz_przekroj_norma_zw
                         acDBText.TextString = textBox.Text;
                         acDBText.HorizontalMode = TextHorizontalMode.TextCenter;
                         acDBText.VerticalMode = TextVerticalMode.TextVerticalMid;
-                        acDBText.AlignmentPoint = pto4 + normal31_10 * 4 * skala + koniecznyobrot * normal3_10_ID * 7 * skala;
+                        acDBText.AlignmentPoint = pto4 + normal3_10 * 4 * skala + koniecznyobrot * normal3_10_ID * 7 * skala;
                         acDBText.Layer = layername;
                         acDBText.ColorIndex = 3;
                         acDBText.Height = (4) * skala;
@@ -1026,8 +1026,8 @@ namespace oznacz_przekroj_norma_zw
                         using (Line acLine = new Line())
                         {
                             acLine.Layer = layername;
-                            acLine.StartPoint = pto3 + normal31_10 * 13 * skala;
-                            acLine.EndPoint = pto4 - normal31_10 * 3 * skala;
+                            acLine.StartPoint = pto3 + normal3_10 * 13 * skala;
+                            acLine.EndPoint = pto4 - normal3_10 * 3 * skala;
                             acLine.Linetype = "PI_KRESKA_KROPKA(13mm)";
                             acLine.ColorIndex = 1;
                             acLine.TransformBy(displayToWorldTransform);

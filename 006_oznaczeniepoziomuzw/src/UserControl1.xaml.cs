@@ -95,11 +95,11 @@ namespace oznaczenie_poziomu_zw
 
             // A temporary line converts the stored colour index into RGB for the swatch. The line
             // is never added to a database.
-            ZwLine elemo = new ZwLine();
+            ZwLine liniaKoloru = new ZwLine();
 
-            elemo.ColorIndex = coloroznaczenia;
+            liniaKoloru.ColorIndex = coloroznaczenia;
 
-            ZwCADColor o = elemo.Color;
+            ZwCADColor o = liniaKoloru.Color;
 
             Byte red = o.ColorValue.R;
             Byte green = o.ColorValue.G;
@@ -164,7 +164,7 @@ namespace oznaczenie_poziomu_zw
             // Ask for point
             ZwPoint3d p1, p2, p3;
 
-            bool temp = IsInLayoutPaper();
+            bool wPaperspace = IsInLayoutPaper();
 
             //Pobranie punktu wysokościowego
             ZwPromptPointResult ppr;
@@ -240,7 +240,7 @@ namespace oznaczenie_poziomu_zw
                 // Entities go to paper space only when the layout is active and the paper-space
                 // viewport itself is current. Then sf is forced to 1 so sizes are in sheet units;
                 // everywhere else sizes scale by DIMSCALE.
-                if (!modelspace && temp)
+                if (!modelspace && wPaperspace)
                 {
                     // If VP in paper space add points and entities to PSS
                     // and do not scale
@@ -306,12 +306,12 @@ namespace oznaczenie_poziomu_zw
                 // Shelf length grows with the digit count of the rounded level plus a fixed 8
                 // units, then it is multiplied by sf. With INSUNITS 4 and p1.Y = 12500, 12500 /
                 // 1000 rounds to 13, giving 2 digits and a shelf of 10 * sf.
-                double wyso = Math.Round(p1.Y / 1000, 0).ToString().Length + 8;
+                double dlugoscPolki = Math.Round(p1.Y / 1000, 0).ToString().Length + 8;
                 // INSUNITS 5 divides by 100 and INSUNITS 6 uses the coordinate directly, so the
                 // shelf tracks the digits of the value shown in metres. Any other unit code keeps
                 // the divide-by-1000 default.
-                if (insunits == 5) wyso = Math.Round(p1.Y / 100, 0).ToString().Length + 8;
-                if (insunits == 6) wyso = Math.Round(p1.Y, 0).ToString().Length + 8;
+                if (insunits == 5) dlugoscPolki = Math.Round(p1.Y / 100, 0).ToString().Length + 8;
+                if (insunits == 6) dlugoscPolki = Math.Round(p1.Y, 0).ToString().Length + 8;
 
                 //Oznaczenie - polilinia odejścia odnośnika
                 using (ZwPolyline plZero = new ZwPolyline())
@@ -324,11 +324,11 @@ namespace oznaczenie_poziomu_zw
                         // test so the text sits on the shelf side.
                         if (p1.X < p3.X)
                         {
-                            plZero.AddVertexAt(2, new ZwPoint2d(p1.X + (wyso * sf), p1.Y + (9.5 * sf)), 0, 0, 0);    //3 mała półka
+                            plZero.AddVertexAt(2, new ZwPoint2d(p1.X + (dlugoscPolki * sf), p1.Y + (9.5 * sf)), 0, 0, 0);    //3 mała półka
                         }
                         else
                         {
-                            plZero.AddVertexAt(2, new ZwPoint2d(p1.X - (wyso * sf), p1.Y + (9.5 * sf)), 0, 0, 0);    //3 mała półka
+                            plZero.AddVertexAt(2, new ZwPoint2d(p1.X - (dlugoscPolki * sf), p1.Y + (9.5 * sf)), 0, 0, 0);    //3 mała półka
                         }
                     }
                     else if (p2.Y <= p1.Y && p1.Y >= -0.009 && p1.Y <= 0.009)
@@ -337,11 +337,11 @@ namespace oznaczenie_poziomu_zw
                         plZero.AddVertexAt(1, new ZwPoint2d(p1.X, p1.Y - (9.5 * sf)), 0, 0, 0);
                         if (p1.X < p3.X)
                         {
-                            plZero.AddVertexAt(2, new ZwPoint2d(p1.X + (wyso * sf), p1.Y - (9.5 * sf)), 0, 0, 0);    //3 mała półka
+                            plZero.AddVertexAt(2, new ZwPoint2d(p1.X + (dlugoscPolki * sf), p1.Y - (9.5 * sf)), 0, 0, 0);    //3 mała półka
                         }
                         else
                         {
-                            plZero.AddVertexAt(2, new ZwPoint2d(p1.X - (wyso * sf), p1.Y - (9.5 * sf)), 0, 0, 0);    //3 mała półka
+                            plZero.AddVertexAt(2, new ZwPoint2d(p1.X - (dlugoscPolki * sf), p1.Y - (9.5 * sf)), 0, 0, 0);    //3 mała półka
                         }
                     }
                     else
@@ -352,11 +352,11 @@ namespace oznaczenie_poziomu_zw
                             plZero.AddVertexAt(1, new ZwPoint2d(p1.X, p1.Y + (9.5 * sf)), 0, 0, 0);
                             if (p1.X < p3.X)
                             {
-                                plZero.AddVertexAt(2, new ZwPoint2d(p1.X + (wyso * sf), p1.Y + (9.5 * sf)), 0, 0, 0);    //3 mała półka
+                                plZero.AddVertexAt(2, new ZwPoint2d(p1.X + (dlugoscPolki * sf), p1.Y + (9.5 * sf)), 0, 0, 0);    //3 mała półka
                             }
                             else
                             {
-                                plZero.AddVertexAt(2, new ZwPoint2d(p1.X - (wyso * sf), p1.Y + (9.5 * sf)), 0, 0, 0);    //3 mała półka
+                                plZero.AddVertexAt(2, new ZwPoint2d(p1.X - (dlugoscPolki * sf), p1.Y + (9.5 * sf)), 0, 0, 0);    //3 mała półka
                             }
                         }
                         else if (p2.Y < p1.Y)
@@ -365,11 +365,11 @@ namespace oznaczenie_poziomu_zw
                             plZero.AddVertexAt(1, new ZwPoint2d(p1.X, p1.Y - (9.5 * sf)), 0, 0, 0);
                             if (p1.X < p3.X)
                             {
-                                plZero.AddVertexAt(2, new ZwPoint2d(p1.X + (wyso * sf), p1.Y - (9.5 * sf)), 0, 0, 0);    //3 mała półka
+                                plZero.AddVertexAt(2, new ZwPoint2d(p1.X + (dlugoscPolki * sf), p1.Y - (9.5 * sf)), 0, 0, 0);    //3 mała półka
                             }
                             else
                             {
-                                plZero.AddVertexAt(2, new ZwPoint2d(p1.X - (wyso * sf), p1.Y - (9.5 * sf)), 0, 0, 0);    //3 mała półka
+                                plZero.AddVertexAt(2, new ZwPoint2d(p1.X - (dlugoscPolki * sf), p1.Y - (9.5 * sf)), 0, 0, 0);    //3 mała półka
                             }
                         }
                     }

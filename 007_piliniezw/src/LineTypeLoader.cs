@@ -20,7 +20,7 @@ namespace pi_linie_zw
             var db = doc.Database;
             var ed = doc.Editor;
             var tr = db.TransactionManager.StartTransaction();
-            string indeks = "PI_";
+            string prefiks = "PI_";
             using (tr)
             {
                 {
@@ -29,10 +29,10 @@ namespace pi_linie_zw
 
                     // The Has check makes the command safe to rerun. A linetype that already
                     // exists under this name is left unchanged, even if its pattern differs.
-                    if (!lt.Has(indeks + "KRESKOWA(13mm)"))
+                    if (!lt.Has(prefiks + "KRESKOWA(13mm)"))
                     {
                         LinetypeTableRecord kresk13 = new LinetypeTableRecord();
-                        kresk13.Name = indeks + "KRESKOWA(13mm)";
+                        kresk13.Name = prefiks + "KRESKOWA(13mm)";
                         kresk13.AsciiDescription = "PN-EN ISO 128-20:2002, KRESKOWA GR.13mm";
                         // Each length is a multiple of 13: dash 15.6 = 1.2 × 13 and gap 3.9 = 0.3
                         // × 13. Together they give 15.6 + 3.9 = 19.5.
@@ -44,10 +44,10 @@ namespace pi_linie_zw
                         tr.AddNewlyCreatedDBObject(kresk13, true);
                     }
 
-                    if (!lt.Has(indeks + "KRESKOWA_ODST(13mm)"))
+                    if (!lt.Has(prefiks + "KRESKOWA_ODST(13mm)"))
                     {
                         LinetypeTableRecord odst13 = new LinetypeTableRecord();
-                        odst13.Name = indeks + "KRESKOWA_ODST(13mm)";
+                        odst13.Name = prefiks + "KRESKOWA_ODST(13mm)";
                         odst13.AsciiDescription = "PN-EN ISO 128-20:2002, KRESKOWA Z ODSTĘPAMI GR.13mm";
                         // The gap grows to 23.4 = 1.8 × 13, so 15.6 + 23.4 = 39.0.
                         odst13.PatternLength = 39.0;
@@ -58,10 +58,10 @@ namespace pi_linie_zw
                         tr.AddNewlyCreatedDBObject(odst13, true);
                     }
 
-                    if (!lt.Has(indeks + "KRESKA_KROPKA(13mm)"))
+                    if (!lt.Has(prefiks + "KRESKA_KROPKA(13mm)"))
                     {
                         LinetypeTableRecord kresk_kropka13 = new LinetypeTableRecord();
-                        kresk_kropka13.Name = indeks + "KRESKA_KROPKA(13mm)";
+                        kresk_kropka13.Name = prefiks + "KRESKA_KROPKA(13mm)";
                         kresk_kropka13.AsciiDescription = "PN-EN ISO 128-20:2002, DŁUGA KRESKA I KROPKA GR.13mm";
                         // The pattern length is 31.2 + 3.9 + 0.65 + 3.9 = 39.65. The 0.65 element
                         // is the dot and the negative values are gaps.
@@ -75,10 +75,10 @@ namespace pi_linie_zw
                         tr.AddNewlyCreatedDBObject(kresk_kropka13, true);
                     }
 
-                    if (!lt.Has(indeks + "KRESKA_2xKROPKA(13mm)"))
+                    if (!lt.Has(prefiks + "KRESKA_2xKROPKA(13mm)"))
                     {
                         LinetypeTableRecord kresk_2kropki13 = new LinetypeTableRecord();
-                        kresk_2kropki13.Name = indeks + "KRESKA_2xKROPKA(13mm)";
+                        kresk_2kropki13.Name = prefiks + "KRESKA_2xKROPKA(13mm)";
                         kresk_2kropki13.AsciiDescription = "PN-EN ISO 128-20:2002, DŁUGA KRESKA 2xKROPKA GR.13mm";
                         // The pattern length is 31.2 + 3.9 + 0.65 + 3.9 + 0.65 + 3.9 = 44.2, the
                         // dash-dot pattern with a second dot and gap.
@@ -96,10 +96,10 @@ namespace pi_linie_zw
 
                     TextStyleTable textstyle = (TextStyleTable)tr.GetObject(db.TextStyleTableId, OpenMode.ForRead);
 
-                    if (!lt.Has(indeks + "XY"))
+                    if (!lt.Has(prefiks + "XY"))
                     {
                         LinetypeTableRecord inicjalyKod = new LinetypeTableRecord();
-                        inicjalyKod.Name = indeks + "XY";
+                        inicjalyKod.Name = prefiks + "XY";
                         inicjalyKod.AsciiDescription = "Inicjały autora";
                         // The pattern length is the sum of the absolute element lengths: 15.6 +
                         // 3.9 + 10.0 = 29.5.

@@ -23,8 +23,8 @@ namespace pret_kod_00_zw
             MinHeight =wys;
             MaxWidth = szer;
             MinWidth = szer;
-            pret_kod_00_zw.UserControl1 dzialaj = new UserControl1();
-            this.AddChild(dzialaj);
+            pret_kod_00_zw.UserControl1 kontrolka = new UserControl1();
+            this.AddChild(kontrolka);
             Title = "PI 2019";
             this.HorizontalContentAlignment = HorizontalAlignment.Stretch;
             this.VerticalContentAlignment = VerticalAlignment.Stretch;
@@ -43,8 +43,8 @@ namespace pret_kod_00_zw
         {
             // Width 230 and height 185 fit the control's layout, whose last button sits at top
             // margin 110.
-            Window1 windows = new Window1(230, 185);
-            Zw.ApplicationServices.Application.ShowModalWindow(windows);
+            Window1 window = new Window1(230, 185);
+            Zw.ApplicationServices.Application.ShowModalWindow(window);
 
         }
     }

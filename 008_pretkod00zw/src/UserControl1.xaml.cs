@@ -88,17 +88,17 @@ namespace pret_kod_00_zw
             double rozm = Convert.ToDouble(ZwApp.GetSystemVariable("DIMSCALE"));
             // Convert.ToUInt16 throws if INSUNITS ever holds a negative value.
             int insunits = Convert.ToUInt16(ZwApp.GetSystemVariable("INSUNITS"));
-            double insunits_probne = 1;
+            double skalaJednostek = 1;
 
             // Code 5 is centimetres and 6 is metres, so millimetre sizes are scaled by 0.1 and
             // 0.001; all other units use 1.
             if (insunits == 5)
-                insunits_probne = 0.1;
+                skalaJednostek = 0.1;
             if (insunits == 6)
-                insunits_probne = 0.001;
+                skalaJednostek = 0.001;
             // In paper space sizes are always drawn at 1, whatever the insertion units are.
             if (IsInLayoutPaper())
-                insunits_probne = 1;
+                skalaJednostek = 1;
 
             //pobranie punktów poczatkowego i koncowego:
 
@@ -155,15 +155,15 @@ namespace pret_kod_00_zw
             Matrix3d currDoc_matrix = ed.CurrentUserCoordinateSystem;
             CoordinateSystem3d currDoc_matrix_koord = ed.CurrentUserCoordinateSystem.CoordinateSystem3d;
 
-            Matrix3d mat_butt11 = Matrix3d.AlignCoordinateSystem(Point3d.Origin, Vector3d.XAxis, Vector3d.YAxis, Vector3d.ZAxis, currDoc_matrix_koord.Origin, currDoc_matrix_koord.Xaxis, currDoc_matrix_koord.Yaxis, currDoc_matrix_koord.Zaxis);
+            Matrix3d ucsDoWcs = Matrix3d.AlignCoordinateSystem(Point3d.Origin, Vector3d.XAxis, Vector3d.YAxis, Vector3d.ZAxis, currDoc_matrix_koord.Origin, currDoc_matrix_koord.Xaxis, currDoc_matrix_koord.Yaxis, currDoc_matrix_koord.Zaxis);
             Matrix3d mat_butt12 = ed.CurrentUserCoordinateSystem.Inverse();
 
             // The side point lies on the bar line, so the outline is centred by shifting it one
             // offset along the normal.
             if (Ra.Angle == Rb.Angle | Ra.Angle == -Rb.Angle)
             {
-                PunktPoczatkowy = PunktPoczatkowy + I1g * zeberko * insunits_probne;
-                PunktKoncowy = PunktKoncowy + I1g * zeberko * insunits_probne;
+                PunktPoczatkowy = PunktPoczatkowy + I1g * zeberko * skalaJednostek;
+                PunktKoncowy = PunktKoncowy + I1g * zeberko * skalaJednostek;
             }
             else
             {
@@ -174,8 +174,8 @@ namespace pret_kod_00_zw
                     ((Ra.Angle < Math.PI) & (Rb.Angle > (Ra.Angle + Math.PI))) |
                     ((Ra.Angle > Math.PI) & (Rb.Angle < Ra.Angle) & (Rb.Angle > (Ra.Angle - Math.PI)))))
                 {
-                    PunktPoczatkowy = PunktPoczatkowy + I1g * zeberko * insunits_probne * 2;
-                    PunktKoncowy = PunktKoncowy + I1g * zeberko * insunits_probne * 2;
+                    PunktPoczatkowy = PunktPoczatkowy + I1g * zeberko * skalaJednostek * 2;
+                    PunktKoncowy = PunktKoncowy + I1g * zeberko * skalaJednostek * 2;
                 }
             }
 
@@ -225,7 +225,7 @@ namespace pret_kod_00_zw
                 }
 
 
-                double sr1,sr2,kat;
+                double sr1,sr2,bulge;
 
                 // Hook bend radius factor: 4 times the radius up to 16 mm and 7 times above, e.g.
                 // 20 gives 7*10 = 70.
@@ -242,7 +242,7 @@ namespace pret_kod_00_zw
                 sr2 = ParseMm(srednica[combobox_kod00srednica.SelectedIndex])*5;
                 // 2/sqrt(2)-1 = tan(22.5 degrees), the bulge of a 90-degree arc; its sign sets the
                 // arc direction.
-                kat = ((2/Math.Sqrt(2))-1);
+                bulge = ((2/Math.Sqrt(2))-1);
 
                 if (checkbox_hak.IsChecked != false)
                 {
@@ -252,19 +252,19 @@ namespace pret_kod_00_zw
                         acPoly.AddVertexAt(0, new Point2d(PunktPoczatkowy.X, PunktPoczatkowy.Y), 0.0, 0.0, 0.0);
                         // Vertices 0-1 span the bar thickness of 2*zeberko at the start; vertices
                         // 2-7 trace the bend and tail at the end point.
-                        acPoly.AddVertexAt(1, new Point2d(PunktPoczatkowy.X, PunktPoczatkowy.Y) - I1e.RotateBy(Math.PI*0.5)*2*zeberko*insunits_probne, 0.0, 0.0, 0.0);
-                        acPoly.AddVertexAt(2, new Point2d(PunktKoncowy.X, PunktKoncowy.Y) - I1e.RotateBy(Math.PI*0.5)*2*zeberko*insunits_probne - I1e*(2*zeberko + sr1)*insunits_probne, -kat, 0.0, 0.0);
-                        acPoly.AddVertexAt(3, new Point2d(PunktKoncowy.X, PunktKoncowy.Y) - I1e.RotateBy(Math.PI*0.5)*(2*zeberko + sr1)*insunits_probne - I1e*(2*zeberko)*insunits_probne, 0.0, 0.0, 0.0);
-                        acPoly.AddVertexAt(4, new Point2d(PunktKoncowy.X, PunktKoncowy.Y) - I1e.RotateBy(Math.PI*0.5)*(2*zeberko + sr1 + sr2)*insunits_probne - I1e*(2*zeberko)*insunits_probne, 0.0, 0.0, 0.0);
-                        acPoly.AddVertexAt(5, new Point2d(PunktKoncowy.X, PunktKoncowy.Y) - I1e.RotateBy(Math.PI*0.5)*(2*zeberko + sr1 + sr2)*insunits_probne, 0.0, 0.0, 0.0);
-                        acPoly.AddVertexAt(6, new Point2d(PunktKoncowy.X, PunktKoncowy.Y) - I1e.RotateBy(Math.PI*0.5)*(2*zeberko + sr1)*insunits_probne, kat, 0.0, 0.0);
-                        acPoly.AddVertexAt(7, new Point2d(PunktKoncowy.X, PunktKoncowy.Y) - I1e*(2*zeberko + sr1)*insunits_probne, 0.0, 0.0, 0.0);
+                        acPoly.AddVertexAt(1, new Point2d(PunktPoczatkowy.X, PunktPoczatkowy.Y) - I1e.RotateBy(Math.PI*0.5)*2*zeberko*skalaJednostek, 0.0, 0.0, 0.0);
+                        acPoly.AddVertexAt(2, new Point2d(PunktKoncowy.X, PunktKoncowy.Y) - I1e.RotateBy(Math.PI*0.5)*2*zeberko*skalaJednostek - I1e*(2*zeberko + sr1)*skalaJednostek, -bulge, 0.0, 0.0);
+                        acPoly.AddVertexAt(3, new Point2d(PunktKoncowy.X, PunktKoncowy.Y) - I1e.RotateBy(Math.PI*0.5)*(2*zeberko + sr1)*skalaJednostek - I1e*(2*zeberko)*skalaJednostek, 0.0, 0.0, 0.0);
+                        acPoly.AddVertexAt(4, new Point2d(PunktKoncowy.X, PunktKoncowy.Y) - I1e.RotateBy(Math.PI*0.5)*(2*zeberko + sr1 + sr2)*skalaJednostek - I1e*(2*zeberko)*skalaJednostek, 0.0, 0.0, 0.0);
+                        acPoly.AddVertexAt(5, new Point2d(PunktKoncowy.X, PunktKoncowy.Y) - I1e.RotateBy(Math.PI*0.5)*(2*zeberko + sr1 + sr2)*skalaJednostek, 0.0, 0.0, 0.0);
+                        acPoly.AddVertexAt(6, new Point2d(PunktKoncowy.X, PunktKoncowy.Y) - I1e.RotateBy(Math.PI*0.5)*(2*zeberko + sr1)*skalaJednostek, bulge, 0.0, 0.0);
+                        acPoly.AddVertexAt(7, new Point2d(PunktKoncowy.X, PunktKoncowy.Y) - I1e*(2*zeberko + sr1)*skalaJednostek, 0.0, 0.0, 0.0);
 
                         acPoly.Closed = true; 
                         acPoly.Layer = layername;
                         // The points were built in UCS coordinates, so the outline is mapped to
                         // WCS before it is added.
-                        acPoly.TransformBy(mat_butt11);
+                        acPoly.TransformBy(ucsDoWcs);
                         acBlkTblRec.AppendEntity(acPoly);
                         acTrans.AddNewlyCreatedDBObject(acPoly, true);
                         // An entity gets its ObjectId only when it is appended, so the group
@@ -279,13 +279,13 @@ namespace pret_kod_00_zw
                     using (Polyline acPoly = new Polyline())
                     {
                         acPoly.AddVertexAt(0, new Point2d(PunktPoczatkowy.X, PunktPoczatkowy.Y), 0.0, 0.0, 0.0);
-                        acPoly.AddVertexAt(1, new Point2d(PunktPoczatkowy.X, PunktPoczatkowy.Y) - I1e.RotateBy(Math.PI * 0.5) * 2 * zeberko * insunits_probne, 0.0, 0.0, 0.0);
-                        acPoly.AddVertexAt(2, new Point2d(PunktKoncowy.X, PunktKoncowy.Y) - I1e.RotateBy(Math.PI * 0.5) * 2 * zeberko * insunits_probne, 0.0, 0.0, 0.0);
+                        acPoly.AddVertexAt(1, new Point2d(PunktPoczatkowy.X, PunktPoczatkowy.Y) - I1e.RotateBy(Math.PI * 0.5) * 2 * zeberko * skalaJednostek, 0.0, 0.0, 0.0);
+                        acPoly.AddVertexAt(2, new Point2d(PunktKoncowy.X, PunktKoncowy.Y) - I1e.RotateBy(Math.PI * 0.5) * 2 * zeberko * skalaJednostek, 0.0, 0.0, 0.0);
                         acPoly.AddVertexAt(3, new Point2d(PunktKoncowy.X, PunktKoncowy.Y), 0.0, 0.0, 0.0);
 
                         acPoly.Closed = true;
                         acPoly.Layer = layername;
-                        acPoly.TransformBy(mat_butt11);
+                        acPoly.TransformBy(ucsDoWcs);
                         acBlkTblRec.AppendEntity(acPoly);
                         acTrans.AddNewlyCreatedDBObject(acPoly, true);
                         acGroup.Append(acPoly.ObjectId);

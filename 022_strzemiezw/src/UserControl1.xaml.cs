@@ -350,7 +350,7 @@ namespace strzemie_zw
             Matrix3d curUCSMatrix = ed.CurrentUserCoordinateSystem;
             CoordinateSystem3d curUCS = curUCSMatrix.CoordinateSystem3d;
             //
-            Matrix3d matWorldToUCS = Matrix3d.AlignCoordinateSystem(Point3d.Origin, Vector3d.XAxis, Vector3d.YAxis, Vector3d.ZAxis, curUCS.Origin, curUCS.Xaxis, curUCS.Yaxis, curUCS.Zaxis);
+            Matrix3d matUcsToWorld = Matrix3d.AlignCoordinateSystem(Point3d.Origin, Vector3d.XAxis, Vector3d.YAxis, Vector3d.ZAxis, curUCS.Origin, curUCS.Xaxis, curUCS.Yaxis, curUCS.Zaxis);
             //-------------------
             double srednicapreta_haka = 10 * this.srednicapreta * t_umn;
             if ((this.srednicapreta * 10) < 70) srednicapreta_haka = 70 * t_umn; // co najmniej 7cm
@@ -446,7 +446,7 @@ namespace strzemie_zw
                     acPoly.ColorIndex = colorwydanie;
                     // The transform is applied before AppendEntity, so the entity is stored in
                     // world coordinates.
-                    acPoly.TransformBy(matWorldToUCS);
+                    acPoly.TransformBy(matUcsToWorld);
                     // Add the new object to the block table record and the transaction
                     acBlkTblRec.AppendEntity(acPoly);
                     tr.AddNewlyCreatedDBObject(acPoly, true);
@@ -530,7 +530,7 @@ namespace strzemie_zw
             Matrix3d curUCSMatrix = ed.CurrentUserCoordinateSystem;
             CoordinateSystem3d curUCS = curUCSMatrix.CoordinateSystem3d;
             //
-            Matrix3d matWorldToUCS = Matrix3d.AlignCoordinateSystem(Point3d.Origin, Vector3d.XAxis, Vector3d.YAxis, Vector3d.ZAxis, curUCS.Origin, curUCS.Xaxis, curUCS.Yaxis, curUCS.Zaxis);
+            Matrix3d matUcsToWorld = Matrix3d.AlignCoordinateSystem(Point3d.Origin, Vector3d.XAxis, Vector3d.YAxis, Vector3d.ZAxis, curUCS.Origin, curUCS.Xaxis, curUCS.Yaxis, curUCS.Zaxis);
             //-------------------
             double srednicapreta_haka = 10 * this.srednicapreta * t_umn;
             if ((this.srednicapreta * 10) < 70) srednicapreta_haka = 70 * t_umn; // co najmniej 7cm
@@ -604,32 +604,32 @@ namespace strzemie_zw
                     acLine.Layer = nazwawarstwy;
                     acLine.EndPoint = new Point3d(p10.X, p10.Y, point1.Z);
                     acLine.ColorIndex = colorsymbolu;
-                    acLine.TransformBy(matWorldToUCS);
+                    acLine.TransformBy(matUcsToWorld);
                     acBlkTblRec.AppendEntity(acLine);
                     tr.AddNewlyCreatedDBObject(acLine, true);
                     acGroup.Append(acLine.ObjectId);
                 }
                 // A bulge is tan(angle/4). For a 90° arc this is tan(22.5°) = √2 − 1 ≈ 0.414, and
                 // 2/√2 equals √2.
-                double funkcja_sur = 2 / Math.Sqrt(2) - 1;
+                double bulge90 = 2 / Math.Sqrt(2) - 1;
                 using (Polyline acPoly = new Polyline())
                 {
                     acPoly.AddVertexAt(0, p1, 0, 0, 0);
                     // A bulge applies to the segment that starts at its vertex. So p2→p3, p4→p5,
                     // p6→p7 and p8→p1 become quarter arcs of radius 2 nominal diameters; the other
                     // segments stay straight.
-                    acPoly.AddVertexAt(1, p2, funkcja_sur, 0, 0);
+                    acPoly.AddVertexAt(1, p2, bulge90, 0, 0);
                     acPoly.AddVertexAt(2, p3, 0, 0, 0);
-                    acPoly.AddVertexAt(3, p4, funkcja_sur, 0, 0);
+                    acPoly.AddVertexAt(3, p4, bulge90, 0, 0);
                     acPoly.AddVertexAt(4, p5, 0, 0, 0);
-                    acPoly.AddVertexAt(5, p6, funkcja_sur, 0, 0);
+                    acPoly.AddVertexAt(5, p6, bulge90, 0, 0);
                     acPoly.AddVertexAt(6, p7, 0, 0, 0);
-                    acPoly.AddVertexAt(7, p8, funkcja_sur, 0, 0);
+                    acPoly.AddVertexAt(7, p8, bulge90, 0, 0);
                     // Closed adds the p8→p1 segment, which carries the last arc.
                     acPoly.Closed = true;
                     acPoly.Layer = nazwawarstwy;
                     acPoly.ColorIndex = colorsymbolu;
-                    acPoly.TransformBy(matWorldToUCS);
+                    acPoly.TransformBy(matUcsToWorld);
                     // Add the new object to the block table record and the transaction
                     acBlkTblRec.AppendEntity(acPoly);
                     tr.AddNewlyCreatedDBObject(acPoly, true);

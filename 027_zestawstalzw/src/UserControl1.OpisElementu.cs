@@ -152,7 +152,7 @@ namespace zestaw_stal_zw
                 Document doc = Application.DocumentManager.MdiActiveDocument;
                 Database db1 = doc.Database;
                 Editor ed = doc.Editor;
-                bool meter = czymodel();
+                bool czyModel = czymodel();
                 bool paper = IsInLayoutPaper();
                 var tilemode = System.Convert.ToInt16(Application.GetSystemVariable("TILEMODE")); //0-PaperSpace, 1-ModelSpace 
                 // The whole label is built around this point far from the drawing and then dragged
@@ -183,7 +183,7 @@ namespace zestaw_stal_zw
                         // Paper space is used only when a layout tab is active with its paper
                         // viewport current. Working inside a layout viewport still draws into
                         // model space.
-                        if (meter == false && paper == true)
+                        if (czyModel == false && paper == true)
                         {
                              btr = tr1.GetObject(bl[BlockTableRecord.PaperSpace], OpenMode.ForWrite) as BlockTableRecord;
                         }
@@ -202,16 +202,16 @@ namespace zestaw_stal_zw
                         {
 
                             tst.UpgradeOpen();
-                            TextStyleTableRecord tr = new TextStyleTableRecord();
+                            TextStyleTableRecord nowyStyl = new TextStyleTableRecord();
 
-                            tr.Name = "PI_TYTUL";
-                            tr.FileName = "arial.ttf";
-                            tr.XScale = 0.8;
+                            nowyStyl.Name = "PI_TYTUL";
+                            nowyStyl.FileName = "arial.ttf";
+                            nowyStyl.XScale = 0.8;
 
 
-                            tst.Add(tr);
+                            tst.Add(nowyStyl);
                            
-                            tr1.AddNewlyCreatedDBObject(tr, true);
+                            tr1.AddNewlyCreatedDBObject(nowyStyl, true);
                             stylId = tst["PI_TYTUL"];
                         }
                         else
@@ -246,7 +246,7 @@ namespace zestaw_stal_zw
                             value1.AlignmentPoint = defpoint;
                             // Paper space uses a fixed height. Model space multiplies it by
                             // DIMSCALE so the printed size matches, e.g. DIMSCALE 50 gives 250.
-                            if (meter == false && paper == true) { value1.Height = 5; } else { value1.Height = dimscale * 5; }
+                            if (czyModel == false && paper == true) { value1.Height = 5; } else { value1.Height = dimscale * 5; }
                             value1.Layer = "PI_ELEMENT";
                             value1.TextStyleId = stylId;
                             value1.WidthFactor = 0.9;
@@ -269,7 +269,7 @@ namespace zestaw_stal_zw
                             value3.HorizontalMode = ZwSoft.ZwCAD.DatabaseServices.TextHorizontalMode.TextMid;
                             value3.VerticalMode = ZwSoft.ZwCAD.DatabaseServices.TextVerticalMode.TextVerticalMid;
                             value3.AlignmentPoint = defpoint;
-                            if (meter == false && paper == true) { value3.Height = 5; } else { value3.Height = dimscale * 5; }
+                            if (czyModel == false && paper == true) { value3.Height = 5; } else { value3.Height = dimscale * 5; }
                             value3.Layer = "PI_ELEMENT";
                             value3.ColorIndex = 3; //zielony
                             value3.TextStyleId = stylId;
@@ -282,14 +282,14 @@ namespace zestaw_stal_zw
                         // The underline spans the measured text width, centred on defpoint.
                         Point3d ptl1 = new Point3d(defpoint.X - len1 / 2, defpoint.Y, defpoint.Z);
                         Point3d ptl2 = new Point3d(defpoint.X + len1 / 2, defpoint.Y, defpoint.Z);
-                        using (Line blachapoint = new Line(ptl1, ptl2))
+                        using (Line podkreslenie = new Line(ptl1, ptl2))
                         {
-                            blachapoint.Layer = "PI_ELEMENT";
-                            blachapoint.ColorIndex = 3; //zielony
-                            blachapoint.TransformBy(matrix);
-                            btr.AppendEntity(blachapoint);
-                            tr1.AddNewlyCreatedDBObject(blachapoint, true);
-                            myGroup.Append(blachapoint.ObjectId);
+                            podkreslenie.Layer = "PI_ELEMENT";
+                            podkreslenie.ColorIndex = 3; //zielony
+                            podkreslenie.TransformBy(matrix);
+                            btr.AppendEntity(podkreslenie);
+                            tr1.AddNewlyCreatedDBObject(podkreslenie, true);
+                            myGroup.Append(podkreslenie.ObjectId);
                         }
                         // INSUNITS 5 is centimetres and 6 is metres. Every other unit keeps skala
                         // at 1.
@@ -310,7 +310,7 @@ namespace zestaw_stal_zw
                             value4.VerticalMode = ZwSoft.ZwCAD.DatabaseServices.TextVerticalMode.TextTop;
                             // The scale line hangs top-aligned 1.5 units, scaled by DIMSCALE in
                             // model space, below the label centre.
-                            if (meter == false && paper == true) { value4.AlignmentPoint = new Point3d(defpoint.X, defpoint.Y - 1.5, defpoint.Z); value4.Height = 3.75; } else { value4.AlignmentPoint = new Point3d(defpoint.X, defpoint.Y - 1.5 * dimscale, defpoint.Z); value4.Height = dimscale * 3.75; }
+                            if (czyModel == false && paper == true) { value4.AlignmentPoint = new Point3d(defpoint.X, defpoint.Y - 1.5, defpoint.Z); value4.Height = 3.75; } else { value4.AlignmentPoint = new Point3d(defpoint.X, defpoint.Y - 1.5 * dimscale, defpoint.Z); value4.Height = dimscale * 3.75; }
                             value4.Layer = "PI_ELEMENT";
                             value4.ColorIndex = 2; //żółty
                             value4.TextStyleId = stylId;
@@ -328,7 +328,7 @@ namespace zestaw_stal_zw
                             value4.VerticalMode = ZwSoft.ZwCAD.DatabaseServices.TextVerticalMode.TextTop;
                             // The piece count hangs 7 units below the centre. In model space its
                             // height is 3 × DIMSCALE, not the 3.75 used on paper.
-                            if (meter == false && paper == true) { value4.AlignmentPoint = new Point3d(defpoint.X, defpoint.Y - 7, defpoint.Z); value4.Height = 3.75; } else { value4.AlignmentPoint = new Point3d(defpoint.X, defpoint.Y - 7 * dimscale, defpoint.Z); value4.Height = dimscale * 3; }
+                            if (czyModel == false && paper == true) { value4.AlignmentPoint = new Point3d(defpoint.X, defpoint.Y - 7, defpoint.Z); value4.Height = 3.75; } else { value4.AlignmentPoint = new Point3d(defpoint.X, defpoint.Y - 7 * dimscale, defpoint.Z); value4.Height = dimscale * 3; }
                             value4.Layer = "PI_ELEMENT";
                             value4.ColorIndex = 2; //żółty
                             value4.TextStyleId = stylId;

@@ -33,8 +33,8 @@ public void RysujOpisProfil(  )
                 Document doc = ZwSoft.ZwCAD.ApplicationServices.Application.DocumentManager.MdiActiveDocument;
                 Database db = doc.Database;
                 Editor ed = doc.Editor;
-                bool modelowalas = czymodel();
-                bool lewa_przestrzen_robocza_papier = IsInLayoutPaper();
+                bool czyModel = czymodel();
+                bool czyPapier = IsInLayoutPaper();
    int tilemode =  Convert.ToInt16(ZwSoft.ZwCAD.ApplicationServices.Application.GetSystemVariable("TILEMODE"));
             
             
@@ -70,7 +70,7 @@ public void RysujOpisProfil(  )
                 DocumentLock docLock = doc.LockDocument();
                 using (docLock)
                 {
-     string nazwa_parametru = "PI_PROFIL_OPIS";
+     string nazwa_warstwy = "PI_PROFIL_OPIS";
                 using (Transaction acTrans = doc.Database.TransactionManager.StartTransaction())
                     {
 
@@ -81,21 +81,21 @@ public void RysujOpisProfil(  )
                         // ####################################################
                         ObjectId idWarstwy;
                         var warstwy = (LayerTable)acTrans.GetObject(db.LayerTableId, OpenMode.ForRead);
-                        if (!warstwy.Has(nazwa_parametru))
+                        if (!warstwy.Has(nazwa_warstwy))
                         {
                             var nowaWarstwa = new LayerTableRecord();
-                            nowaWarstwa.Name = nazwa_parametru;
+                            nowaWarstwa.Name = nazwa_warstwy;
                             nowaWarstwa.Color = ZwSoft.ZwCAD.Colors.Color.FromColorIndex(ZwSoft.ZwCAD.Colors.ColorMethod.ByAci, 2);
                             // The layer table is opened ForRead and is upgraded only when a new
                             // layer actually has to be added.
                             warstwy.UpgradeOpen();
                             ObjectId idNowejWarstwy = warstwy.Add(nowaWarstwa);
                             acTrans.AddNewlyCreatedDBObject(nowaWarstwa, true);
-                            idWarstwy = warstwy[nazwa_parametru];
+                            idWarstwy = warstwy[nazwa_warstwy];
                         }
                         else
                         {
-                            idWarstwy = warstwy[nazwa_parametru];
+                            idWarstwy = warstwy[nazwa_warstwy];
                         }
 
                         // ####################################################
@@ -144,7 +144,7 @@ public void RysujOpisProfil(  )
                         // tworzenie odnosnika
                         // dotyczy papieru w modelu 3d
 
-                        if (modelowalas == true || lewa_przestrzen_robocza_papier == false)
+                        if (czyModel == true || czyPapier == false)
 
                             btr = acTrans.GetObject(blkTbl[BlockTableRecord.ModelSpace],
                                                             OpenMode.ForWrite) as BlockTableRecord;
@@ -168,7 +168,7 @@ public void RysujOpisProfil(  )
                                 txt.AlignmentPoint = point_hide;
                                 txt.Height = 2 * skala;
                                 txt.WidthFactor = 0.65;
-                                txt.Layer = nazwa_parametru;
+                                txt.Layer = nazwa_warstwy;
                                 txt.ColorIndex = 7;
                                 txt.TransformBy(curUCSMatrix);
                                 btr.AppendEntity(txt);
@@ -206,7 +206,7 @@ public void RysujOpisProfil(  )
                                 txt.AlignmentPoint = new Point3d(point_hide.X, point_hide.Y - skala * 3.5, point_hide.Z);
                                 txt.Height = 2 * skala;
                                 txt.WidthFactor = 0.65;
-                                txt.Layer = nazwa_parametru;
+                                txt.Layer = nazwa_warstwy;
                                 txt.ColorIndex = 7;
                                 txt.TransformBy(curUCSMatrix);
                                 btr.AppendEntity(txt);
@@ -244,7 +244,7 @@ public void RysujOpisProfil(  )
                                 txt.AlignmentPoint = point_hide;
                                 txt.Height = 2 * skala;
                                 txt.WidthFactor = 0.65;
-                                txt.Layer = nazwa_parametru;
+                                txt.Layer = nazwa_warstwy;
                                 txt.ColorIndex = 7;
                                 txt.TransformBy(curUCSMatrix);
                                 btr.AppendEntity(txt);
@@ -280,7 +280,7 @@ public void RysujOpisProfil(  )
                                 txt.AlignmentPoint = new Point3d(point_hide.X, point_hide.Y - skala * 3.5, point_hide.Z);
                                 txt.Height = 2 * skala;
                                 txt.WidthFactor = 0.65;
-                                txt.Layer = nazwa_parametru;
+                                txt.Layer = nazwa_warstwy;
                                 txt.ColorIndex = 7;
                                 txt.TransformBy(curUCSMatrix);
                                 btr.AppendEntity(txt);
@@ -317,7 +317,7 @@ public void RysujOpisProfil(  )
                         using (Line line = new Line(new Point3d(point_hide.X - Math.Max(szerokosc_zest_dlugosc, szerokosc_zest_opis) / 1.6, point_hide.Y, point_hide.Z),
                                         new Point3d(point_hide.X + Math.Max(szerokosc_zest_dlugosc, szerokosc_zest_opis) / 1.6, point_hide.Y, point_hide.Z)))
                         {
-                            line.Layer = nazwa_parametru;
+                            line.Layer = nazwa_warstwy;
                             line.ColorIndex = 7;
                             line.TransformBy(curUCSMatrix);
                             btr.AppendEntity(line);
@@ -342,7 +342,7 @@ public void RysujOpisProfil(  )
                         // If the user cancels the drag, the transaction is aborted, so the new
                         // layer, text style and entities are all discarded together.
                         PromptResult pr = ed.Drag(myJigger);
-                        Point3d point_ktory = new Point3d();
+                        Point3d punkt_docelowy = new Point3d();
                         // The jig location is returned in WCS. It is converted back to UCS because
                         // the leader points below are built in UCS and then passed through
                         // curUCSMatrix.
@@ -350,7 +350,7 @@ public void RysujOpisProfil(  )
                         if (pr.Status == PromptStatus.OK)
                         {
                             myJigger.TransformEntities();
-                            point_ktory = myJigger.Location.TransformBy(UCS22);
+                            punkt_docelowy = myJigger.Location.TransformBy(UCS22);
 
                             double szerokosc_numer_profilu;
                             Point3d point13;
@@ -362,13 +362,13 @@ public void RysujOpisProfil(  )
                                 // The leader runs from the picked point to the near end of the
                                 // underline. When the label is dragged to the right, it meets the
                                 // left end; otherwise it meets the right end.
-                                if (point_ust.X < point_ktory.X)
+                                if (point_ust.X < punkt_docelowy.X)
                                 {
                                     // Polyline vertices take only X and Y, so Z is dropped. The
                                     // elevation then comes only from curUCSMatrix.
                                     pline15.AddVertexAt(0, new Point2d(point_ust.X, point_ust.Y), 0, 0, 0);
-                                    pline15.AddVertexAt(1, new Point2d(point_ktory.X - Math.Max(szerokosc_zest_dlugosc, szerokosc_zest_opis) / 1.6, point_ktory.Y), 0, 0, 0);
-                                    pline15.Layer = nazwa_parametru;
+                                    pline15.AddVertexAt(1, new Point2d(punkt_docelowy.X - Math.Max(szerokosc_zest_dlugosc, szerokosc_zest_opis) / 1.6, punkt_docelowy.Y), 0, 0, 0);
+                                    pline15.Layer = nazwa_warstwy;
                                     pline15.ColorIndex = 7;
                                     pline15.TransformBy(curUCSMatrix);
                                     btr.AppendEntity(pline15);
@@ -378,8 +378,8 @@ public void RysujOpisProfil(  )
                                 else
                                 {
                                     pline15.AddVertexAt(0, new Point2d(point_ust.X, point_ust.Y), 0, 0, 0);
-                                    pline15.AddVertexAt(1, new Point2d(point_ktory.X + Math.Max(szerokosc_zest_dlugosc, szerokosc_zest_opis) / 1.6, point_ktory.Y), 0, 0, 0);
-                                    pline15.Layer = nazwa_parametru;
+                                    pline15.AddVertexAt(1, new Point2d(punkt_docelowy.X + Math.Max(szerokosc_zest_dlugosc, szerokosc_zest_opis) / 1.6, punkt_docelowy.Y), 0, 0, 0);
+                                    pline15.Layer = nazwa_warstwy;
                                     pline15.ColorIndex = 7;
                                     pline15.TransformBy(curUCSMatrix);
                                     btr.AppendEntity(pline15);
@@ -399,14 +399,14 @@ public void RysujOpisProfil(  )
                                 txt.TextStyleId = idWarstwy;
                                 txt.VerticalMode = TextVerticalMode.TextBottom;
 
-                                if (point_ust.X < point_ktory.X)
+                                if (point_ust.X < punkt_docelowy.X)
                                 {
-                                    txt.AlignmentPoint = new Point3d(point_ktory.X + Math.Max(szerokosc_zest_dlugosc, szerokosc_zest_opis) / 1.6, point_ktory.Y, point_ktory.Z);
+                                    txt.AlignmentPoint = new Point3d(punkt_docelowy.X + Math.Max(szerokosc_zest_dlugosc, szerokosc_zest_opis) / 1.6, punkt_docelowy.Y, punkt_docelowy.Z);
                                     txt.HorizontalMode = TextHorizontalMode.TextRight;
                                 }
                                 else
                                 {
-                                    txt.AlignmentPoint = new Point3d(point_ktory.X - Math.Max(szerokosc_zest_dlugosc, szerokosc_zest_opis) / 1.6, point_ktory.Y, point_ktory.Z);
+                                    txt.AlignmentPoint = new Point3d(punkt_docelowy.X - Math.Max(szerokosc_zest_dlugosc, szerokosc_zest_opis) / 1.6, punkt_docelowy.Y, punkt_docelowy.Z);
                                     txt.HorizontalMode = TextHorizontalMode.TextRight;
 
                                 }
@@ -428,19 +428,19 @@ public void RysujOpisProfil(  )
                                 txt.TextStyleId = idWarstwy;
                                 txt.VerticalMode = TextVerticalMode.TextVerticalMid;
 
-                                if (point_ust.X < point_ktory.X)
+                                if (point_ust.X < punkt_docelowy.X)
                                 {
                                     // The tag centre is set past the underline end by half the tag
                                     // width plus 2 * skala. For example, with skala = 1, a
                                     // half-span of 12.5 and a tag width of 4, the centre lies 12.5
-                                    // + 2 + 2 = 16.5 from point_ktory.
-                                    point13 = new Point3d(point_ktory.X + Math.Max(szerokosc_zest_dlugosc, szerokosc_zest_opis) / 1.6 + (szerokosc_numer_profilu / 2) + 2 * skala, point_ktory.Y, point_ktory.Z);
+                                    // + 2 + 2 = 16.5 from punkt_docelowy.
+                                    point13 = new Point3d(punkt_docelowy.X + Math.Max(szerokosc_zest_dlugosc, szerokosc_zest_opis) / 1.6 + (szerokosc_numer_profilu / 2) + 2 * skala, punkt_docelowy.Y, punkt_docelowy.Z);
                                     txt.AlignmentPoint = point13;
                                     txt.HorizontalMode = TextHorizontalMode.TextCenter;
                                 }
                                 else
                                 {
-                                    point13 = new Point3d(point_ktory.X - Math.Max(szerokosc_zest_dlugosc, szerokosc_zest_opis) / 1.6 - (szerokosc_numer_profilu / 2) - 2 * skala, point_ktory.Y, point_ktory.Z);
+                                    point13 = new Point3d(punkt_docelowy.X - Math.Max(szerokosc_zest_dlugosc, szerokosc_zest_opis) / 1.6 - (szerokosc_numer_profilu / 2) - 2 * skala, punkt_docelowy.Y, punkt_docelowy.Z);
                                     txt.AlignmentPoint = point13;
                                     txt.HorizontalMode = TextHorizontalMode.TextCenter;
 
@@ -448,7 +448,7 @@ public void RysujOpisProfil(  )
 
                                 txt.Height = 3 * skala;
                                 txt.WidthFactor = 0.65;
-                                txt.Layer = nazwa_parametru;
+                                txt.Layer = nazwa_warstwy;
                                 txt.ColorIndex = 2;
                                 txt.TransformBy(curUCSMatrix);
                                 btr.AppendEntity(txt);
@@ -465,7 +465,7 @@ public void RysujOpisProfil(  )
                                 pline15.AddVertexAt(2, new Point2d(point13.X - (szerokosc_numer_profilu / 2), point13.Y - 2 * skala), 0, 0, 0);
                                 pline15.AddVertexAt(3, new Point2d(point13.X + (szerokosc_numer_profilu / 2), point13.Y - 2 * skala), 1, 0, 0);
                                 pline15.AddVertexAt(4, new Point2d(point13.X + (szerokosc_numer_profilu / 2), point13.Y + 2 * skala), 0, 0, 0);
-                                pline15.Layer = nazwa_parametru;
+                                pline15.Layer = nazwa_warstwy;
                                 pline15.ColorIndex = 3;
                                 pline15.TransformBy(curUCSMatrix);
                                 btr.AppendEntity(pline15);

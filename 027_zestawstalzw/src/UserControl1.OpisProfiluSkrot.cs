@@ -25,11 +25,11 @@ namespace zestaw_stal_zw
                 ZwSoft.ZwCAD.DatabaseServices.Database acCurDb = acadDoc.Database;
                 ZwSoft.ZwCAD.EditorInput.Editor ed = acadDoc.Editor;
                 bool checkModel = czymodel();
-                bool isInPaperOrModel = IsInLayoutPaper();
+                bool czyPapier = IsInLayoutPaper();
                 int tileMode = Convert.ToInt16(ZwSoft.ZwCAD.ApplicationServices.Application.GetSystemVariable("TILEMODE"));
                 ZwSoft.ZwCAD.EditorInput.PromptPointResult res = default(ZwSoft.ZwCAD.EditorInput.PromptPointResult);
-                ZwSoft.ZwCAD.EditorInput.PromptPointOptions ppr = new ZwSoft.ZwCAD.EditorInput.PromptPointOptions("") { Message = "\nWskaż punkt wstawienia odnosnika: " };
-                res = acadDoc.Editor.GetPoint(ppr);
+                ZwSoft.ZwCAD.EditorInput.PromptPointOptions ppo = new ZwSoft.ZwCAD.EditorInput.PromptPointOptions("") { Message = "\nWskaż punkt wstawienia odnosnika: " };
+                res = acadDoc.Editor.GetPoint(ppo);
                 ZwSoft.ZwCAD.Geometry.Point3d p = res.Value;
                 // Only Cancel ends the command here. Any other non-OK status carries on with
                 // whatever point came back.
@@ -104,7 +104,7 @@ namespace zestaw_stal_zw
                         ZwSoft.ZwCAD.DatabaseServices.BlockTableRecord acBlkTblRec;
                         // In model space the sizes scale with DIMSCALE. In a paper space layout
                         // the scale is forced to 1, so sizes are in paper units.
-                        if (checkModel == true || isInPaperOrModel == false) acBlkTblRec = acTrans.GetObject(acBlkTbl[ZwSoft.ZwCAD.DatabaseServices.BlockTableRecord.ModelSpace], ZwSoft.ZwCAD.DatabaseServices.OpenMode.ForWrite) as ZwSoft.ZwCAD.DatabaseServices.BlockTableRecord;
+                        if (checkModel == true || czyPapier == false) acBlkTblRec = acTrans.GetObject(acBlkTbl[ZwSoft.ZwCAD.DatabaseServices.BlockTableRecord.ModelSpace], ZwSoft.ZwCAD.DatabaseServices.OpenMode.ForWrite) as ZwSoft.ZwCAD.DatabaseServices.BlockTableRecord;
                         else
                         {
                             acBlkTblRec = acTrans.GetObject(acBlkTbl[ZwSoft.ZwCAD.DatabaseServices.BlockTableRecord.PaperSpace], ZwSoft.ZwCAD.DatabaseServices.OpenMode.ForWrite) as ZwSoft.ZwCAD.DatabaseServices.BlockTableRecord;

@@ -183,8 +183,8 @@ namespace zestaw_stal_zw
 
             // 0 tells the dialog to add a new element; button_zmien_Click sets 1 for editing.
             Settings1.Default.dodaj_zmien = 0;
-                Window2 kontrolka = new Window2(365, 210);
-                kontrolka.ShowDialog();
+                Window2 okno = new Window2(365, 210);
+                okno.ShowDialog();
                 // Reloaded after the dialog closes to show whatever it saved.
                 WyswietlGridElementy();
 
@@ -218,9 +218,9 @@ namespace zestaw_stal_zw
             // selected.
             if (!(dataGrid_elementy.SelectedIndex == -1))
             {
-                Window2 kontrolka = new Window2(365, 210);
-                kontrolka.Title = "PI_Zmień dane elementu";
-                kontrolka.ShowDialog();
+                Window2 okno = new Window2(365, 210);
+                okno.Title = "PI_Zmień dane elementu";
+                okno.ShowDialog();
                 WyswietlGridElementy(); 
             
             }
@@ -348,8 +348,8 @@ namespace zestaw_stal_zw
             Settings1.Default.dodaj_zmien2 = 0; 
             if (!(dataGrid_elementy.SelectedIndex == -1))
             {
-                Window3 kontrolka = new Window3(415, 480);
-                kontrolka.ShowDialog();
+                Window3 okno = new Window3(415, 480);
+                okno.ShowDialog();
                 WyswietlGridProfil_Element(element);
             }
            else
@@ -391,8 +391,8 @@ namespace zestaw_stal_zw
             Settings1.Default.dodaj_zmien2 = 1;
             if (!(dataGrid_profile.SelectedIndex == -1))
             {
-                  Window3 kontrolka = new Window3(415, 480);
-                kontrolka.ShowDialog();
+                  Window3 okno = new Window3(415, 480);
+                okno.ShowDialog();
                 WyswietlGridProfil_Element(element);
             }
             else

@@ -46,12 +46,12 @@ namespace zw_przekroj_znak
 				// Icon
 			// Icon
 			
-			string UserControlPath = new Uri(System.Reflection.Assembly.GetExecutingAssembly().CodeBase).LocalPath;
-			String SPATH = System.IO.Path.GetDirectoryName(UserControlPath);
-			String png = SPATH + @"\pi_icon32x32.ico";
-			Uri SPATH_uri=new Uri(png, UriKind.RelativeOrAbsolute);
-			if (System.IO.File.Exists(png))
-				System.Windows.Window.GetWindow(this).Icon = System.Windows.Media.Imaging.BitmapFrame.Create(SPATH_uri);
+			string sciezkaDll = new Uri(System.Reflection.Assembly.GetExecutingAssembly().CodeBase).LocalPath;
+			String SPATH = System.IO.Path.GetDirectoryName(sciezkaDll);
+			String sciezkaIkony = SPATH + @"\pi_icon32x32.ico";
+			Uri uriIkony=new Uri(sciezkaIkony, UriKind.RelativeOrAbsolute);
+			if (System.IO.File.Exists(sciezkaIkony))
+				System.Windows.Window.GetWindow(this).Icon = System.Windows.Media.Imaging.BitmapFrame.Create(uriIkony);
 			
 			
 			// The embedded bitmap is shown in the dialog whether or not the .ico file was found.
@@ -219,31 +219,31 @@ namespace zw_przekroj_znak
 		{
 			var doc2 = ZwSoft.ZwCAD.ApplicationServices.Application.DocumentManager.MdiActiveDocument;
 			var db2 = doc2.Database;
-			string strNazwaStyluWymiarowania = "PI_TYTUL";
+			string strNazwaStyluTekstu = "PI_TYTUL";
 			using (var tr = db2.TransactionManager.StartTransaction())
 			{
 				ZwSoft.ZwCAD.DatabaseServices.TextStyleTable Tt;
 				Tt = (ZwSoft.ZwCAD.DatabaseServices.TextStyleTable)tr.GetObject(db2.TextStyleTableId, OpenMode.ForRead);
-				ObjectId objSTDim;
-				if (!Tt.Has(strNazwaStyluWymiarowania))
+				ObjectId idStyluTekstu;
+				if (!Tt.Has(strNazwaStyluTekstu))
 				{
 					Tt.UpgradeOpen();
 					ZwSoft.ZwCAD.DatabaseServices.TextStyleTableRecord sr = new ZwSoft.ZwCAD.DatabaseServices.TextStyleTableRecord();
-					sr.Name = strNazwaStyluWymiarowania;
+					sr.Name = strNazwaStyluTekstu;
 					sr.FileName = "arial.ttf";
 					sr.XScale=0.8;
 					Tt.Add(sr);
 					tr.AddNewlyCreatedDBObject(sr, true);
 					// The id is read back by name so both branches return it the same way.
-					objSTDim=Tt[strNazwaStyluWymiarowania];
+					idStyluTekstu=Tt[strNazwaStyluTekstu];
 				}
 				else
 				{
-					objSTDim=Tt[strNazwaStyluWymiarowania];
+					idStyluTekstu=Tt[strNazwaStyluTekstu];
 				}
 				//output
 				tr.Commit();
-				return objSTDim;
+				return idStyluTekstu;
 			}
 		}
 		/// <summary>
@@ -302,11 +302,11 @@ namespace zw_przekroj_znak
 			Point2d p2=new Point2d(ptstart.X,ptstart.Y);
 			Point2d p3=new Point2d(ptend.X,ptend.Y);
 			Vector2d v2d = p2 - p2d;
-			Vector2d v3d = p2 - p3;
+			Vector2d wektorCiecia = p2 - p3;
 			// Both angles come from Vector2d.Angle in the range [0, 2π). A viewing point exactly
 			// on the cut line gives equal angles or angles π apart, and the command stops. Only
 			// exact equality is caught.
-			double kierunek1=v3d.Angle;
+			double kierunek1=wektorCiecia.Angle;
 			double kierunek2=v2d.Angle;
 			if((kierunek1==kierunek2)||(kierunek2-kierunek1==System.Math.PI)||(kierunek2-kierunek1==-System.Math.PI))
 			{
@@ -525,11 +525,11 @@ namespace zw_przekroj_znak
 			var m3 = Matrix3d.AlignCoordinateSystem(Point3d.Origin,Vector3d.XAxis,Vector3d.YAxis,Vector3d.ZAxis,ucs3d.Origin,ucs3d.Xaxis,ucs3d.Yaxis,ucs3d.Zaxis);
 			Point2d pstart2d=new Point2d(ptstart.X,ptstart.Y);
 			Point2d pend2d=new Point2d(ptend.X,ptend.Y);
-			Vector2d vectorprostyodstartado=pstart2d-pend2d;
-			double kat1=vectorprostyodstartado.Angle;
+			Vector2d wektorOdKoncaDoStartu=pstart2d-pend2d;
+			double kat1=wektorOdKoncaDoStartu.Angle;
 			// v1 is 15 units long and points from the end toward the start, so each tick extends
 			// 15*skalareal beyond its endpoint.
-			Vector2d v1=(vectorprostyodstartado*15/vectorprostyodstartado.Length);
+			Vector2d v1=(wektorOdKoncaDoStartu*15/wektorOdKoncaDoStartu.Length);
 			double skalareal=Convert.ToDouble(ZwSoft.ZwCAD.ApplicationServices.Application.GetSystemVariable("DIMSCALE"));
 			if(tilemode==0)skalareal=1;
 			Point3d strzala1=new Point3d(ptstart.X+v1.X*skalareal,ptstart.Y+v1.Y*skalareal,ptstart.Z);
@@ -569,7 +569,7 @@ namespace zw_przekroj_znak
 			Point3d pw3d12=new Point3d(pw2d12.X,pw2d12.Y,ptstart.Z);
 			// Mirrors the leg vector about the cut direction so the far-end arrow matches the near
 			// one.
-			Vector2d v2dr=v2d.RotateBy(-2*(v2d.Angle-vectorprostyodstartado.Angle));
+			Vector2d v2dr=v2d.RotateBy(-2*(v2d.Angle-wektorOdKoncaDoStartu.Angle));
 			Point2d pw2d2=pend2d+v2dr*skalareal;
 			Point3d pw3d2=new Point3d(pw2d2.X,pw2d2.Y,ptstart.Z);
 			Point2d pw2d22=pw2d2+v2dstrzala*skalareal;
@@ -641,7 +641,7 @@ namespace zw_przekroj_znak
 					acDBText.VerticalMode = TextVerticalMode.TextBottom;
 					acDBText.AlignmentPoint = pt3d;
 					acDBText.Height = skalareal*4;
-					acDBText.Rotation =vectorprostyodstartado.Angle+Math.PI;
+					acDBText.Rotation =wektorOdKoncaDoStartu.Angle+Math.PI;
 					acDBText.Layer=layername;
 					acDBText.ColorIndex=coloroznaczenia;
 					acDBText.TextStyleId = Dodaj_styl_PI_TYTUL();
@@ -700,7 +700,7 @@ namespace zw_przekroj_znak
 					acDBText.VerticalMode = TextVerticalMode.TextBottom;
 					acDBText.AlignmentPoint = p2td3;
 					acDBText.Height = skalareal*4;
-					acDBText.Rotation =vectorprostyodstartado.Angle+Math.PI;
+					acDBText.Rotation =wektorOdKoncaDoStartu.Angle+Math.PI;
 					acDBText.Layer=layername;
 					acDBText.ColorIndex=coloroznaczenia;
 					acDBText.TextStyleId = Dodaj_styl_PI_TYTUL();
