@@ -111,7 +111,7 @@ namespace profile_HE_
             if (insunits == 6) mnoznik = 1000;
 
             
-            double tw = System.Convert.ToDouble(((System.Data.DataRowView)dataGrid.SelectedItem)[2])/mnoznik;
+            double h = System.Convert.ToDouble(((System.Data.DataRowView)dataGrid.SelectedItem)[2])/mnoznik;
             double tf = System.Convert.ToDouble(((System.Data.DataRowView)dataGrid.SelectedItem)[5])/mnoznik;
             
            
@@ -232,11 +232,11 @@ namespace profile_HE_
                             // therefore exact distances in drawing units.
                             Vector3d q = new Point3d(p.X, p.Y, lin.StartPoint.Z) - lin.StartPoint;
 
-                            // For tw = 10, the outer lines lie 5 units on each side of the axis.
-                            Point3d t1 = lin.StartPoint + q * tw / 2;
-                            Point3d t2 = lin.EndPoint + q * tw / 2;
-                            Point3d t3 = lin.StartPoint - q * tw / 2;
-                            Point3d t4 = lin.EndPoint - q * tw / 2;
+                            // For h = 10, the outer lines lie 5 units on each side of the axis.
+                            Point3d t1 = lin.StartPoint + q * h / 2;
+                            Point3d t2 = lin.EndPoint + q * h / 2;
+                            Point3d t3 = lin.StartPoint - q * h / 2;
+                            Point3d t4 = lin.EndPoint - q * h / 2;
 
                             using (Line acLine1 = new Line(t1, t2))
                             {
@@ -265,11 +265,11 @@ namespace profile_HE_
 
                             }
                             // The inner lines lie tf closer to the axis than the outer ones. For
-                            // tw = 10 and tf = 2, they are 3 units from it.
-                            t1 = lin.StartPoint + q * (tw / 2 - tf);
-                            t2 = lin.EndPoint + q * (tw / 2 - tf);
-                            t3 = lin.StartPoint - q * (tw / 2 - tf);
-                            t4 = lin.EndPoint - q * (tw / 2 - tf);
+                            // h = 10 and tf = 2, they are 3 units from it.
+                            t1 = lin.StartPoint + q * (h / 2 - tf);
+                            t2 = lin.EndPoint + q * (h / 2 - tf);
+                            t3 = lin.StartPoint - q * (h / 2 - tf);
+                            t4 = lin.EndPoint - q * (h / 2 - tf);
 
                             using (Line acLine1 = new Line(t1, t2))
                             {
@@ -331,8 +331,8 @@ namespace profile_HE_
             if (insunits == 6) mnoznik = 1000;
             
             // These two values are divided by the same unit multiplier as in the other views.
-            double h = System.Convert.ToDouble(((System.Data.DataRowView)dataGrid.SelectedItem)[3])/mnoznik;
-            double b = System.Convert.ToDouble(((System.Data.DataRowView)dataGrid.SelectedItem)[4])/mnoznik;
+            double b = System.Convert.ToDouble(((System.Data.DataRowView)dataGrid.SelectedItem)[3])/mnoznik;
+            double tw = System.Convert.ToDouble(((System.Data.DataRowView)dataGrid.SelectedItem)[4])/mnoznik;
             
             //Pobierz uchwyt do dokumentu i bazy, oraz Edytora do interakcji z użytkownikiem
             Document doc = Application.DocumentManager.MdiActiveDocument;
@@ -435,10 +435,10 @@ namespace profile_HE_
                             Point2d p = new Point2d(lin.StartPoint.X, lin.StartPoint.Y) + w;
                             Vector3d q = new Point3d(p.X, p.Y, lin.StartPoint.Z) - lin.StartPoint;
 
-                            Point3d t1 = lin.StartPoint + q * h / 2;
-                            Point3d t2 = lin.EndPoint + q * h / 2;
-                            Point3d t3 = lin.StartPoint - q * h / 2;
-                            Point3d t4 = lin.EndPoint - q * h / 2;
+                            Point3d t1 = lin.StartPoint + q * b / 2;
+                            Point3d t2 = lin.EndPoint + q * b / 2;
+                            Point3d t3 = lin.StartPoint - q * b / 2;
+                            Point3d t4 = lin.EndPoint - q * b / 2;
 
                             using (Line acLine1 = new Line(t1, t2))
                             {
@@ -468,10 +468,10 @@ namespace profile_HE_
                             }
                             // The outer pair uses the dashed linetype, so both PI_ linetypes must
                             // exist. They are ensured just above.
-                            t1 = lin.StartPoint + q * b / 2;
-                            t2 = lin.EndPoint + q * b / 2;
-                            t3 = lin.StartPoint - q * b / 2;
-                            t4 = lin.EndPoint - q * b / 2;
+                            t1 = lin.StartPoint + q * tw / 2;
+                            t2 = lin.EndPoint + q * tw / 2;
+                            t3 = lin.StartPoint - q * tw / 2;
+                            t4 = lin.EndPoint - q * tw / 2;
 
                             using (Line acLine1 = new Line(t1, t2))
                             {

@@ -104,9 +104,8 @@ namespace profile_IN
             if (insunits == 4) mnoznik = 1;
             if (insunits == 5) mnoznik = 10;
             if (insunits == 6) mnoznik = 1000;
-            // Column 2 (h) is read into b here: the side view is drawn at that width across the
-            // axis.
-            double b = Convert.ToDouble(((System.Data.DataRowView)dataGrid.SelectedItem)[2]) / mnoznik;
+            // The side view is drawn at the height h across the axis.
+            double h = Convert.ToDouble(((System.Data.DataRowView)dataGrid.SelectedItem)[2]) / mnoznik;
             double tf = Convert.ToDouble(((System.Data.DataRowView)dataGrid.SelectedItem)[5]) / mnoznik;
 
             ZwSoft.ZwCAD.ApplicationServices.Document doc = ZwSoft.ZwCAD.ApplicationServices.Application.DocumentManager.MdiActiveDocument;
@@ -208,12 +207,12 @@ namespace profile_IN
                             Vector3d v3dOrthogonal = new Point3d(p3dTmp.X, p3dTmp.Y, axeline.StartPoint.Z) - axeline.StartPoint;
 
 
-                            // Outer edges at ±b / 2 from the axis, drawn the full length of the
+                            // Outer edges at ±h / 2 from the axis, drawn the full length of the
                             // axis line.
-                            Point3d odp1 = axeline.StartPoint + v3dOrthogonal * b / 2;
-                            Point3d odp2 = axeline.EndPoint + v3dOrthogonal * b / 2;
-                            Point3d odp3 = axeline.StartPoint - v3dOrthogonal * b / 2;
-                            Point3d odp4 = axeline.EndPoint - v3dOrthogonal * b / 2;
+                            Point3d odp1 = axeline.StartPoint + v3dOrthogonal * h / 2;
+                            Point3d odp2 = axeline.EndPoint + v3dOrthogonal * h / 2;
+                            Point3d odp3 = axeline.StartPoint - v3dOrthogonal * h / 2;
+                            Point3d odp4 = axeline.EndPoint - v3dOrthogonal * h / 2;
 
                             using (Line acLine = new Line(odp1, odp2))
                             {
@@ -240,12 +239,12 @@ namespace profile_IN
 
 
 
-                            // Inner flange faces at ±(b / 2 − tf). Example: h 200, tf 11.3 gives
+                            // Inner flange faces at ±(h / 2 − tf). Example: h 200, tf 11.3 gives
                             // lines at ±100 and ±88.7.
-                            odp1 = axeline.StartPoint + v3dOrthogonal * (b / 2 - tf);
-                            odp2 = axeline.EndPoint + v3dOrthogonal * (b / 2 - tf);
-                            odp3 = axeline.StartPoint - v3dOrthogonal * (b / 2 - tf);
-                            odp4 = axeline.EndPoint - v3dOrthogonal * (b / 2 - tf);
+                            odp1 = axeline.StartPoint + v3dOrthogonal * (h / 2 - tf);
+                            odp2 = axeline.EndPoint + v3dOrthogonal * (h / 2 - tf);
+                            odp3 = axeline.StartPoint - v3dOrthogonal * (h / 2 - tf);
+                            odp4 = axeline.EndPoint - v3dOrthogonal * (h / 2 - tf);
 
 
 
@@ -298,8 +297,8 @@ namespace profile_IN
             if (insunits == 6) mnoznik = 1000;
 
             // Column 3 (b) gives the outer pair of lines and column 4 (tw) the inner dashed pair.
-            double h = Convert.ToDouble(((System.Data.DataRowView)dataGrid.SelectedItem)[3]) / mnoznik;
-            double b = Convert.ToDouble(((System.Data.DataRowView)dataGrid.SelectedItem)[4]) / mnoznik;
+            double b = Convert.ToDouble(((System.Data.DataRowView)dataGrid.SelectedItem)[3]) / mnoznik;
+            double tw = Convert.ToDouble(((System.Data.DataRowView)dataGrid.SelectedItem)[4]) / mnoznik;
 
             ZwSoft.ZwCAD.ApplicationServices.Document doc = ZwSoft.ZwCAD.ApplicationServices.Application.DocumentManager.MdiActiveDocument;
             ZwSoft.ZwCAD.DatabaseServices.Database db = doc.Database;
@@ -384,10 +383,10 @@ namespace profile_IN
                             Vector3d v3dOrthogonal = new Point3d(p3dTmp.X, p3dTmp.Y, axeline.StartPoint.Z) - axeline.StartPoint;
 
 
-                            Point3d odp1 = axeline.StartPoint + v3dOrthogonal * h / 2;
-                            Point3d odp2 = axeline.EndPoint + v3dOrthogonal * h / 2;
-                            Point3d odp3 = axeline.StartPoint - v3dOrthogonal * h / 2;
-                            Point3d odp4 = axeline.EndPoint - v3dOrthogonal * h / 2;
+                            Point3d odp1 = axeline.StartPoint + v3dOrthogonal * b / 2;
+                            Point3d odp2 = axeline.EndPoint + v3dOrthogonal * b / 2;
+                            Point3d odp3 = axeline.StartPoint - v3dOrthogonal * b / 2;
+                            Point3d odp4 = axeline.EndPoint - v3dOrthogonal * b / 2;
 
                             using (Line acLine = new Line(odp1, odp2))
                             {
@@ -414,10 +413,10 @@ namespace profile_IN
 
 
 
-                            odp1 = axeline.StartPoint + v3dOrthogonal * b / 2;
-                            odp2 = axeline.EndPoint + v3dOrthogonal * b / 2;
-                            odp3 = axeline.StartPoint - v3dOrthogonal * b / 2;
-                            odp4 = axeline.EndPoint - v3dOrthogonal * b / 2;
+                            odp1 = axeline.StartPoint + v3dOrthogonal * tw / 2;
+                            odp2 = axeline.EndPoint + v3dOrthogonal * tw / 2;
+                            odp3 = axeline.StartPoint - v3dOrthogonal * tw / 2;
+                            odp4 = axeline.EndPoint - v3dOrthogonal * tw / 2;
 
 
 

@@ -112,8 +112,8 @@ namespace profile_IPE
             // In the side view the offsets use column 2, the profile depth, and column 5, the
             // flange thickness. The four lines mark the two outer faces and the two inner flange
             // faces, parallel to the picked axis.
-            double tw = (Convert.ToDouble(((System.Data.DataRowView)dataGrid.SelectedItem)[2]) / mnoznik);//wysokość profilu
-            double h = (Convert.ToDouble(((System.Data.DataRowView)dataGrid.SelectedItem)[5]) / mnoznik);//grubość stopki
+            double h = (Convert.ToDouble(((System.Data.DataRowView)dataGrid.SelectedItem)[2]) / mnoznik);//wysokość profilu
+            double tf = (Convert.ToDouble(((System.Data.DataRowView)dataGrid.SelectedItem)[5]) / mnoznik);//grubość stopki
 
             Document doc = Application.DocumentManager.MdiActiveDocument;
             Database db = doc.Database;
@@ -214,10 +214,10 @@ namespace profile_IPE
                             // wektor4 is the unit normal to the axis in the XY plane, so each edge
                             // line lies half the depth to either side. For IPE 200 in millimetres
                             // that is 100 each side.
-                            var ps1 = line.StartPoint + (wektor4 * tw / 2);
-                            var pe1 = line.EndPoint + (wektor4 * tw / 2);
-                            var ps2 = line.StartPoint - (wektor4 * tw / 2);
-                            var pe2 = line.EndPoint - (wektor4 * tw / 2);
+                            var ps1 = line.StartPoint + (wektor4 * h / 2);
+                            var pe1 = line.EndPoint + (wektor4 * h / 2);
+                            var ps2 = line.StartPoint - (wektor4 * h / 2);
+                            var pe2 = line.EndPoint - (wektor4 * h / 2);
                             using (Line acLine = new Line(ps1, pe1))
                             {
                                 acLine.ColorIndex = 2;
@@ -242,10 +242,10 @@ namespace profile_IPE
                             }
                             // The inner flange lines sit at half the depth minus tf from the axis.
                             // For IPE 200 that is 100-8.5 = 91.5.
-                            ps1 = line.StartPoint + (wektor4 * ((tw / 2) - h));
-                            pe1 = line.EndPoint + (wektor4 * ((tw / 2) - h));
-                            ps2 = line.StartPoint - (wektor4 * ((tw / 2) - h));
-                            pe2 = line.EndPoint - (wektor4 * ((tw / 2) - h));
+                            ps1 = line.StartPoint + (wektor4 * ((h / 2) - tf));
+                            pe1 = line.EndPoint + (wektor4 * ((h / 2) - tf));
+                            ps2 = line.StartPoint - (wektor4 * ((h / 2) - tf));
+                            pe2 = line.EndPoint - (wektor4 * ((h / 2) - tf));
 
                             using (Line acLine = new Line(ps1, pe1))
                             {
@@ -294,8 +294,8 @@ namespace profile_IPE
 
             // In the top view the flange width (column 3) gives the outer lines and the web
             // thickness (column 4) gives the hidden web lines.
-            double h = (Convert.ToDouble(((System.Data.DataRowView)dataGrid.SelectedItem)[3]) / mnoznik);//szerokość stopki
-            double tf = (Convert.ToDouble(((System.Data.DataRowView)dataGrid.SelectedItem)[4]) / mnoznik);//grubość środnika
+            double b = (Convert.ToDouble(((System.Data.DataRowView)dataGrid.SelectedItem)[3]) / mnoznik);//szerokość stopki
+            double tw = (Convert.ToDouble(((System.Data.DataRowView)dataGrid.SelectedItem)[4]) / mnoznik);//grubość środnika
 
             Document doc = Application.DocumentManager.MdiActiveDocument;
             Database db = doc.Database;
@@ -376,10 +376,10 @@ namespace profile_IPE
                             var pkt1 = new Point2d(line.StartPoint.X, line.StartPoint.Y) + wektor3;
                             var wektor4 = new Point3d(pkt1.X, pkt1.Y, line.StartPoint.Z) - line.StartPoint;
 
-                            var ps1 = line.StartPoint + (wektor4 * h / 2);
-                            var pe1 = line.EndPoint + (wektor4 * h / 2);
-                            var ps2 = line.StartPoint - (wektor4 * h / 2);
-                            var pe2 = line.EndPoint - (wektor4 * h / 2);
+                            var ps1 = line.StartPoint + (wektor4 * b / 2);
+                            var pe1 = line.EndPoint + (wektor4 * b / 2);
+                            var ps2 = line.StartPoint - (wektor4 * b / 2);
+                            var pe2 = line.EndPoint - (wektor4 * b / 2);
                             using (Line acLine = new Line(ps1, pe1))
                             {
                                 acLine.ColorIndex = 2;
@@ -404,10 +404,10 @@ namespace profile_IPE
                             }
                             // The web edges lie inside the flange when seen from above, so they
                             // are drawn dashed in red as hidden lines.
-                            ps1 = line.StartPoint + (wektor4 * tf / 2);
-                            pe1 = line.EndPoint + (wektor4 * tf / 2);
-                            ps2 = line.StartPoint - (wektor4 * tf / 2);
-                            pe2 = line.EndPoint - (wektor4 * tf / 2);
+                            ps1 = line.StartPoint + (wektor4 * tw / 2);
+                            pe1 = line.EndPoint + (wektor4 * tw / 2);
+                            ps2 = line.StartPoint - (wektor4 * tw / 2);
+                            pe2 = line.EndPoint - (wektor4 * tw / 2);
 
                             using (Line acLine = new Line(ps1, pe1))
                             {
@@ -487,7 +487,7 @@ namespace profile_IPE
                 Matrix3d UCSMatrix;
                 CoordinateSystem3d UCS;
                 Matrix3d trans;
-                Matrix3d curUCSMatrix;
+                Matrix3d rot;
 
                 // The top and bottom placements move the centre by half the outer size on the
                 // vertical, so the picked point lands on the top or bottom edge. That size is h
@@ -517,11 +517,11 @@ namespace profile_IPE
                 trans = Matrix3d.AlignCoordinateSystem(
                             Point3d.Origin, Vector3d.XAxis, Vector3d.YAxis, Vector3d.ZAxis,
                             UCS.Origin, UCS.Xaxis, UCS.Yaxis, UCS.Zaxis);
-                curUCSMatrix = new Matrix3d();
+                rot = new Matrix3d();
                 // The rotation turns the shape a quarter turn about the current UCS Z axis, around
                 // ps. It is applied before the UCS transform because the coordinates are still in
                 // UCS terms at that point.
-                curUCSMatrix = Matrix3d.Rotation(Math.PI / 2, UCS.Zaxis, ps);
+                rot = Matrix3d.Rotation(Math.PI / 2, UCS.Zaxis, ps);
                 using (Transaction tr = db.TransactionManager.StartTransaction())
                 {
                     DBDictionary gd = (DBDictionary)tr.GetObject(db.GroupDictionaryId, OpenMode.ForWrite);
@@ -592,7 +592,7 @@ namespace profile_IPE
                     }
                     if (checkbox_obrot.IsChecked == true)
                     {
-                        pl.TransformBy(curUCSMatrix);
+                        pl.TransformBy(rot);
                     }
                     // The UCS transform always comes last, after the optional rotation. Changing
                     // the order would rotate around the wrong point and axis.
@@ -649,7 +649,7 @@ namespace profile_IPE
                         {
                             if (checkbox_obrot.IsChecked == true)
                             {
-                                acLine.TransformBy(curUCSMatrix);
+                                acLine.TransformBy(rot);
                             }
                             acLine.TransformBy(trans);
                             acLine.ColorIndex = 1;
@@ -666,7 +666,7 @@ namespace profile_IPE
                         {
                             if (checkbox_obrot.IsChecked == true)
                             {
-                                acLine.TransformBy(curUCSMatrix);
+                                acLine.TransformBy(rot);
                             }
                             acLine.TransformBy(trans);
                             acLine.ColorIndex = 1;

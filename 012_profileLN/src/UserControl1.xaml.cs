@@ -132,7 +132,7 @@ namespace profile_LN
                 mnoznik = 1000;//milimetr
             //----------------------------
             double h = Convert.ToDouble(((System.Data.DataRowView)dataGrid.SelectedItem)[2]) / mnoznik;
-            double b = Convert.ToDouble(((System.Data.DataRowView)dataGrid.SelectedItem)[4]) / mnoznik;
+            double t = Convert.ToDouble(((System.Data.DataRowView)dataGrid.SelectedItem)[4]) / mnoznik;
             double y = Convert.ToDouble(((System.Data.DataRowView)dataGrid.SelectedItem)[7]) * 10 / mnoznik;
             
             Document doc = Application.DocumentManager.MdiActiveDocument;
@@ -265,8 +265,8 @@ namespace profile_LN
                             }
 
                             //--------------------
-                            verte1 = plm.StartPoint - wekt3 * (y - b);
-                            verte2 = plm.EndPoint - wekt3 * (y - b);
+                            verte1 = plm.StartPoint - wekt3 * (y - t);
+                            verte2 = plm.EndPoint - wekt3 * (y - t);
                             using (Line lRed = new Line(verte1, verte2))
                             {
                                 lRed.ColorIndex = 1;//red     
@@ -306,8 +306,8 @@ namespace profile_LN
             if (insunits == 6)
                 mnoznik = 1000;//milimetr
             //----------------------------
-            double h = Convert.ToDouble(((System.Data.DataRowView)dataGrid.SelectedItem)[3]) / mnoznik;
-            double b = Convert.ToDouble(((System.Data.DataRowView)dataGrid.SelectedItem)[4]) / mnoznik;
+            double b = Convert.ToDouble(((System.Data.DataRowView)dataGrid.SelectedItem)[3]) / mnoznik;
+            double t = Convert.ToDouble(((System.Data.DataRowView)dataGrid.SelectedItem)[4]) / mnoznik;
             double y = Convert.ToDouble(((System.Data.DataRowView)dataGrid.SelectedItem)[8]) * 10 / mnoznik;
             
             Document doc = Application.DocumentManager.MdiActiveDocument;
@@ -394,8 +394,8 @@ namespace profile_LN
                             Point2d dodjej = new Point2d(plm.StartPoint.X, plm.StartPoint.Y) + wekt2d1;
                             Vector3d wekt3 = new Point3d(dodjej.X, dodjej.Y, plm.StartPoint.Z) - plm.StartPoint;
                             //-------------------
-                            Point3d verte1 = plm.StartPoint + wekt3 * (h - y);
-                            Point3d verte2 = plm.EndPoint + wekt3 * (h - y);
+                            Point3d verte1 = plm.StartPoint + wekt3 * (b - y);
+                            Point3d verte2 = plm.EndPoint + wekt3 * (b - y);
                             Point3d verte3 = plm.StartPoint - wekt3 * y;
                             Point3d verte4 = plm.EndPoint - wekt3 * y;
                              using (Line lBlue = new Line(verte1, verte2))
@@ -423,8 +423,8 @@ namespace profile_LN
                             }
 
                             //--------------------
-                            verte1 = plm.StartPoint - wekt3 * (y - b);
-                            verte2 = plm.EndPoint - wekt3 * (y - b);
+                            verte1 = plm.StartPoint - wekt3 * (y - t);
+                            verte2 = plm.EndPoint - wekt3 * (y - t);
                             using (Line lRed = new Line(verte1, verte2))
                             {
                                 lRed.ColorIndex = 2;//zolty
@@ -466,8 +466,8 @@ namespace profile_LN
                 //----------------------------
                 double h = Convert.ToDouble(((System.Data.DataRowView)dataGrid.SelectedItem)[2]) / mnoznik;
                 double b = Convert.ToDouble(((System.Data.DataRowView)dataGrid.SelectedItem)[3]) / mnoznik;
-                double tf = Convert.ToDouble(((System.Data.DataRowView)dataGrid.SelectedItem)[4]) / mnoznik;
-                double tw = Convert.ToDouble(((System.Data.DataRowView)dataGrid.SelectedItem)[5]) / mnoznik;
+                double t = Convert.ToDouble(((System.Data.DataRowView)dataGrid.SelectedItem)[4]) / mnoznik;
+                double r1 = Convert.ToDouble(((System.Data.DataRowView)dataGrid.SelectedItem)[5]) / mnoznik;
                 double y = Convert.ToDouble(((System.Data.DataRowView)dataGrid.SelectedItem)[7]) * 10 / mnoznik;
                 double z = Convert.ToDouble(((System.Data.DataRowView)dataGrid.SelectedItem)[8]) * 10 / mnoznik;
                                                                                   //----------------------------------------------------
@@ -533,18 +533,18 @@ namespace profile_LN
                                      as BlockTableRecord;
                     }
                     // Outline of the angle, counter-clockwise from the heel. The horizontal leg is
-                    // b long, the vertical leg is h long, and both are tf thick. The toes are
-                    // rounded with radius 0.5 * tw, and the inner root fillet has radius tw.
+                    // b long, the vertical leg is h long, and both are t thick. The toes are
+                    // rounded with radius 0.5 * r1, and the inner root fillet has radius r1.
                     Point2d verte1 = new Point2d(placeSelect.X, placeSelect.Y);
                     Point2d verte2 = new Point2d(placeSelect.X + b, placeSelect.Y);
-                    Point2d verte3 = new Point2d(placeSelect.X + b, placeSelect.Y + tf - 0.5 * tw);
-                    Point2d verte4 = new Point2d(placeSelect.X + b - 0.5 * tw, placeSelect.Y + tf);
-                    // verte5 and verte6 are the ends of the root fillet. Both lie tw away from the
-                    // inner corner (tf, tf).
-                    Point2d verte5 = new Point2d(placeSelect.X + tf + tw, placeSelect.Y + tf);
-                    Point2d verte6 = new Point2d(placeSelect.X + tf, placeSelect.Y + tf + tw);
-                    Point2d verte7 = new Point2d(placeSelect.X + tf, placeSelect.Y + h - 0.5 * tw);
-                    Point2d verte8 = new Point2d(placeSelect.X + tf - 0.5 * tw, placeSelect.Y + h);
+                    Point2d verte3 = new Point2d(placeSelect.X + b, placeSelect.Y + t - 0.5 * r1);
+                    Point2d verte4 = new Point2d(placeSelect.X + b - 0.5 * r1, placeSelect.Y + t);
+                    // verte5 and verte6 are the ends of the root fillet. Both lie r1 away from the
+                    // inner corner (t, t).
+                    Point2d verte5 = new Point2d(placeSelect.X + t + r1, placeSelect.Y + t);
+                    Point2d verte6 = new Point2d(placeSelect.X + t, placeSelect.Y + t + r1);
+                    Point2d verte7 = new Point2d(placeSelect.X + t, placeSelect.Y + h - 0.5 * r1);
+                    Point2d verte8 = new Point2d(placeSelect.X + t - 0.5 * r1, placeSelect.Y + h);
                     Point2d verte9 = new Point2d(placeSelect.X, placeSelect.Y + h);
                     // Bulge of a quarter-circle arc: tan(90°/4) = tan 22.5° ≈ 0.4142. The sign
                     // sets the turn direction, so the outer toe arcs use +0.4142 and the inner

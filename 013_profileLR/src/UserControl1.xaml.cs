@@ -116,11 +116,11 @@ namespace profile_LR
             if (insunits == 6) this.mnoznik = 1000;
 
             double h = System.Convert.ToDouble(((System.Data.DataRowView)dataGrid.SelectedItem)[2]) / this.mnoznik;
-            double b = System.Convert.ToDouble(((System.Data.DataRowView)dataGrid.SelectedItem)[3]) / this.mnoznik; ;
-            // r1 comes from column 6, the centroid distance [zs=ys] in centimetres, so it is
-            // multiplied by 10. b comes from column 3, the leg thickness. For LR 50x50x5 in mm
-            // this gives h = 50, b = 5, r1 = 14.
-            double r1 = System.Convert.ToDouble(((System.Data.DataRowView)dataGrid.SelectedItem)[6]) * 10 / this.mnoznik;
+            double t = System.Convert.ToDouble(((System.Data.DataRowView)dataGrid.SelectedItem)[3]) / this.mnoznik; ;
+            // zs comes from column 6, the centroid distance [zs=ys] in centimetres, so it is
+            // multiplied by 10. t comes from column 3, the leg thickness. For LR 50x50x5 in mm
+            // this gives h = 50, t = 5, zs = 14.
+            double zs = System.Convert.ToDouble(((System.Data.DataRowView)dataGrid.SelectedItem)[6]) * 10 / this.mnoznik;
 
             Document doc = Application.DocumentManager.MdiActiveDocument;
             Database db = doc.Database;
@@ -243,10 +243,10 @@ namespace profile_LR
                             using (Line Ln = new Line())
                             {
                                 // The three edges sit at signed offsets from the picked centroid
-                                // axis: far face at h − r1, heel face at −r1, and inner face of
-                                // the other leg at b − r1. For 50x50x5 these are +36, −14 and −9.
-                                Ln.StartPoint = ln.StartPoint + ptCenterVectorArc * (h - r1);
-                                Ln.EndPoint = ln.EndPoint + ptCenterVectorArc * (h - r1);
+                                // axis: far face at h − zs, heel face at −zs, and inner face of
+                                // the other leg at t − zs. For 50x50x5 these are +36, −14 and −9.
+                                Ln.StartPoint = ln.StartPoint + ptCenterVectorArc * (h - zs);
+                                Ln.EndPoint = ln.EndPoint + ptCenterVectorArc * (h - zs);
 
                                 Ln.ColorIndex = 2;
 
@@ -261,8 +261,8 @@ namespace profile_LR
                             }
                             using (Line Ln = new Line())
                             {
-                                Ln.StartPoint = ln.StartPoint - ptCenterVectorArc * (r1);
-                                Ln.EndPoint = ln.EndPoint - ptCenterVectorArc * (r1);
+                                Ln.StartPoint = ln.StartPoint - ptCenterVectorArc * (zs);
+                                Ln.EndPoint = ln.EndPoint - ptCenterVectorArc * (zs);
 
                                 Ln.ColorIndex = 2;
 
@@ -280,8 +280,8 @@ namespace profile_LR
                                 // In the side view this inner face is hidden, so it gets red and
                                 // the dashed linetype. The top view draws the same line as a
                                 // visible edge.
-                                Ln.StartPoint = ln.StartPoint - ptCenterVectorArc * (r1 - b);
-                                Ln.EndPoint = ln.EndPoint - ptCenterVectorArc * (r1 - b);
+                                Ln.StartPoint = ln.StartPoint - ptCenterVectorArc * (zs - t);
+                                Ln.EndPoint = ln.EndPoint - ptCenterVectorArc * (zs - t);
                                 Ln.ColorIndex = 1;
 
                                 if (checkbox_dedykowana_warstwa.IsChecked == true)
@@ -321,11 +321,11 @@ namespace profile_LR
             if (insunits == 6) this.mnoznik = 1000;
 
             double h = System.Convert.ToDouble(((System.Data.DataRowView)dataGrid.SelectedItem)[2]) / this.mnoznik;
-            double b = System.Convert.ToDouble(((System.Data.DataRowView)dataGrid.SelectedItem)[3]) / this.mnoznik;
-            // As in the side view: h is the leg length, b is the thickness from column 3, and r1
+            double t = System.Convert.ToDouble(((System.Data.DataRowView)dataGrid.SelectedItem)[3]) / this.mnoznik;
+            // As in the side view: h is the leg length, t is the thickness from column 3, and zs
             // is the centroid distance from column 6, multiplied by 10 to convert centimetres to
             // millimetres.
-            double r1 = System.Convert.ToDouble(((System.Data.DataRowView)dataGrid.SelectedItem)[6]) * 10 / this.mnoznik;
+            double zs = System.Convert.ToDouble(((System.Data.DataRowView)dataGrid.SelectedItem)[6]) * 10 / this.mnoznik;
             
             Document doc = Application.DocumentManager.MdiActiveDocument;
             Database db = doc.Database;
@@ -429,8 +429,8 @@ namespace profile_LR
                             
                             using (Line Ln = new Line())
                             {
-                                Ln.StartPoint = ln.StartPoint + ptCenterVectorArc * (h - r1);
-                                Ln.EndPoint = ln.EndPoint + ptCenterVectorArc * (h - r1);
+                                Ln.StartPoint = ln.StartPoint + ptCenterVectorArc * (h - zs);
+                                Ln.EndPoint = ln.EndPoint + ptCenterVectorArc * (h - zs);
                                 Ln.ColorIndex = 2;
 
                                 if (checkbox_dedykowana_warstwa.IsChecked == true)
@@ -444,8 +444,8 @@ namespace profile_LR
                             }
                             using (Line Ln = new Line())
                             {
-                                Ln.StartPoint = ln.StartPoint - ptCenterVectorArc * (r1);
-                                Ln.EndPoint = ln.EndPoint - ptCenterVectorArc * (r1);
+                                Ln.StartPoint = ln.StartPoint - ptCenterVectorArc * (zs);
+                                Ln.EndPoint = ln.EndPoint - ptCenterVectorArc * (zs);
                                 Ln.ColorIndex = 2;
 
                                 if (checkbox_dedykowana_warstwa.IsChecked == true)
@@ -459,11 +459,11 @@ namespace profile_LR
                             }
                             using (Line Ln = new Line())
                             {
-                                // Same offsets as in the side view: +(h − r1), −r1 and +(b − r1)
+                                // Same offsets as in the side view: +(h − zs), −zs and +(t − zs)
                                 // from the picked axis. In the top view all three are visible
                                 // edges in yellow.
-                                Ln.StartPoint = ln.StartPoint - ptCenterVectorArc * (r1 - b);
-                                Ln.EndPoint = ln.EndPoint - ptCenterVectorArc * (r1 - b);
+                                Ln.StartPoint = ln.StartPoint - ptCenterVectorArc * (zs - t);
+                                Ln.EndPoint = ln.EndPoint - ptCenterVectorArc * (zs - t);
                                 Ln.ColorIndex = 2;
 
                                 if (checkbox_dedykowana_warstwa.IsChecked == true)
@@ -503,12 +503,12 @@ namespace profile_LR
                 if (insunits == 6) mnoznik = 1000;
 
                 double h = System.Convert.ToDouble(((System.Data.DataRowView)dataGrid.SelectedItem)[2]) / mnoznik;
-                double b = System.Convert.ToDouble(((System.Data.DataRowView)dataGrid.SelectedItem)[3]) / mnoznik;
-                double t = System.Convert.ToDouble(((System.Data.DataRowView)dataGrid.SelectedItem)[4]) / mnoznik;
+                double t = System.Convert.ToDouble(((System.Data.DataRowView)dataGrid.SelectedItem)[3]) / mnoznik;
+                double r1 = System.Convert.ToDouble(((System.Data.DataRowView)dataGrid.SelectedItem)[4]) / mnoznik;
                 // The catalogue stores sizes in millimetres, and columns go by their position in
-                // Kat_rownor_L: 0 Oznaczenie, 1 Masa, 2 h=b, 3 t, 4 r1, 5 A, 6 zs=ys. So here b
-                // holds the leg thickness from [t], and t holds the root radius from [r1].
-                double r1 = System.Convert.ToDouble(((System.Data.DataRowView)dataGrid.SelectedItem)[6]) * 10 / mnoznik;
+                // Kat_rownor_L: 0 Oznaczenie, 1 Masa, 2 h=b, 3 t, 4 r1, 5 A, 6 zs=ys: t is the leg
+                // thickness and r1 the root radius.
+                double zs = System.Convert.ToDouble(((System.Data.DataRowView)dataGrid.SelectedItem)[6]) * 10 / mnoznik;
 
                 // The drawing units decide the divisor: INSUNITS 4 (millimetres) keeps 1, 5
                 // (centimetres) gives 10, 6 (metres) gives 1000. Any other value keeps whatever
@@ -534,7 +534,7 @@ namespace profile_LR
                 }
                 if (radiobutton_srodek.IsChecked == true)
                 {
-                    pstart = new Point3d(pstart.X - r1, pstart.Y, pstart.Z);
+                    pstart = new Point3d(pstart.X - zs, pstart.Y, pstart.Z);
                 }
 
                 // get UCS matrix
@@ -592,16 +592,16 @@ namespace profile_LR
                     //points 
                     Point2d pt1 = new Point2d(pstart.X, pstart.Y);
                     // The outline runs from the heel at pstart. pt2–pt3 and pt8–pt9 are the leg
-                    // ends, with toe roundings of radius 0.5·t. pt5–pt6 is the root fillet of
-                    // radius t inside the corner, and b is the thickness. For 50x50x5 (t = 7): pt5
+                    // ends, with toe roundings of radius 0.5·r1. pt5–pt6 is the root fillet of
+                    // radius r1 inside the corner, and t is the thickness. For 50x50x5 (r1 = 7): pt5
                     // = (+12, +5) and pt6 = (+5, +12).
                     Point2d pt2 = new Point2d(pstart.X + h, pstart.Y);
-                    Point2d pt3 = new Point2d(pstart.X + h, pstart.Y + b - 0.5 * t);
-                    Point2d pt4 = new Point2d(pstart.X + h - 0.5 * t, pstart.Y + b);
-                    Point2d pt5 = new Point2d(pstart.X + b + t, pstart.Y + b);
-                    Point2d pt6 = new Point2d(pstart.X + b, pstart.Y + b + t);
-                    Point2d pt7 = new Point2d(pstart.X + b, pstart.Y + h - 0.5 * t);
-                    Point2d pt8 = new Point2d(pstart.X + b - 0.5 * t, pstart.Y + h);
+                    Point2d pt3 = new Point2d(pstart.X + h, pstart.Y + t - 0.5 * r1);
+                    Point2d pt4 = new Point2d(pstart.X + h - 0.5 * r1, pstart.Y + t);
+                    Point2d pt5 = new Point2d(pstart.X + t + r1, pstart.Y + t);
+                    Point2d pt6 = new Point2d(pstart.X + t, pstart.Y + t + r1);
+                    Point2d pt7 = new Point2d(pstart.X + t, pstart.Y + h - 0.5 * r1);
+                    Point2d pt8 = new Point2d(pstart.X + t - 0.5 * r1, pstart.Y + h);
                     Point2d pt9 = new Point2d(pstart.X, pstart.Y + h);
 
                     // Bulge of ±0.4142 is tan(22.5°), which makes the segment a 90° arc. The sign
@@ -709,7 +709,7 @@ namespace profile_LR
                             }
 
                             // Create the line 
-                            pstart = new Point3d((pstart.X + r1), (pstart.Y + r1), pstart.Z);
+                            pstart = new Point3d((pstart.X + zs), (pstart.Y + zs), pstart.Z);
 
                             using (Line ln1 = new Line())
                             {

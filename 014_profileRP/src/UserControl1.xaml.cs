@@ -520,7 +520,7 @@ namespace profile_RP
                 double hh = ((Convert.ToDouble(((System.Data.DataRowView)dataGrid.SelectedItem)[2])) / mnoznik);     // wysokość
                 double bb = ((Convert.ToDouble(((System.Data.DataRowView)dataGrid.SelectedItem)[3])) / mnoznik);     // szerokość
                 double ss = ((Convert.ToDouble(((System.Data.DataRowView)dataGrid.SelectedItem)[4])) / mnoznik);     // grubość ścianki
-                double tt = ((Convert.ToDouble(((System.Data.DataRowView)dataGrid.SelectedItem)[5])) / mnoznik);     // promień zewnętrzny
+                double rz = ((Convert.ToDouble(((System.Data.DataRowView)dataGrid.SelectedItem)[5])) / mnoznik);     // promień zewnętrzny
                 double r = ((Convert.ToDouble(((System.Data.DataRowView)dataGrid.SelectedItem)[6]))/mnoznik);     // promień wewnętrzny
 
                 Document doc = ZwSoft.ZwCAD.ApplicationServices.Application.DocumentManager.MdiActiveDocument;
@@ -577,18 +577,18 @@ namespace profile_RP
                     else { btr = tr.GetObject(bt[BlockTableRecord.ModelSpace], OpenMode.ForWrite) as BlockTableRecord; }
 
 
-                    // Outer contour: each corner is cut back by tt (outer radius, column 5 "Rz")
-                    // along both edges, so the quarter arc spans exactly tt. Example for RP
-                    // 50x25x2.5: hh=50, bb=25, tt=3.8, so ss1 = (base.X-8.7, base.Y-25) and ss2 =
+                    // Outer contour: each corner is cut back by rz (outer radius, column 5 "Rz")
+                    // along both edges, so the quarter arc spans exactly rz. Example for RP
+                    // 50x25x2.5: hh=50, bb=25, rz=3.8, so ss1 = (base.X-8.7, base.Y-25) and ss2 =
                     // (base.X-12.5, base.Y-21.2).
-                    Point2d ss1 = new Point2d(basePoint.X - bb / 2 + tt, basePoint.Y - hh / 2);          //dolny-lewy
-                    Point2d ss2 = new Point2d(basePoint.X - bb / 2, basePoint.Y - hh / 2 + tt);          //lewy-dolny
-                    Point2d ss3 = new Point2d(basePoint.X - bb / 2, basePoint.Y + hh / 2 - tt);          //lewy-górny
-                    Point2d ss4 = new Point2d(basePoint.X - bb / 2 + tt, basePoint.Y + hh / 2);          //górny-lewy
-                    Point2d ss5 = new Point2d(basePoint.X + bb / 2 - tt, basePoint.Y + hh / 2);          //górny-prawy
-                    Point2d ss6 = new Point2d(basePoint.X + bb / 2, basePoint.Y + hh / 2 - tt);          //prawy-górny
-                    Point2d ss7 = new Point2d(basePoint.X + bb / 2, basePoint.Y - hh / 2 + tt);          //prawy-dolny
-                    Point2d ss8 = new Point2d(basePoint.X + bb / 2 - tt, basePoint.Y - hh / 2);          //dolny-prawy
+                    Point2d ss1 = new Point2d(basePoint.X - bb / 2 + rz, basePoint.Y - hh / 2);          //dolny-lewy
+                    Point2d ss2 = new Point2d(basePoint.X - bb / 2, basePoint.Y - hh / 2 + rz);          //lewy-dolny
+                    Point2d ss3 = new Point2d(basePoint.X - bb / 2, basePoint.Y + hh / 2 - rz);          //lewy-górny
+                    Point2d ss4 = new Point2d(basePoint.X - bb / 2 + rz, basePoint.Y + hh / 2);          //górny-lewy
+                    Point2d ss5 = new Point2d(basePoint.X + bb / 2 - rz, basePoint.Y + hh / 2);          //górny-prawy
+                    Point2d ss6 = new Point2d(basePoint.X + bb / 2, basePoint.Y + hh / 2 - rz);          //prawy-górny
+                    Point2d ss7 = new Point2d(basePoint.X + bb / 2, basePoint.Y - hh / 2 + rz);          //prawy-dolny
+                    Point2d ss8 = new Point2d(basePoint.X + bb / 2 - rz, basePoint.Y - hh / 2);          //dolny-prawy
 
                     // The bulge -0.4142 is -tan(90°/4), so each segment that starts at a vertex
                     // with this bulge is a clockwise quarter arc. The vertices run clockwise

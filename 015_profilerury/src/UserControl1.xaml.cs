@@ -150,11 +150,11 @@ namespace profile_rury
 
             // Columns follow the CREATE TABLE order: 2 = b (outer diameter) and 3 = t (wall
             // thickness), both stored in millimetres.
-            double wysokosc = Convert.ToDouble(((System.Data.DataRowView)dataGrid.SelectedItem)[2]) / mnoznik;
+            double srednica = Convert.ToDouble(((System.Data.DataRowView)dataGrid.SelectedItem)[2]) / mnoznik;
             double grubosc_scianki = Convert.ToDouble(((System.Data.DataRowView)dataGrid.SelectedItem)[3]) / mnoznik;
             // The tube is symmetric about its axis, so the lower wall line lies half the
             // diameter from it.
-            double przesuniecie_dol = wysokosc / 2.0;
+            double przesuniecie_dol = srednica / 2.0;
 
             Document doc = ZwSoft.ZwCAD.ApplicationServices.Application.DocumentManager.MdiActiveDocument;
             Database db = doc.Database;
@@ -316,8 +316,8 @@ namespace profile_rury
                             // The upper wall sits at (diameter − offset) on the positive side and
                             // the lower wall at offset on the negative side, so the two are one
                             // diameter apart.
-                            Point3d GORNA_linia_start = Crs.StartPoint + Vector_prostopadly_3D * (wysokosc - przesuniecie_dol);
-                            Point3d GORNA_linia_end = Crs.EndPoint + Vector_prostopadly_3D * (wysokosc - przesuniecie_dol);
+                            Point3d GORNA_linia_start = Crs.StartPoint + Vector_prostopadly_3D * (srednica - przesuniecie_dol);
+                            Point3d GORNA_linia_end = Crs.EndPoint + Vector_prostopadly_3D * (srednica - przesuniecie_dol);
 
 
                             Point3d DOLNA_linia_start = Crs.StartPoint - Vector_prostopadly_3D * przesuniecie_dol;
@@ -444,7 +444,7 @@ namespace profile_rury
 
 
 
-            double wysokosc = Convert.ToDouble(((System.Data.DataRowView)dataGrid.SelectedItem)[2]) / mnoznik;
+            double srednica = Convert.ToDouble(((System.Data.DataRowView)dataGrid.SelectedItem)[2]) / mnoznik;
             double grubosc_scianki = Convert.ToDouble(((System.Data.DataRowView)dataGrid.SelectedItem)[3]) / mnoznik;
 
             Document doc = ZwSoft.ZwCAD.ApplicationServices.Application.DocumentManager.MdiActiveDocument;
@@ -578,12 +578,12 @@ namespace profile_rury
 
                             // For example, D = 48.3 and t = 3.2 put the outer lines 24.15 from the
                             // axis and the dashed lines 20.95 from it.
-                            Point3d GORNA_linia_start = Crs.StartPoint + Vector_prostopadly_3D * (wysokosc / 2.0);
-                            Point3d GORNA_linia_end = Crs.EndPoint + Vector_prostopadly_3D * (wysokosc / 2.0);
+                            Point3d GORNA_linia_start = Crs.StartPoint + Vector_prostopadly_3D * (srednica / 2.0);
+                            Point3d GORNA_linia_end = Crs.EndPoint + Vector_prostopadly_3D * (srednica / 2.0);
 
 
-                            Point3d DOLNA_linia_start = Crs.StartPoint - Vector_prostopadly_3D * (wysokosc / 2.0);
-                            Point3d DOLNA_linia_end = Crs.EndPoint - Vector_prostopadly_3D * (wysokosc / 2);
+                            Point3d DOLNA_linia_start = Crs.StartPoint - Vector_prostopadly_3D * (srednica / 2.0);
+                            Point3d DOLNA_linia_end = Crs.EndPoint - Vector_prostopadly_3D * (srednica / 2);
 
 
                             using (Line acLine = new Line(GORNA_linia_start, GORNA_linia_end))
@@ -624,11 +624,11 @@ namespace profile_rury
 
                             // The start/end variables are reused here for the inner lines. They
                             // are mirrored, so "GORNA" now lies on the negative side.
-                            GORNA_linia_start = Crs.StartPoint - Vector_prostopadly_3D * (wysokosc / 2.0 - grubosc_scianki);
-                            GORNA_linia_end = Crs.EndPoint - Vector_prostopadly_3D * (wysokosc / 2.0 - grubosc_scianki);
+                            GORNA_linia_start = Crs.StartPoint - Vector_prostopadly_3D * (srednica / 2.0 - grubosc_scianki);
+                            GORNA_linia_end = Crs.EndPoint - Vector_prostopadly_3D * (srednica / 2.0 - grubosc_scianki);
 
-                            DOLNA_linia_start = Crs.StartPoint + Vector_prostopadly_3D * (wysokosc / 2.0 - grubosc_scianki);
-                            DOLNA_linia_end = Crs.EndPoint + Vector_prostopadly_3D * (wysokosc / 2.0 - grubosc_scianki);
+                            DOLNA_linia_start = Crs.StartPoint + Vector_prostopadly_3D * (srednica / 2.0 - grubosc_scianki);
+                            DOLNA_linia_end = Crs.EndPoint + Vector_prostopadly_3D * (srednica / 2.0 - grubosc_scianki);
 
 
                             using (Line acLine_srodek = new Line(GORNA_linia_start, GORNA_linia_end))
@@ -710,7 +710,7 @@ namespace profile_rury
                 if (insunits == 6)  mnoznik = 1000;
 
 
-                double wysokosc = Convert.ToDouble(((System.Data.DataRowView)dataGrid.SelectedItem)[2])/ mnoznik;
+                double srednica = Convert.ToDouble(((System.Data.DataRowView)dataGrid.SelectedItem)[2])/ mnoznik;
                 double grubosc_scianki = Convert.ToDouble(((System.Data.DataRowView)dataGrid.SelectedItem)[3])/ mnoznik;
 
                 Document doc = ZwSoft.ZwCAD.ApplicationServices.Application.DocumentManager.MdiActiveDocument;
@@ -742,10 +742,10 @@ namespace profile_rury
                 // "Bottom" moves the centre up by the radius, so the circle's lowest point lands
                 // on the base point. "Top" moves it down by the radius. "Centre" leaves it as is.
                 if (radiobutton_dół.IsChecked == true)
-                { CENTER = new Point3d(CENTER.X, CENTER.Y + wysokosc / 2.0, CENTER.Z); }
+                { CENTER = new Point3d(CENTER.X, CENTER.Y + srednica / 2.0, CENTER.Z); }
 
                 if (radiobutton_gora.IsChecked == true)
-                { CENTER = new Point3d(CENTER.X, CENTER.Y - wysokosc / 2, CENTER.Z); }
+                { CENTER = new Point3d(CENTER.X, CENTER.Y - srednica / 2, CENTER.Z); }
 
 
                 Matrix3d wsp = ed.CurrentUserCoordinateSystem;
@@ -792,7 +792,7 @@ namespace profile_rury
 
                         Circle acCirc = new Circle();
                         acCirc.Center = CENTER;
-                        acCirc.Radius = wysokosc / 2.0;
+                        acCirc.Radius = srednica / 2.0;
                         if (checkbox_dedykowana_warstwa.IsChecked == true)
                         {
                             acCirc.Layer = "PI_STAL";
@@ -808,7 +808,7 @@ namespace profile_rury
                         wew_acCirc.Center = CENTER;
                         // This is the inner radius, D/2 − t. For example, D = 48.3 and t = 3.2
                         // give 20.95 against an outer radius of 24.15.
-                        wew_acCirc.Radius = wysokosc / 2.0 - grubosc_scianki;
+                        wew_acCirc.Radius = srednica / 2.0 - grubosc_scianki;
                         if (checkbox_dedykowana_warstwa.IsChecked == true)
                         {
                             wew_acCirc.Layer = "PI_STAL";
@@ -903,8 +903,8 @@ namespace profile_rury
 
                         // The axis lines reach 1.2 × radius either side of the centre, that is 20%
                         // beyond the circle. For example, D = 100 gives axes 120 long.
-                        using (Line acLine = new Line(new Point3d(CENTER.X - 1.2 * wysokosc / 2.0, CENTER.Y, CENTER.Z),
-                                                      new Point3d(CENTER.X + 1.2 * wysokosc / 2.0, CENTER.Y, CENTER.Z)))
+                        using (Line acLine = new Line(new Point3d(CENTER.X - 1.2 * srednica / 2.0, CENTER.Y, CENTER.Z),
+                                                      new Point3d(CENTER.X + 1.2 * srednica / 2.0, CENTER.Y, CENTER.Z)))
                         {
 
                             acLine.TransformBy(mt);
@@ -928,8 +928,8 @@ namespace profile_rury
 
 
 
-                        using (Line acLine2 = new Line(new Point3d(CENTER.X, CENTER.Y + 1.2 * wysokosc / 2.0, CENTER.Z),
-                                                       new Point3d(CENTER.X, CENTER.Y - 1.2 * wysokosc / 2.0, CENTER.Z)))
+                        using (Line acLine2 = new Line(new Point3d(CENTER.X, CENTER.Y + 1.2 * srednica / 2.0, CENTER.Z),
+                                                       new Point3d(CENTER.X, CENTER.Y - 1.2 * srednica / 2.0, CENTER.Z)))
                         {
                             acLine2.TransformBy(mt);
                             acLine2.ColorIndex = 1;

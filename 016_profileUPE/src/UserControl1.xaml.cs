@@ -336,13 +336,12 @@ namespace profile_UPE
             if (insunits == 6) mnoznik = 1000;
 
 
-            // Column 3 is [b] and column 4 is [tw] in the table layout, whatever the local names
-            // say.
-            double g = Convert.ToDouble(((System.Data.DataRowView)dataGrid.SelectedItem)[3]) / mnoznik; //grubość od pasa do pasa
-            double b = Convert.ToDouble(((System.Data.DataRowView)dataGrid.SelectedItem)[4]) / mnoznik; //b szerokość od stojki profilu do stojki profilu
+            // Column 3 is [b] and column 4 is [tw] in the table layout.
+            double b = Convert.ToDouble(((System.Data.DataRowView)dataGrid.SelectedItem)[3]) / mnoznik; //grubość od pasa do pasa
+            double tw = Convert.ToDouble(((System.Data.DataRowView)dataGrid.SelectedItem)[4]) / mnoznik; //tw szerokość od stojki profilu do stojki profilu
             // Column 12 ([e]) is stored in centimetres. The factor 10 turns it into millimetres
             // before the unit divisor. Example: 2.56 becomes 25.6.
-            double tw = Convert.ToDouble(((System.Data.DataRowView)dataGrid.SelectedItem)[12]) * 10 / mnoznik; // odległośc od krawędzi do osi drążenia
+            double e = Convert.ToDouble(((System.Data.DataRowView)dataGrid.SelectedItem)[12]) * 10 / mnoznik; // odległośc od krawędzi do osi drążenia
 
             Document doc = ZwSoft.ZwCAD.ApplicationServices.Application.DocumentManager.MdiActiveDocument;
             Database db = doc.Database;
@@ -429,10 +428,10 @@ namespace profile_UPE
                             Vector3d prostopadly_do_osi_wektor = new Point3d(ppp.X, ppp.Y, a.StartPoint.Z) - a.StartPoint; //tworzę obrócony o 90 stopni wektor jako wektor 3d
 
                             //tworzę punkty profilu
-                            Point3d punkt1_1 = a.StartPoint - prostopadly_do_osi_wektor * (g - tw); ;
-                            Point3d punkt1_2 = a.EndPoint - prostopadly_do_osi_wektor * (g - tw);
-                            Point3d punkt2_1 = a.StartPoint + prostopadly_do_osi_wektor * tw;
-                            Point3d punkt2_2 = a.EndPoint + prostopadly_do_osi_wektor * tw;
+                            Point3d punkt1_1 = a.StartPoint - prostopadly_do_osi_wektor * (b - e); ;
+                            Point3d punkt1_2 = a.EndPoint - prostopadly_do_osi_wektor * (b - e);
+                            Point3d punkt2_1 = a.StartPoint + prostopadly_do_osi_wektor * e;
+                            Point3d punkt2_2 = a.EndPoint + prostopadly_do_osi_wektor * e;
 
                             using (Line aLine = new ZwSoft.ZwCAD.DatabaseServices.Line(punkt1_1, punkt1_2))
                             {
@@ -459,8 +458,8 @@ namespace profile_UPE
 
 
                             //odległość od osi do osi środników
-                            punkt1_1 = a.StartPoint + prostopadly_do_osi_wektor * (tw - b);
-                            punkt1_2 = a.EndPoint + prostopadly_do_osi_wektor * (tw - b);
+                            punkt1_1 = a.StartPoint + prostopadly_do_osi_wektor * (e - tw);
+                            punkt1_2 = a.EndPoint + prostopadly_do_osi_wektor * (e - tw);
 
                             using (Line aLine = new ZwSoft.ZwCAD.DatabaseServices.Line(punkt1_1, punkt1_2))
                             {
@@ -511,7 +510,7 @@ namespace profile_UPE
                 double r1 = Convert.ToDouble(((System.Data.DataRowView)dataGrid.SelectedItem)[6]) / mnoznik;
                 // Column 12 ([e]) in centimetres times 10 gives millimetres, as in the top view.
                 // It is the offset of the vertical centre line from the web back.
-                double tw1 = Convert.ToDouble(((System.Data.DataRowView)dataGrid.SelectedItem)[12]) * 10 / mnoznik; // odległośc od krawędzi do osi drążenia
+                double e = Convert.ToDouble(((System.Data.DataRowView)dataGrid.SelectedItem)[12]) * 10 / mnoznik; // odległośc od krawędzi do osi drążenia
 
                 Document doc = ZwSoft.ZwCAD.ApplicationServices.Application.DocumentManager.MdiActiveDocument;
                 Database db = doc.Database;
@@ -528,17 +527,17 @@ namespace profile_UPE
 
                 // The jig receives the base point before the position offsets below, so those
                 // offsets become the shift between the cursor and the shape.
-                DrawJigger7 pimp = new DrawJigger7(startpoint);
+                DrawJigger7 jigger = new DrawJigger7(startpoint);
 
                 // Moving left by e puts the web back at startpoint.X, so the vertical axis (drawn
                 // at startpoint.X + e) sits on the jig base point.
-                startpoint = new Point3d(startpoint.X - tw1, startpoint.Y, startpoint.Z);
+                startpoint = new Point3d(startpoint.X - e, startpoint.Y, startpoint.Z);
 
                 // Only 0° and 90° have position-specific shifts. For 90° the shift anticipates the
                 // rotation about startpoint.
                 if (radiobutton_srodek.IsChecked == true && radiobutton_90_stopni.IsChecked == true)
                 {
-                    startpoint = new Point3d(startpoint.X + tw1, startpoint.Y - tw1, startpoint.Z);
+                    startpoint = new Point3d(startpoint.X + e, startpoint.Y - e, startpoint.Z);
                 }
 
                 if (radiobutton_gora.IsChecked == true && radiobutton_0_stopni.IsChecked == true)
@@ -549,7 +548,7 @@ namespace profile_UPE
                 }
                 if (radiobutton_gora.IsChecked == true && radiobutton_90_stopni.IsChecked == true)
                 {
-                    startpoint = new Point3d(startpoint.X + tw1, startpoint.Y - b, startpoint.Z);
+                    startpoint = new Point3d(startpoint.X + e, startpoint.Y - b, startpoint.Z);
                 }
 
 
@@ -559,7 +558,7 @@ namespace profile_UPE
                 }
                 if (radiobutton_dół.IsChecked == true && radiobutton_90_stopni.IsChecked == true)
                 {
-                    startpoint = new Point3d(startpoint.X + tw1, startpoint.Y, startpoint.Z);
+                    startpoint = new Point3d(startpoint.X + e, startpoint.Y, startpoint.Z);
                 }
 
                 Matrix3d ucsMatrix;
@@ -728,7 +727,7 @@ namespace profile_UPE
 
 
                         // Horizontal axis from -e to b, centred vertically on startpoint.
-                        using (Line aLine = new ZwSoft.ZwCAD.DatabaseServices.Line(new Point3d(startpoint.X - tw1, startpoint.Y, startpoint.Z),
+                        using (Line aLine = new ZwSoft.ZwCAD.DatabaseServices.Line(new Point3d(startpoint.X - e, startpoint.Y, startpoint.Z),
                                                    new Point3d(startpoint.X + b, startpoint.Y, startpoint.Z)))
                         {
 
@@ -752,8 +751,8 @@ namespace profile_UPE
 
                         // Vertical axis at distance e from the web back. It reaches 20% beyond the
                         // flanges: 1.2 × h/2 = 120 for h = 200.
-                        using (Line aLine = new ZwSoft.ZwCAD.DatabaseServices.Line(new Point3d(startpoint.X + tw1, startpoint.Y + 1.2 * h / 2, startpoint.Z),
-                                                   new Point3d(startpoint.X + tw1, startpoint.Y - 1.2 * h / 2, startpoint.Z)))
+                        using (Line aLine = new ZwSoft.ZwCAD.DatabaseServices.Line(new Point3d(startpoint.X + e, startpoint.Y + 1.2 * h / 2, startpoint.Z),
+                                                   new Point3d(startpoint.X + e, startpoint.Y - 1.2 * h / 2, startpoint.Z)))
                         {
 
                             if (kat != 0)
@@ -783,15 +782,15 @@ namespace profile_UPE
                     foreach (ObjectId eid in aGroup.GetAllEntityIds())
                     {
                         Entity ent = (Entity)tr.GetObject(eid, OpenMode.ForWrite);
-                        pimp.AddEntity(ent);
+                        jigger.AddEntity(ent);
                     }
 
-                    PromptResult pr = ed.Drag(pimp);
+                    PromptResult pr = ed.Drag(jigger);
 
                     if (pr.Status == PromptStatus.OK)
                     {
                         // Applies the final drag displacement to the entities before commit.
-                        pimp.TransformEntities();
+                        jigger.TransformEntities();
 
                         tr.Commit();
                     }

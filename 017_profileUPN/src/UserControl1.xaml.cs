@@ -109,8 +109,8 @@ namespace profile_UPN
             if (insunits == 6) mnoznik = 1000;
 
             // Column 2 is h and column 5 is tf, in the column order of Ceowniki_UPN.
-            double g = Convert.ToDouble(((System.Data.DataRowView)dataGrid.SelectedItem)[2]) / mnoznik;   //d-wysokość belki
-            double h = Convert.ToDouble(((System.Data.DataRowView)dataGrid.SelectedItem)[5]) / mnoznik;   //tf-grubość półki
+            double h = Convert.ToDouble(((System.Data.DataRowView)dataGrid.SelectedItem)[2]) / mnoznik;   //d-wysokość belki
+            double tf = Convert.ToDouble(((System.Data.DataRowView)dataGrid.SelectedItem)[5]) / mnoznik;   //tf-grubość półki
 
             Document acDoc = ZwSoft.ZwCAD.ApplicationServices.Application.DocumentManager.MdiActiveDocument;
             Database acCurDb = acDoc.Database;
@@ -210,10 +210,10 @@ namespace profile_UPN
                             Vector3d perpWektor = new Point3d(perp.X, perp.Y, longline.StartPoint.Z) - longline.StartPoint;
 
                             //Uwaga tutaj ustawiane jest przesunięcie osi rysunku
-                            Point3d ptS_start = longline.StartPoint + (perpWektor) * g / 2;
-                            Point3d ptS_end = longline.EndPoint + (perpWektor) * g / 2;
-                            Point3d ptS_start1 = longline.StartPoint - (perpWektor) * g / 2;
-                            Point3d ptS_end1 = longline.EndPoint - (perpWektor) * g / 2;
+                            Point3d ptS_start = longline.StartPoint + (perpWektor) * h / 2;
+                            Point3d ptS_end = longline.EndPoint + (perpWektor) * h / 2;
+                            Point3d ptS_start1 = longline.StartPoint - (perpWektor) * h / 2;
+                            Point3d ptS_end1 = longline.EndPoint - (perpWektor) * h / 2;
 
                             using (Line lineStegi_start = new Line(ptS_start, ptS_end))
                             {
@@ -237,10 +237,10 @@ namespace profile_UPN
                                 tr.AddNewlyCreatedDBObject(lineStegi_start1, true);
                                 myGroup.Append(lineStegi_start1.ObjectId);
                             }
-                            Point3d ptS_startp = longline.StartPoint + (perpWektor) * (g / 2 - h);
-                            Point3d ptS_endp = longline.EndPoint + (perpWektor) * (g / 2 - h);
-                            Point3d ptS_start1p = longline.StartPoint - (perpWektor) * (g / 2 - h);
-                            Point3d ptS_end1p = longline.EndPoint - (perpWektor) * (g / 2 - h);
+                            Point3d ptS_startp = longline.StartPoint + (perpWektor) * (h / 2 - tf);
+                            Point3d ptS_endp = longline.EndPoint + (perpWektor) * (h / 2 - tf);
+                            Point3d ptS_start1p = longline.StartPoint - (perpWektor) * (h / 2 - tf);
+                            Point3d ptS_end1p = longline.EndPoint - (perpWektor) * (h / 2 - tf);
 
                             using (Line lineStegi_startp = new Line(ptS_startp, ptS_endp))
                             {
@@ -288,10 +288,10 @@ namespace profile_UPN
             if (insunits == 6) mnoznik = 1000;
 
             double b = Convert.ToDouble(((System.Data.DataRowView)dataGrid.SelectedItem)[3]) / mnoznik;    //b-szer belki
-            double d = Convert.ToDouble(((System.Data.DataRowView)dataGrid.SelectedItem)[4]) / mnoznik;    //tw-grubość środnika
+            double tw = Convert.ToDouble(((System.Data.DataRowView)dataGrid.SelectedItem)[4]) / mnoznik;    //tw-grubość środnika
             // Column 13 is e in centimetres. Multiplying by 10 gives millimetres before unit
             // scaling.
-            double k = Convert.ToDouble(((System.Data.DataRowView)dataGrid.SelectedItem)[13]) * 10 / mnoznik;
+            double e = Convert.ToDouble(((System.Data.DataRowView)dataGrid.SelectedItem)[13]) * 10 / mnoznik;
 
 
             Document acDoc = ZwSoft.ZwCAD.ApplicationServices.Application.DocumentManager.MdiActiveDocument;
@@ -377,13 +377,13 @@ namespace profile_UPN
                             Vector2d perpendic = new Vector2d(wektor_normalny.X, wektor_normalny.Y).RotateBy(Math.PI / 2);
                             Point2d perp = new Point2d(longline.StartPoint.X, longline.StartPoint.Y) + perpendic;
                             Vector3d perpWektor = new Point3d(perp.X, perp.Y, longline.StartPoint.Z) - longline.StartPoint;
-                            // In the top view the web back lies k to one side of the axis and the
-                            // flange tips lie b - k to the other. For UPN 100 these are 15.5 and
+                            // In the top view the web back lies e to one side of the axis and the
+                            // flange tips lie b - e to the other. For UPN 100 these are 15.5 and
                             // 34.5.
-                            Point3d ptS_start1 = longline.StartPoint - (perpWektor) * (b - k);
-                            Point3d ptS_end1 = longline.EndPoint - (perpWektor) * (b - k);
-                            Point3d ptS_start = longline.StartPoint + (perpWektor) * k;
-                            Point3d ptS_end = longline.EndPoint + (perpWektor) * k;
+                            Point3d ptS_start1 = longline.StartPoint - (perpWektor) * (b - e);
+                            Point3d ptS_end1 = longline.EndPoint - (perpWektor) * (b - e);
+                            Point3d ptS_start = longline.StartPoint + (perpWektor) * e;
+                            Point3d ptS_end = longline.EndPoint + (perpWektor) * e;
                             using (Line lineStegi_start = new Line(ptS_start1, ptS_end1))
                             {
                                 lineStegi_start.ColorIndex = 2;
@@ -408,8 +408,8 @@ namespace profile_UPN
                             }
                             // The hidden inner face of the web, tw inside the web back, is drawn
                             // dashed in red.
-                            Point3d ptS_start1p = longline.StartPoint + (perpWektor) * (k - d);
-                            Point3d ptS_endp = longline.EndPoint + (perpWektor) * (k - d);
+                            Point3d ptS_start1p = longline.StartPoint + (perpWektor) * (e - tw);
+                            Point3d ptS_endp = longline.EndPoint + (perpWektor) * (e - tw);
                             using (Line lineStegi_start1p = new Line(ptS_start1p, ptS_endp))
                             {
                                 lineStegi_start1p.ColorIndex = 1;
@@ -447,13 +447,13 @@ namespace profile_UPN
 
                 // Column order: 2 h, 3 b, 4 tw, 5 tf, 6 r1, 7 r2, 9 d, 13 e, matching CREATE TABLE
                 // in Createkolumnifnotexist.
-                double g = Convert.ToDouble(((System.Data.DataRowView)dataGrid.SelectedItem)[2]) / mnoznik;   //d-wysokość belki
+                double h = Convert.ToDouble(((System.Data.DataRowView)dataGrid.SelectedItem)[2]) / mnoznik;   //d-wysokość belki
                 double b = Convert.ToDouble(((System.Data.DataRowView)dataGrid.SelectedItem)[3]) / mnoznik;   //b-szerokość belki
-                double d = Convert.ToDouble(((System.Data.DataRowView)dataGrid.SelectedItem)[4]) / mnoznik;   //tw-grubość środnika
-                double h = Convert.ToDouble(((System.Data.DataRowView)dataGrid.SelectedItem)[5]) / mnoznik;   //tf-grubość półki
-                double a = Convert.ToDouble(((System.Data.DataRowView)dataGrid.SelectedItem)[6]) / mnoznik;   //r1-promień zaokrąglenia środnika
-                double j = Convert.ToDouble(((System.Data.DataRowView)dataGrid.SelectedItem)[7]) / mnoznik;   //r2-promień zaokrąglenia półki
-                double p = Convert.ToDouble(((System.Data.DataRowView)dataGrid.SelectedItem)[9]) / mnoznik;
+                double tw = Convert.ToDouble(((System.Data.DataRowView)dataGrid.SelectedItem)[4]) / mnoznik;   //tw-grubość środnika
+                double tf = Convert.ToDouble(((System.Data.DataRowView)dataGrid.SelectedItem)[5]) / mnoznik;   //tf-grubość półki
+                double r1 = Convert.ToDouble(((System.Data.DataRowView)dataGrid.SelectedItem)[6]) / mnoznik;   //r1-promień zaokrąglenia środnika
+                double r2 = Convert.ToDouble(((System.Data.DataRowView)dataGrid.SelectedItem)[7]) / mnoznik;   //r2-promień zaokrąglenia półki
+                double d = Convert.ToDouble(((System.Data.DataRowView)dataGrid.SelectedItem)[9]) / mnoznik;
                 // i is the flange inner-face slope in percent. Every slope term below uses 0.01 *
                 // i.
                 int i = 8;
@@ -462,13 +462,13 @@ namespace profile_UPN
                 // middle of the flange, (b - tw) / 2. Up to 300 mm it slopes 8 % and is measured
                 // from b / 2. The value is compared after unit scaling, so the limit is 300 mm in
                 // any unit.
-                if (g > 300.0 / mnoznik)
+                if (h > 300.0 / mnoznik)
                 {
                     i = 5;
-                    SHIFT_FLANGE = (b - d) / 2;
+                    SHIFT_FLANGE = (b - tw) / 2;
                 }
 
-                double k = Convert.ToDouble(((System.Data.DataRowView)dataGrid.SelectedItem)[13]) * 10 / mnoznik;
+                double e = Convert.ToDouble(((System.Data.DataRowView)dataGrid.SelectedItem)[13]) * 10 / mnoznik;
 
 
                 Document acDoc = ZwSoft.ZwCAD.ApplicationServices.Application.DocumentManager.MdiActiveDocument;
@@ -482,38 +482,38 @@ namespace profile_UPN
                 Point3d point1 = new Point3d(-100000, -100000, 0);
                 DrawJigger7 drawJigger = new DrawJigger7(point1);
 
-                // Shifting point1 left by k puts the web's outer face k to the left of the base
-                // point, so the vertical centroid axis (drawn at point1.X + k) passes through the
-                // base point. For UPN 100, k = 1.55 * 10 = 15.5 mm.
-                point1 = new Point3d(point1.X - k, point1.Y, point1.Z);
+                // Shifting point1 left by e puts the web's outer face e to the left of the base
+                // point, so the vertical centroid axis (drawn at point1.X + e) passes through the
+                // base point. For UPN 100, e = 1.55 * 10 = 15.5 mm.
+                point1 = new Point3d(point1.X - e, point1.Y, point1.Z);
                 // Only the 0° and 90° rotations move the base point here. For "Środek" at 0° the
                 // base point stays at mid-height of the web.
                 if (radiobutton_srodek.IsChecked == true && radiobutton_90_stopni.IsChecked == true)
                 {
-                    point1 = new Point3d(point1.X + k, point1.Y - k, point1.Z);
+                    point1 = new Point3d(point1.X + e, point1.Y - e, point1.Z);
                 }
                 // For "Góra" at 0° the outer face of the top flange goes through the base point:
-                // g/2 down from it.
+                // h/2 down from it.
                 if (radiobutton_gora.IsChecked == true && radiobutton_0_stopni.IsChecked == true)
                 {
-                    point1 = new Point3d(point1.X, point1.Y - g / 2, point1.Z);
+                    point1 = new Point3d(point1.X, point1.Y - h / 2, point1.Z);
                 }
                 // For 90° the whole outline is later rotated about point1, so these offsets are
                 // chosen in the unrotated frame to land the flange tips or the web on the base
                 // point after the rotation.
                 if (radiobutton_gora.IsChecked == true && radiobutton_90_stopni.IsChecked == true)
                 {
-                    point1 = new Point3d(point1.X + k, point1.Y - b, point1.Z);
+                    point1 = new Point3d(point1.X + e, point1.Y - b, point1.Z);
                 }
                 // For "Dół" at 0° the outer face of the bottom flange goes through the base point:
-                // g/2 up from it.
+                // h/2 up from it.
                 if (radiobutton_dół.IsChecked == true && radiobutton_0_stopni.IsChecked == true)
                 {
-                    point1 = new Point3d(point1.X, point1.Y + g / 2, point1.Z);
+                    point1 = new Point3d(point1.X, point1.Y + h / 2, point1.Z);
                 }
                 if (radiobutton_dół.IsChecked == true && radiobutton_90_stopni.IsChecked == true)
                 {
-                    point1 = new Point3d(point1.X + k, point1.Y, point1.Z);
+                    point1 = new Point3d(point1.X + e, point1.Y, point1.Z);
                 }
 
 
@@ -547,36 +547,36 @@ namespace profile_UPN
                     // 0.01 * i, mczwH = r1² * s² / (1 + s²), so ctgaH = r1 * s / sqrt(1 + s²) and
                     // MC_SIN_aH = r1 / sqrt(1 + s²). For r1 = 8.5 and i = 8: mczwH = 0.4595, ctgaH
                     // = 0.678, MC_SIN_aH = 8.473.
-                    double mczwH = a * a / (1 + 1 / (0.01 * i * 0.01 * i));
+                    double mczwH = r1 * r1 / (1 + 1 / (0.01 * i * 0.01 * i));
                     double ctgaH = Math.Sqrt(mczwH);
                     double MC_SIN_aH = ctgaH / (0.01 * i);
                     // wspL is how far the sloped face rises or drops between the slope reference
                     // point and the fillet tangent point. For UPN 100 (b 50, tw 6, r1 8.5, i 8):
                     // 0.08 * (50 - 25 - 6 - 8.5 + 0.678) = 0.894.
-                    double wspL = 0.01 * i * (b - SHIFT_FLANGE - d - a + ctgaH);
+                    double wspL = 0.01 * i * (b - SHIFT_FLANGE - tw - r1 + ctgaH);
 
-                    Point2d ptS_startP = new Point2d(point1.X + d, point1.Y + g / 2 - h - wspL - MC_SIN_aH);//5
-                    Point2d ptS_start2 = new Point2d(point1.X + d, point1.Y - g / 2 + h + wspL + MC_SIN_aH);//6
-                    Point2d ptS_end2L = new Point2d(point1.X + d + a - ctgaH, point1.Y - g / 2 + h + wspL);//7
+                    Point2d ptS_startP = new Point2d(point1.X + tw, point1.Y + h / 2 - tf - wspL - MC_SIN_aH);//5
+                    Point2d ptS_start2 = new Point2d(point1.X + tw, point1.Y - h / 2 + tf + wspL + MC_SIN_aH);//6
+                    Point2d ptS_end2L = new Point2d(point1.X + tw + r1 - ctgaH, point1.Y - h / 2 + tf + wspL);//7
 
                     // The same tangency construction is used for the flange-tip rounding of radius
                     // r2.
-                    double mczw = j * j / (1 + 1 / (0.01 * i * 0.01 * i));
+                    double mczw = r2 * r2 / (1 + 1 / (0.01 * i * 0.01 * i));
                     double ctga = Math.Sqrt(mczw);
                     double MC_SIN_a = ctga / (0.01 * i);
                     // wsp is the slope's change in height from the reference point to the tip
                     // fillet. For UPN 100 (r2 4.5): 0.08 * (25 - 4.5) = 1.64.
-                    double wsp = 0.01 * i * (SHIFT_FLANGE - j);
+                    double wsp = 0.01 * i * (SHIFT_FLANGE - r2);
 
-                    Point2d ptS_end3 = new Point2d(point1.X + b - j + ctga, point1.Y - g / 2 + h - wsp);//8
-                    Point2d ptS_end4 = new Point2d(point1.X + b, point1.Y - g / 2 + h - wsp - MC_SIN_a);//9
-                    Point2d ptS_end1 = new Point2d(point1.X + b, point1.Y - g / 2);//10
-                    Point2d ptS_start1 = new Point2d(point1.X, point1.Y - g / 2);//11
-                    Point2d ptS_end6 = new Point2d(point1.X, point1.Y + g / 2);//2
-                    Point2d ptS_end7 = new Point2d(point1.X + b, point1.Y + g / 2);//3
-                    Point2d ptS_end8 = new Point2d(point1.X + b, point1.Y + g / 2 - h + wsp + MC_SIN_a);//4
-                    Point2d ptS_end9 = new Point2d(point1.X + b - j + ctga, point1.Y + g / 2 - h + wsp);//5
-                    Point2d ptS_end10 = new Point2d(point1.X + d + a - ctgaH, point1.Y + g / 2 - h - wspL);//9
+                    Point2d ptS_end3 = new Point2d(point1.X + b - r2 + ctga, point1.Y - h / 2 + tf - wsp);//8
+                    Point2d ptS_end4 = new Point2d(point1.X + b, point1.Y - h / 2 + tf - wsp - MC_SIN_a);//9
+                    Point2d ptS_end1 = new Point2d(point1.X + b, point1.Y - h / 2);//10
+                    Point2d ptS_start1 = new Point2d(point1.X, point1.Y - h / 2);//11
+                    Point2d ptS_end6 = new Point2d(point1.X, point1.Y + h / 2);//2
+                    Point2d ptS_end7 = new Point2d(point1.X + b, point1.Y + h / 2);//3
+                    Point2d ptS_end8 = new Point2d(point1.X + b, point1.Y + h / 2 - tf + wsp + MC_SIN_a);//4
+                    Point2d ptS_end9 = new Point2d(point1.X + b - r2 + ctga, point1.Y + h / 2 - tf + wsp);//5
+                    Point2d ptS_end10 = new Point2d(point1.X + tw + r1 - ctgaH, point1.Y + h / 2 - tf - wspL);//9
                     // ew is the polyline bulge, tan(arc angle / 4). Each fillet turns through 90°
                     // minus atan(slope). For 8 %: atan 0.08 = 4.57°, arc 85.43°, bulge tan 21.36°
                     // = 0.391. For 5 %: arc 87.14°, bulge 0.3997. The sign sets the arc's turning
@@ -666,9 +666,9 @@ namespace profile_UPN
                             tr.AddNewlyCreatedDBObject(lttr, true);
                         }
 
-                        // The horizontal axis starts 2k left of point1, which is k beyond the
+                        // The horizontal axis starts 2e left of point1, which is e beyond the
                         // web's outer face, and ends at the flange tips.
-                        using (Line lineStegi_start = new Line(new Point3d(point1.X - 2 * k, point1.Y, point1.Z), new Point3d(point1.X + b, point1.Y, point1.Z)))
+                        using (Line lineStegi_start = new Line(new Point3d(point1.X - 2 * e, point1.Y, point1.Z), new Point3d(point1.X + b, point1.Y, point1.Z)))
                         {
                             if (kat != 0)
                             {
@@ -688,7 +688,7 @@ namespace profile_UPN
 
                         // The vertical axis lies on the centroid line at distance e from the web
                         // back, and runs 20 % past the flanges at both ends.
-                        using (Line lineStegi_start = new Line(new Point3d(point1.X + k, point1.Y + 1.2 * g / 2, point1.Z), new Point3d(point1.X + k, point1.Y - 1.2 * g / 2, point1.Z)))
+                        using (Line lineStegi_start = new Line(new Point3d(point1.X + e, point1.Y + 1.2 * h / 2, point1.Z), new Point3d(point1.X + e, point1.Y - 1.2 * h / 2, point1.Z)))
                         {
                             if (kat != 0)
                             {

@@ -112,7 +112,7 @@ namespace rury_kwadratowe
             if (insunits == 5) mnoznik = 10;
             if (insunits == 6) mnoznik = 1000;
             double a = Convert.ToDouble(((System.Data.DataRowView)dataGrid.SelectedItem)[2]) / mnoznik;
-            double b = Convert.ToDouble(((System.Data.DataRowView)dataGrid.SelectedItem)[3]) / mnoznik;
+            double t = Convert.ToDouble(((System.Data.DataRowView)dataGrid.SelectedItem)[3]) / mnoznik;
             // The tube is symmetric about its axis, so each outer edge lies half the side away.
             double osiec = a / 2;
 
@@ -284,12 +284,12 @@ namespace rury_kwadratowe
                                 grp.Append(acLine17.ObjectId);
                             }
 
-                            // The dashed inner edges sit at ±(osiec - b). With b = 2 and osiec = 10
+                            // The dashed inner edges sit at ±(osiec - t). With t = 2 and osiec = 10
                             // they lie at ±8, one wall thickness inside the outer edges.
-                            line16_start = acLine.StartPoint - vec1 * (osiec - b);
-                            line16_end = acLine.EndPoint - vec1 * (osiec - b);
-                            line17_start = acLine.StartPoint + vec1 * (osiec - b);
-                            line17_end = acLine.EndPoint + vec1 * (osiec - b);
+                            line16_start = acLine.StartPoint - vec1 * (osiec - t);
+                            line16_end = acLine.EndPoint - vec1 * (osiec - t);
+                            line17_start = acLine.StartPoint + vec1 * (osiec - t);
+                            line17_end = acLine.EndPoint + vec1 * (osiec - t);
 
                             using (Line acLine18 = new Line(line16_start, line16_end))
                             {
@@ -362,7 +362,7 @@ namespace rury_kwadratowe
             if (insunits == 5) mnoznik = 10;
             if (insunits == 6) mnoznik = 1000;
             double a = Convert.ToDouble(((System.Data.DataRowView)dataGrid.SelectedItem)[2]) / mnoznik;
-            double b = Convert.ToDouble(((System.Data.DataRowView)dataGrid.SelectedItem)[3]) / mnoznik;
+            double t = Convert.ToDouble(((System.Data.DataRowView)dataGrid.SelectedItem)[3]) / mnoznik;
 
 
             Document doc = Application.DocumentManager.MdiActiveDocument;
@@ -508,13 +508,13 @@ namespace rury_kwadratowe
                                 grp.Append(acLine17.ObjectId);
                             }
 
-                            // The inner edges are placed at ±(a/2 - b). With a = 20 and b = 2 they
+                            // The inner edges are placed at ±(a/2 - t). With a = 20 and t = 2 they
                             // fall at ±8. The signs are mirrored against the pair above, so each
                             // dashed line lies inside its edge.
-                            line16_start = acLine.StartPoint - vec1 * (a / 2 - b);
-                            line16_end = acLine.EndPoint - vec1 * (a / 2 - b);
-                            line17_start = acLine.StartPoint + vec1 * (a / 2 - b);
-                            line17_end = acLine.EndPoint + vec1 * (a / 2 - b);
+                            line16_start = acLine.StartPoint - vec1 * (a / 2 - t);
+                            line16_end = acLine.EndPoint - vec1 * (a / 2 - t);
+                            line17_start = acLine.StartPoint + vec1 * (a / 2 - t);
+                            line17_end = acLine.EndPoint + vec1 * (a / 2 - t);
 
                             using (Line acLine18 = new Line(line16_start, line16_end))
                             {
@@ -582,9 +582,9 @@ namespace rury_kwadratowe
                 if (insunits == 5) mnoznik = 10;
                 if (insunits == 6) mnoznik = 1000;
                 // Column layout from Createkolumnifnotexist: 2 = side b, 3 = wall t, 4 = Rz, 5 =
-                // Rw. Here a is the side and b the wall thickness.
+                // Rw. Here a is the side and t the wall thickness.
                 double a = Convert.ToDouble(((System.Data.DataRowView)dataGrid.SelectedItem)[2]) / mnoznik;
-                double b = Convert.ToDouble(((System.Data.DataRowView)dataGrid.SelectedItem)[3]) / mnoznik;
+                double t = Convert.ToDouble(((System.Data.DataRowView)dataGrid.SelectedItem)[3]) / mnoznik;
                 double ra = Convert.ToDouble(((System.Data.DataRowView)dataGrid.SelectedItem)[4]) / mnoznik;
                 double rw = Convert.ToDouble(((System.Data.DataRowView)dataGrid.SelectedItem)[5]) / mnoznik;
 
@@ -680,17 +680,17 @@ namespace rury_kwadratowe
                     // so only the corner segments are arcs.
                     double bulge = -0.4142;
 
-                    // The inner outline is inset by the wall thickness b, with its corners cut by
+                    // The inner outline is inset by the wall thickness t, with its corners cut by
                     // rw. For the 20x20x2 row this gives an inner square of 16 with 2-unit
                     // corners.
-                    Point2d acPoint2d9 = new Point2d(userinput.X - a / 2 + rw + b, userinput.Y - a / 2 + b);
-                    Point2d acPoint2d10 = new Point2d(userinput.X - a / 2 + b, userinput.Y - a / 2 + b + rw);
-                    Point2d acPoint2d11 = new Point2d(userinput.X - a / 2 + b, userinput.Y + a / 2 - b - rw);
-                    Point2d acPoint2d12 = new Point2d(userinput.X - a / 2 + rw + b, userinput.Y + a / 2 - b);
-                    Point2d acPoint2d13 = new Point2d(userinput.X + a / 2 - rw - b, userinput.Y + a / 2 - b);
-                    Point2d acPoint2d14 = new Point2d(userinput.X + a / 2 - b, userinput.Y + a / 2 - b - rw);
-                    Point2d acPoint2d15 = new Point2d(userinput.X + a / 2 - b, userinput.Y - a / 2 + b + rw);
-                    Point2d acPoint2d16 = new Point2d(userinput.X + a / 2 - b - rw, userinput.Y - a / 2 + b);
+                    Point2d acPoint2d9 = new Point2d(userinput.X - a / 2 + rw + t, userinput.Y - a / 2 + t);
+                    Point2d acPoint2d10 = new Point2d(userinput.X - a / 2 + t, userinput.Y - a / 2 + t + rw);
+                    Point2d acPoint2d11 = new Point2d(userinput.X - a / 2 + t, userinput.Y + a / 2 - t - rw);
+                    Point2d acPoint2d12 = new Point2d(userinput.X - a / 2 + rw + t, userinput.Y + a / 2 - t);
+                    Point2d acPoint2d13 = new Point2d(userinput.X + a / 2 - rw - t, userinput.Y + a / 2 - t);
+                    Point2d acPoint2d14 = new Point2d(userinput.X + a / 2 - t, userinput.Y + a / 2 - t - rw);
+                    Point2d acPoint2d15 = new Point2d(userinput.X + a / 2 - t, userinput.Y - a / 2 + t + rw);
+                    Point2d acPoint2d16 = new Point2d(userinput.X + a / 2 - t - rw, userinput.Y - a / 2 + t);
 
                     using (Hatch hats = new Hatch())
                     {
