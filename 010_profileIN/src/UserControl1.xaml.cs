@@ -507,11 +507,10 @@ namespace profile_IN
                 ZwSoft.ZwCAD.Geometry.Matrix3d ucswToWcs = ed.CurrentUserCoordinateSystem;
                 CoordinateSystem3d ucs = ucswToWcs.CoordinateSystem3d;
                 Matrix3d wcsToUcs = Matrix3d.AlignCoordinateSystem(Point3d.Origin, Vector3d.XAxis, Vector3d.YAxis, Vector3d.ZAxis, ucs.Origin, ucs.Xaxis, ucs.Yaxis, ucs.Zaxis);
-                Matrix3d mat = default(Matrix3d);
                 // The rotation pivots on pts0 and is applied before wcsToUcs, because it is
                 // defined in the coordinates the vertices were built in. Swapping the two
                 // transforms would rotate about the wrong point.
-                mat = Matrix3d.Rotation(Math.PI / 2, ucs.Zaxis, pts0);
+                Matrix3d mat = Matrix3d.Rotation(Math.PI / 2, ucs.Zaxis, pts0);
 
 
                 using (ZwSoft.ZwCAD.DatabaseServices.Transaction acTrans = db.TransactionManager.StartTransaction())

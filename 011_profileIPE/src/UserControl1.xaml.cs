@@ -517,7 +517,6 @@ namespace profile_IPE
                 trans = Matrix3d.AlignCoordinateSystem(
                             Point3d.Origin, Vector3d.XAxis, Vector3d.YAxis, Vector3d.ZAxis,
                             UCS.Origin, UCS.Xaxis, UCS.Yaxis, UCS.Zaxis);
-                rot = new Matrix3d();
                 // The rotation turns the shape a quarter turn about the current UCS Z axis, around
                 // ps. It is applied before the UCS transform because the coordinates are still in
                 // UCS terms at that point.

@@ -508,8 +508,7 @@ namespace profile_LN
                 // Quarter turn about the insertion point, around the UCS Z axis. It is applied
                 // before matrixp, so it works in UCS-local coordinates and must stay ahead of
                 // matrixp in every TransformBy pair below.
-                Matrix3d matrix1 = new Matrix3d();
-                    matrix1 = Matrix3d.Rotation(Math.PI / 2,
+                    Matrix3d matrix1 = Matrix3d.Rotation(Math.PI / 2,
                                                     cs.Zaxis,
                                                     placeSelect);
                 using (Transaction tr = db.TransactionManager.StartTransaction())

@@ -553,10 +553,9 @@ namespace profile_LR
                     );
 
                 // UCS matrix create on basis of 90 degrees rotation
-                Matrix3d theRotationMatrix = new Matrix3d();
                 // The rotation pivots on pstart after the placement shift. Because of that, the
                 // alignment choice also changes the pivot.
-                theRotationMatrix =
+                Matrix3d theRotationMatrix = 
                     Matrix3d.Rotation(
                         (Math.PI / 2) // back into radians
                         , curUCS.Zaxis

@@ -551,10 +551,9 @@ namespace profile_RP
                 // UCS. Every entity built from basePoint needs this transform, or it ends up in
                 // world orientation.
                 Matrix3d WCStoUCS = Matrix3d.AlignCoordinateSystem(Point3d.Origin, Vector3d.XAxis, Vector3d.YAxis, Vector3d.ZAxis, curUCS.Origin, curUCS.Xaxis, curUCS.Yaxis, curUCS.Zaxis);
-                Matrix3d rot = new Matrix3d();
                 // The rotation is about the UCS Z axis through the shifted base point, a quarter
                 // turn.
-                rot = Matrix3d.Rotation(Math.PI / 2, curUCS.Zaxis, basePoint);
+                Matrix3d rot = Matrix3d.Rotation(Math.PI / 2, curUCS.Zaxis, basePoint);
 
                 using (Transaction tr = db.TransactionManager.StartTransaction())
                 {

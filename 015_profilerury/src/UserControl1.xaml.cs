@@ -758,9 +758,8 @@ namespace profile_rury
                 Matrix3d mt = Matrix3d.AlignCoordinateSystem(Point3d.Origin, Vector3d.XAxis, Vector3d.YAxis, Vector3d.ZAxis,
                                                                                 cs.Origin, cs.Xaxis, cs.Yaxis, cs.Zaxis);
 
-                Matrix3d rot = new Matrix3d();
 
-                rot = Matrix3d.Rotation(Math.PI / 2, cs.Zaxis, CENTER);
+                Matrix3d rot = Matrix3d.Rotation(Math.PI / 2, cs.Zaxis, CENTER);
 
 
 

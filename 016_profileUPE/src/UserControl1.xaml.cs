@@ -572,7 +572,6 @@ namespace profile_UPE
                 // then placed in the UCS.
                 coordEnt = Matrix3d.AlignCoordinateSystem(Point3d.Origin, Vector3d.XAxis, Vector3d.YAxis, Vector3d.ZAxis, ucs.Origin, ucs.Xaxis, ucs.Yaxis, ucs.Zaxis);
 
-                Matrix3d matrix = new Matrix3d();
 
                 // Turn counterclockwise by the chosen angle about the UCS Z axis through
                 // startpoint. It is applied for every angle but 0°.
@@ -580,7 +579,7 @@ namespace profile_UPE
                 if (radiobutton_90_stopni.IsChecked == true) kat = 90;
                 if (radiobutton_180_stopni.IsChecked == true) kat = 180;
                 if (radiobutton_270_stopni.IsChecked == true) kat = 270;
-                matrix = Matrix3d.Rotation(Math.PI * kat / 180, ucs.Zaxis, startpoint);
+                Matrix3d matrix = Matrix3d.Rotation(Math.PI * kat / 180, ucs.Zaxis, startpoint);
 
 
 

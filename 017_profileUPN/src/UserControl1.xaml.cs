@@ -524,12 +524,11 @@ namespace profile_UPN
                   coordsys2d.Origin, coordsys2d.Xaxis,
                   coordsys2d.Yaxis, coordsys2d.Zaxis);
 
-                Matrix3d sccs2w1 = new Matrix3d();
                 double kat = 0;
                 if (radiobutton_90_stopni.IsChecked == true) kat = 90;
                 if (radiobutton_180_stopni.IsChecked == true) kat = 180;
                 if (radiobutton_270_stopni.IsChecked == true) kat = 270;
-                sccs2w1 = Matrix3d.Rotation(Math.PI * kat / 180, coordsys2d.Zaxis, point1);
+                Matrix3d rot = Matrix3d.Rotation(Math.PI * kat / 180, coordsys2d.Zaxis, point1);
 
                 using (Transaction tr = acCurDb.TransactionManager.StartTransaction())
                 {
@@ -610,7 +609,7 @@ namespace profile_UPN
                     // the current UCS plane.
                     if (kat != 0)
                     {
-                        lwPolyline1.TransformBy(sccs2w1);
+                        lwPolyline1.TransformBy(rot);
                     }
                     lwPolyline1.TransformBy(sccs2w);
                     // The hatch is added to the space before its boundary. The boundary polyline
@@ -672,7 +671,7 @@ namespace profile_UPN
                         {
                             if (kat != 0)
                             {
-                                lineStegi_start.TransformBy(sccs2w1);
+                                lineStegi_start.TransformBy(rot);
                             }
                             lineStegi_start.TransformBy(sccs2w);
                             lineStegi_start.ColorIndex = 1;
@@ -692,7 +691,7 @@ namespace profile_UPN
                         {
                             if (kat != 0)
                             {
-                                lineStegi_start.TransformBy(sccs2w1);
+                                lineStegi_start.TransformBy(rot);
                             }
                             lineStegi_start.TransformBy(sccs2w);
                             lineStegi_start.ColorIndex = 1;

@@ -613,7 +613,6 @@ namespace rury_kwadratowe
                 // This maps UCS coordinates to WCS, so the section is drawn in the user's current
                 // UCS.
                 Matrix3d toModelWcs = Matrix3d.AlignCoordinateSystem(Point3d.Origin, Vector3d.XAxis, Vector3d.YAxis, Vector3d.ZAxis, curUCSCoord.Origin, curUCSCoord.Xaxis, curUCSCoord.Yaxis, curUCSCoord.Zaxis);
-                Matrix3d moveUCS = new Matrix3d();
 
 
 
@@ -630,7 +629,7 @@ namespace rury_kwadratowe
                 }
 
 
-                moveUCS = Matrix3d.Rotation(Math.PI / 2, curUCSCoord.Zaxis, userinput);
+                Matrix3d rot = Matrix3d.Rotation(Math.PI / 2, curUCSCoord.Zaxis, userinput);
 
 
 
