@@ -78,13 +78,13 @@ namespace profile_HE_
               
             }
             //załadowanie loga
-            System.Drawing.Bitmap bitmapimage = Resource1.pi_icon_png;
-            image_rysuj.Source = Konwersja_bitmap_bitmapimage_png(bitmapimage);
+            System.Drawing.Bitmap bitmapa = Resource1.pi_icon_png;
+            image_rysuj.Source = Konwersja_bitmap_bitmapimage_png(bitmapa);
 
 
             //załadowanie obrazka profilu
-            bitmapimage = Resource1.dwuteownik_HEA;
-            Image_rysunek.Source = Konwersja_bitmap_bitmapimage_png(bitmapimage);
+            bitmapa = Resource1.dwuteownik_HEA;
+            Image_rysunek.Source = Konwersja_bitmap_bitmapimage_png(bitmapa);
 
 
             //zapamiętane ustawnienia ostatnio zapisane

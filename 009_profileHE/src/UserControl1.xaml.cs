@@ -126,7 +126,7 @@ namespace profile_HE_
             PromptSelectionOptions pso = new PromptSelectionOptions();
             // This result is replaced by GetSelection below. Only the prompt result is used.
             PromptSelectionResult psr = doc.Editor.SelectImplied();
-            bool vrz = Czymodel();
+            bool czymodel = Czymodel();
             bool iilp = IsInLayoutPaper();
             int TILE = System.Convert.ToInt16(ZwSoft.ZwCAD.ApplicationServices.Application.GetSystemVariable("TILEMODE"));
 
@@ -158,7 +158,7 @@ namespace profile_HE_
                     BlockTableRecord acBlkTblRec;
                     // Model space is the target unless the user is working directly on a layout
                     // sheet. A floating viewport on a layout still counts as model space.
-                    if (vrz == true || iilp == false)
+                    if (czymodel == true || iilp == false)
                     {
                         acBlkTblRec = tr.GetObject(acBlkTbl[BlockTableRecord.ModelSpace],
                          OpenMode.ForWrite) as BlockTableRecord;
@@ -344,7 +344,7 @@ namespace profile_HE_
             // This result is replaced by GetSelection below.
             PromptSelectionResult psr = doc.Editor.SelectImplied();
 
-            bool vrz = Czymodel();
+            bool czymodel = Czymodel();
             bool iilp = IsInLayoutPaper();
             int TILE = System.Convert.ToInt16(ZwSoft.ZwCAD.ApplicationServices.Application.GetSystemVariable("TILEMODE"));
 
@@ -372,7 +372,7 @@ namespace profile_HE_
 
                     BlockTableRecord acBlkTblRec;
                     // Model space is used unless drawing directly on a layout sheet.
-                    if (vrz == true || iilp == false)
+                    if (czymodel == true || iilp == false)
                     {
                         acBlkTblRec = tr.GetObject(acBlkTbl[BlockTableRecord.ModelSpace],
                          OpenMode.ForWrite) as BlockTableRecord;
@@ -543,7 +543,7 @@ namespace profile_HE_
             Document doc = Application.DocumentManager.MdiActiveDocument;
             Database db = doc.Database;
             Editor ed = doc.Editor;
-            bool vrz = Czymodel();
+            bool czymodel = Czymodel();
             bool iilp = IsInLayoutPaper();
             int TILE = System.Convert.ToInt16(ZwSoft.ZwCAD.ApplicationServices.Application.GetSystemVariable("TILEMODE"));
 
@@ -615,7 +615,7 @@ namespace profile_HE_
                     BlockTableRecord acBlkTblRec;
                     // Paper space is used only when not in model and working directly on the
                     // sheet. This matches the view routines.
-                    if (vrz == false && iilp == true)
+                    if (czymodel == false && iilp == true)
                     {
                         acBlkTblRec = tr.GetObject(acBlkTbl[BlockTableRecord.PaperSpace],
                          OpenMode.ForWrite) as BlockTableRecord;

@@ -127,11 +127,11 @@ namespace profile_IN
             {
                 if (acPrompt.Status == PromptStatus.OK)
                 {
-                    DBDictionary acGroup = (DBDictionary)acTrans.GetObject(db.GroupDictionaryId, OpenMode.ForWrite);
+                    DBDictionary acGroupDict = (DBDictionary)acTrans.GetObject(db.GroupDictionaryId, OpenMode.ForWrite);
                     Group acLGroup = new Group();
                     // "*" asks for an anonymous group name, so repeated runs never collide on a
                     // name.
-                    acGroup.SetAt("*", acLGroup);
+                    acGroupDict.SetAt("*", acLGroup);
                     BlockTable acBlkTbl = acTrans.GetObject(db.BlockTableId, OpenMode.ForRead) as BlockTable;
                     BlockTableRecord acBlkTblRec;
                     // Model space is used when TILEMODE is on or no paper-space viewport is
@@ -162,32 +162,32 @@ namespace profile_IN
                         // entries are gaps.
                         if (!acLineTbl.Has(pi + "KRESKOWA(13mm)"))
                         {
-                            LinetypeTableRecord punkt = new LinetypeTableRecord();
-                            punkt.Name = pi + "KRESKOWA(13mm)";
-                            punkt.AsciiDescription = "PN-EN ISO 128-20:2002, KRESKOWA GR.13mm";
-                            punkt.PatternLength = 1.95;
-                            punkt.NumDashes = 2;
-                            punkt.SetDashLengthAt(0, 1.56);
-                            punkt.SetDashLengthAt(1, -0.39);
-                            ObjectId id = acLineTbl.Add(punkt);
-                            acTrans.AddNewlyCreatedDBObject(punkt, true);
+                            LinetypeTableRecord typLinii = new LinetypeTableRecord();
+                            typLinii.Name = pi + "KRESKOWA(13mm)";
+                            typLinii.AsciiDescription = "PN-EN ISO 128-20:2002, KRESKOWA GR.13mm";
+                            typLinii.PatternLength = 1.95;
+                            typLinii.NumDashes = 2;
+                            typLinii.SetDashLengthAt(0, 1.56);
+                            typLinii.SetDashLengthAt(1, -0.39);
+                            ObjectId id = acLineTbl.Add(typLinii);
+                            acTrans.AddNewlyCreatedDBObject(typLinii, true);
 
                         }
                         if (!acLineTbl.Has(pi + "KRESKA_KROPKA(13mm)"))
                         {
-                            LinetypeTableRecord punkt = new LinetypeTableRecord();
-                            punkt.Name = pi + "KRESKA_KROPKA(13mm)";
-                            punkt.AsciiDescription = "PN-EN ISO 128-20:2002, DŁUGA KRESKA I KROPKA GR.13mm";
+                            LinetypeTableRecord typLinii = new LinetypeTableRecord();
+                            typLinii.Name = pi + "KRESKA_KROPKA(13mm)";
+                            typLinii.AsciiDescription = "PN-EN ISO 128-20:2002, DŁUGA KRESKA I KROPKA GR.13mm";
                             // 3.12 + 0.39 + 0.065 + 0.39 = 3.965, which is a long dash, gap, dot,
                             // gap.
-                            punkt.PatternLength = 3.965;
-                            punkt.NumDashes = 4;
-                            punkt.SetDashLengthAt(0, 3.12);
-                            punkt.SetDashLengthAt(1, -0.39);
-                            punkt.SetDashLengthAt(2, 0.065);
-                            punkt.SetDashLengthAt(3, -0.39);
-                            ObjectId id = acLineTbl.Add(punkt);
-                            acTrans.AddNewlyCreatedDBObject(punkt, true);
+                            typLinii.PatternLength = 3.965;
+                            typLinii.NumDashes = 4;
+                            typLinii.SetDashLengthAt(0, 3.12);
+                            typLinii.SetDashLengthAt(1, -0.39);
+                            typLinii.SetDashLengthAt(2, 0.065);
+                            typLinii.SetDashLengthAt(3, -0.39);
+                            ObjectId id = acLineTbl.Add(typLinii);
+                            acTrans.AddNewlyCreatedDBObject(typLinii, true);
                         }
 
                         if (wybranaos == "ZwSoft.ZwCAD.DatabaseServices.Line")
@@ -317,9 +317,9 @@ namespace profile_IN
             {
                 if (acPrompt.Status == PromptStatus.OK)
                 {
-                    DBDictionary acGroup = (DBDictionary)acTrans.GetObject(db.GroupDictionaryId, OpenMode.ForWrite);
+                    DBDictionary acGroupDict = (DBDictionary)acTrans.GetObject(db.GroupDictionaryId, OpenMode.ForWrite);
                     Group acLGroup = new Group();
-                    acGroup.SetAt("*", acLGroup);
+                    acGroupDict.SetAt("*", acLGroup);
                     BlockTable acBlkTbl = acTrans.GetObject(db.BlockTableId, OpenMode.ForRead) as BlockTable;
                     BlockTableRecord acBlkTblRec;
                     if (czymodel || czylayout == false)
@@ -346,30 +346,30 @@ namespace profile_IN
                         LinetypeTable acLineTbl = (LinetypeTable)acTrans.GetObject(db.LinetypeTableId, OpenMode.ForWrite);
                         if (!acLineTbl.Has(pi + "KRESKOWA(13mm)"))
                         {
-                            LinetypeTableRecord punkt = new LinetypeTableRecord();
-                            punkt.Name = pi + "KRESKOWA(13mm)";
-                            punkt.AsciiDescription = "PN-EN ISO 128-20:2002, KRESKOWA GR.13mm";
-                            punkt.PatternLength = 1.95;
-                            punkt.NumDashes = 2;
-                            punkt.SetDashLengthAt(0, 1.56);
-                            punkt.SetDashLengthAt(1, -0.39);
-                            ObjectId id = acLineTbl.Add(punkt);
-                            acTrans.AddNewlyCreatedDBObject(punkt, true);
+                            LinetypeTableRecord typLinii = new LinetypeTableRecord();
+                            typLinii.Name = pi + "KRESKOWA(13mm)";
+                            typLinii.AsciiDescription = "PN-EN ISO 128-20:2002, KRESKOWA GR.13mm";
+                            typLinii.PatternLength = 1.95;
+                            typLinii.NumDashes = 2;
+                            typLinii.SetDashLengthAt(0, 1.56);
+                            typLinii.SetDashLengthAt(1, -0.39);
+                            ObjectId id = acLineTbl.Add(typLinii);
+                            acTrans.AddNewlyCreatedDBObject(typLinii, true);
 
                         }
                         if (!acLineTbl.Has(pi + "KRESKA_KROPKA(13mm)"))
                         {
-                            LinetypeTableRecord punkt = new LinetypeTableRecord();
-                            punkt.Name = pi + "KRESKA_KROPKA(13mm)";
-                            punkt.AsciiDescription = "PN-EN ISO 128-20:2002, DŁUGA KRESKA I KROPKA GR.13mm";
-                            punkt.PatternLength = 3.965;
-                            punkt.NumDashes = 4;
-                            punkt.SetDashLengthAt(0, 3.12);
-                            punkt.SetDashLengthAt(1, -0.39);
-                            punkt.SetDashLengthAt(2, 0.065);
-                            punkt.SetDashLengthAt(3, -0.39);
-                            ObjectId id = acLineTbl.Add(punkt);
-                            acTrans.AddNewlyCreatedDBObject(punkt, true);
+                            LinetypeTableRecord typLinii = new LinetypeTableRecord();
+                            typLinii.Name = pi + "KRESKA_KROPKA(13mm)";
+                            typLinii.AsciiDescription = "PN-EN ISO 128-20:2002, DŁUGA KRESKA I KROPKA GR.13mm";
+                            typLinii.PatternLength = 3.965;
+                            typLinii.NumDashes = 4;
+                            typLinii.SetDashLengthAt(0, 3.12);
+                            typLinii.SetDashLengthAt(1, -0.39);
+                            typLinii.SetDashLengthAt(2, 0.065);
+                            typLinii.SetDashLengthAt(3, -0.39);
+                            ObjectId id = acLineTbl.Add(typLinii);
+                            acTrans.AddNewlyCreatedDBObject(typLinii, true);
                         }
 
                         if (wybranaos == "ZwSoft.ZwCAD.DatabaseServices.Line")
@@ -515,9 +515,9 @@ namespace profile_IN
 
                 using (ZwSoft.ZwCAD.DatabaseServices.Transaction acTrans = db.TransactionManager.StartTransaction())
                 {
-                    DBDictionary acGroup = (DBDictionary)acTrans.GetObject(db.GroupDictionaryId, OpenMode.ForWrite);
+                    DBDictionary acGroupDict = (DBDictionary)acTrans.GetObject(db.GroupDictionaryId, OpenMode.ForWrite);
                     Group acLGroup = new Group();
-                    acGroup.SetAt("*", acLGroup);
+                    acGroupDict.SetAt("*", acLGroup);
                     acTrans.AddNewlyCreatedDBObject(acLGroup, true);
 
                     BlockTable acBlkTbl = acTrans.GetObject(db.BlockTableId, OpenMode.ForRead) as BlockTable;
@@ -655,17 +655,17 @@ namespace profile_IN
                         // fixes the scale for both.
                         if (!acLineTbl.Has(pi + "KRESKA_KROPKA(13mm)"))
                         {
-                            LinetypeTableRecord punkt = new LinetypeTableRecord();
-                            punkt.Name = pi + "KRESKA_KROPKA(13mm)";
-                            punkt.AsciiDescription = "PN-EN ISO 128-20:2002, DŁUGA KRESKA I KROPKA GR.13mm";
-                            punkt.PatternLength = 39.65;
-                            punkt.NumDashes = 4;
-                            punkt.SetDashLengthAt(0, 31.2);
-                            punkt.SetDashLengthAt(1, -3.9);
-                            punkt.SetDashLengthAt(2, 0.65);
-                            punkt.SetDashLengthAt(3, -3.9);
-                            ObjectId id = acLineTbl.Add(punkt);
-                            acTrans.AddNewlyCreatedDBObject(punkt, true);
+                            LinetypeTableRecord typLinii = new LinetypeTableRecord();
+                            typLinii.Name = pi + "KRESKA_KROPKA(13mm)";
+                            typLinii.AsciiDescription = "PN-EN ISO 128-20:2002, DŁUGA KRESKA I KROPKA GR.13mm";
+                            typLinii.PatternLength = 39.65;
+                            typLinii.NumDashes = 4;
+                            typLinii.SetDashLengthAt(0, 31.2);
+                            typLinii.SetDashLengthAt(1, -3.9);
+                            typLinii.SetDashLengthAt(2, 0.65);
+                            typLinii.SetDashLengthAt(3, -3.9);
+                            ObjectId id = acLineTbl.Add(typLinii);
+                            acTrans.AddNewlyCreatedDBObject(typLinii, true);
                         }
 
                         // Both axes extend 20% past the section on each side: 1.2 × b / 2
@@ -819,9 +819,9 @@ namespace profile_IN
 
             string path =
             new Uri(Assembly.GetExecutingAssembly().CodeBase).LocalPath;
-            string newway = System.IO.Path.GetDirectoryName(path) + @"\" + "pi_icon32x32" + ".ico";
-            Uri iconUri = new Uri(newway, UriKind.RelativeOrAbsolute);
-            if (File.Exists(newway)) Window.GetWindow(this).Icon = BitmapFrame.Create(iconUri);
+            string sciezkaIkony = System.IO.Path.GetDirectoryName(path) + @"\" + "pi_icon32x32" + ".ico";
+            Uri iconUri = new Uri(sciezkaIkony, UriKind.RelativeOrAbsolute);
+            if (File.Exists(sciezkaIkony)) Window.GetWindow(this).Icon = BitmapFrame.Create(iconUri);
             System.Drawing.Bitmap picture = profile_IN.Resource1.pi_icon_png;
             image_rysuj.Source = Konwersja_bitmap_bitmapimage_png(picture);
             picture = profile_IN.Resource1.dwuteownik_IPN1;

@@ -545,7 +545,7 @@ namespace profile_IPE
                     Point2d i = new Point2d(ps.X - (tw / 2), ps.Y + (h / 2) - tf - r);
                     Point2d ii = new Point2d(ps.X - (tw / 2), ps.Y - (h / 2) + tf + r);
                     Point2d iii = new Point2d(ps.X - (tw / 2) - r, ps.Y - (h / 2) + tf);
-                    Point2d vb = new Point2d(ps.X - (b / 2), ps.Y - (h / 2) + tf);
+                    Point2d iv = new Point2d(ps.X - (b / 2), ps.Y - (h / 2) + tf);
                     Point2d vi = new Point2d(ps.X - (b / 2), ps.Y - (h / 2));
                     Point2d vii = new Point2d(ps.X + (b / 2), ps.Y - (h / 2));
                     Point2d viii = new Point2d(ps.X + (b / 2), ps.Y - (h / 2) + tf);
@@ -569,7 +569,7 @@ namespace profile_IPE
                     // shape.
                     pl.AddVertexAt(1, ii, bulge, 0, 0);
                     pl.AddVertexAt(2, iii, 0, 0, 0);
-                    pl.AddVertexAt(3, vb, 0, 0, 0);
+                    pl.AddVertexAt(3, iv, 0, 0, 0);
                     pl.AddVertexAt(4, vi, 0, 0, 0);
                     pl.AddVertexAt(5, vii, 0, 0, 0);
                     pl.AddVertexAt(6, viii, 0, 0, 0);

@@ -210,13 +210,13 @@ namespace profile_rury
                     gd.SetAt("*", group); //GRUPOWANIE
 
                     BlockTable acBlkTbl = tr.GetObject(db.BlockTableId, OpenMode.ForRead) as BlockTable;
-                    BlockTableRecord modelSpace;
+                    BlockTableRecord btr;
                     BlockTableRecord PaperSpace;
                     // Paper space is used only when a layout is active and the paper-space
                     // viewport is current. In every other case, including a floating viewport on a
                     // layout, entities go to model space.
-                    if (ModelTab || !LayoutTab) { modelSpace = tr.GetObject(acBlkTbl[BlockTableRecord.ModelSpace], OpenMode.ForWrite) as BlockTableRecord; }
-                    else { modelSpace = tr.GetObject(acBlkTbl[BlockTableRecord.PaperSpace], OpenMode.ForWrite) as BlockTableRecord; }
+                    if (ModelTab || !LayoutTab) { btr = tr.GetObject(acBlkTbl[BlockTableRecord.ModelSpace], OpenMode.ForWrite) as BlockTableRecord; }
+                    else { btr = tr.GetObject(acBlkTbl[BlockTableRecord.PaperSpace], OpenMode.ForWrite) as BlockTableRecord; }
                     SelectionSet acSSet = res.Value;
                     
 
@@ -334,7 +334,7 @@ namespace profile_rury
                                     acLine.Layer = "PI_STAL";
 
                                 }
-                                modelSpace.AppendEntity(acLine);
+                                btr.AppendEntity(acLine);
                                 tr.AddNewlyCreatedDBObject(acLine, true);
 
 
@@ -355,7 +355,7 @@ namespace profile_rury
                                     acLine_D.Layer = "PI_STAL";
 
                                 }
-                                modelSpace.AppendEntity(acLine_D);
+                                btr.AppendEntity(acLine_D);
                                 tr.AddNewlyCreatedDBObject(acLine_D, true);
 
                                 group.Append(acLine_D.ObjectId);
@@ -383,7 +383,7 @@ namespace profile_rury
 
                                 }
                                 acLine_srodek.Linetype = PI_String + "KRESKOWA(13mm)";
-                                modelSpace.AppendEntity(acLine_srodek);
+                                btr.AppendEntity(acLine_srodek);
                                 tr.AddNewlyCreatedDBObject(acLine_srodek, true);
 
 
@@ -402,7 +402,7 @@ namespace profile_rury
 
                                 }
                                 acLine_D_srodek.Linetype = PI_String + "KRESKOWA(13mm)";
-                                modelSpace.AppendEntity(acLine_D_srodek);
+                                btr.AppendEntity(acLine_D_srodek);
                                 tr.AddNewlyCreatedDBObject(acLine_D_srodek, true);
 
                                 group.Append(acLine_D_srodek.ObjectId);
@@ -491,10 +491,10 @@ namespace profile_rury
                     gd.SetAt("*", group); //GRUPOWANIE
 
                     BlockTable acBlkTbl = tr.GetObject(db.BlockTableId, OpenMode.ForRead) as BlockTable;
-                    BlockTableRecord modelSpace;
+                    BlockTableRecord btr;
                     BlockTableRecord PaperSpace;
-                    if (ModelTab || !LayoutTab) { modelSpace = tr.GetObject(acBlkTbl[BlockTableRecord.ModelSpace], OpenMode.ForWrite) as BlockTableRecord; }
-                    else { modelSpace = tr.GetObject(acBlkTbl[BlockTableRecord.PaperSpace], OpenMode.ForWrite) as BlockTableRecord; }
+                    if (ModelTab || !LayoutTab) { btr = tr.GetObject(acBlkTbl[BlockTableRecord.ModelSpace], OpenMode.ForWrite) as BlockTableRecord; }
+                    else { btr = tr.GetObject(acBlkTbl[BlockTableRecord.PaperSpace], OpenMode.ForWrite) as BlockTableRecord; }
                     SelectionSet acSSet = res.Value;
 
 
@@ -595,7 +595,7 @@ namespace profile_rury
                                     acLine.Layer = "PI_STAL";
 
                                 }
-                                modelSpace.AppendEntity(acLine);
+                                btr.AppendEntity(acLine);
                                 tr.AddNewlyCreatedDBObject(acLine, true);
 
 
@@ -614,7 +614,7 @@ namespace profile_rury
                                     acLine_D.Layer = "PI_STAL";
 
                                 }
-                                modelSpace.AppendEntity(acLine_D);
+                                btr.AppendEntity(acLine_D);
                                 tr.AddNewlyCreatedDBObject(acLine_D, true);
 
                                 group.Append(acLine_D.ObjectId);
@@ -642,7 +642,7 @@ namespace profile_rury
 
                                 }
                                 acLine_srodek.Linetype = PI_String + "KRESKOWA(13mm)";
-                                modelSpace.AppendEntity(acLine_srodek);
+                                btr.AppendEntity(acLine_srodek);
                                 tr.AddNewlyCreatedDBObject(acLine_srodek, true);
 
 
@@ -664,7 +664,7 @@ namespace profile_rury
 
                                 }
                                 acLine_D_srodek.Linetype = PI_String + "KRESKOWA(13mm)";
-                                modelSpace.AppendEntity(acLine_D_srodek);
+                                btr.AppendEntity(acLine_D_srodek);
                                 tr.AddNewlyCreatedDBObject(acLine_D_srodek, true);
 
                                 group.Append(acLine_D_srodek.ObjectId);
@@ -1067,12 +1067,12 @@ namespace profile_rury
             #region
             string rd = Path.GetDirectoryName(path); //pobranie scieżki do programu
 
-            string image_iconya = rd + @"\pi_icon32x32.ico"; //wczytuje nazwe pliku z katalogu rd
+            string sciezka_ikony = rd + @"\pi_icon32x32.ico"; //wczytuje nazwe pliku z katalogu rd
 
-            Uri uri_image_icona = new Uri(image_iconya, UriKind.RelativeOrAbsolute);  //konwertuje na typ uri
+            Uri uri_ikony = new Uri(sciezka_ikony, UriKind.RelativeOrAbsolute);  //konwertuje na typ uri
 
             // The window icon is set only if the icon file exists next to the add-in.
-            if (File.Exists(image_iconya)) Window.GetWindow(this).Icon = BitmapFrame.Create(uri_image_icona);
+            if (File.Exists(sciezka_ikony)) Window.GetWindow(this).Icon = BitmapFrame.Create(uri_ikony);
 
 
 

@@ -150,7 +150,7 @@ namespace profile_UPE
             PromptSelectionResult psr = doc.Editor.SelectImplied();
             var czymodel = Czymodel(); //sprawdza czy polecenie odbywa się w przestrzeni modelu
             var isInLayoutPaper = IsInLayoutPaper();
-            int mspace = Convert.ToInt16(ZwSoft.ZwCAD.ApplicationServices.Application.GetSystemVariable("TILEMODE"));
+            int tilemode = Convert.ToInt16(ZwSoft.ZwCAD.ApplicationServices.Application.GetSystemVariable("TILEMODE"));
 
             prso.MessageForAdding = "\nWskaż oś profilu stalowego: ";
             prso.SingleOnly = true;
@@ -350,7 +350,7 @@ namespace profile_UPE
             PromptSelectionResult psr = doc.Editor.SelectImplied();
             var czymodel = Czymodel(); //sprawdza czy polecenie odbywa się w przestrzeni modelu
             var isInLayoutPaper = IsInLayoutPaper();
-            int mspace = Convert.ToInt16(ZwSoft.ZwCAD.ApplicationServices.Application.GetSystemVariable("TILEMODE"));
+            int tilemode = Convert.ToInt16(ZwSoft.ZwCAD.ApplicationServices.Application.GetSystemVariable("TILEMODE"));
 
             prso.MessageForAdding = "\nWskaż oś profilu stalowego: ";
             prso.SingleOnly = true;
@@ -519,7 +519,7 @@ namespace profile_UPE
 
                 var czymodel = Czymodel(); //sprawdza czy polecenie odbywa się w przestrzeni modelu
                 var isInLayoutPaper = IsInLayoutPaper();
-                int mspace = Convert.ToInt16(ZwSoft.ZwCAD.ApplicationServices.Application.GetSystemVariable("TILEMODE"));
+                int tilemode = Convert.ToInt16(ZwSoft.ZwCAD.ApplicationServices.Application.GetSystemVariable("TILEMODE"));
 
                 // Everything is built around a point far from typical geometry, and the jig moves
                 // it to the picked point.
@@ -878,9 +878,9 @@ namespace profile_UPE
             // The window icon is set only if the .ico file exists next to the assembly, so a
             // missing file is ignored.
             var resultpath = new Uri(Assembly.GetExecutingAssembly().CodeBase).LocalPath;
-            var folderArtema = System.IO.Path.GetDirectoryName(resultpath) + "\\pi_icon32x32.ico";
-            Uri iconUri = new Uri(folderArtema, UriKind.RelativeOrAbsolute);
-            if (File.Exists(folderArtema)) Window.GetWindow(this).Icon = BitmapFrame.Create(iconUri);
+            var sciezkaIkony = System.IO.Path.GetDirectoryName(resultpath) + "\\pi_icon32x32.ico";
+            Uri iconUri = new Uri(sciezkaIkony, UriKind.RelativeOrAbsolute);
+            if (File.Exists(sciezkaIkony)) Window.GetWindow(this).Icon = BitmapFrame.Create(iconUri);
 
 
 

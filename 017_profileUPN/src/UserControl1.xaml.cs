@@ -121,7 +121,7 @@ namespace profile_UPN
 
             bool isInModel = Czymodel();
             bool placeInPaper = IsInLayoutPaper();
-            int layoutModePaperSpace = Convert.ToInt16(ZwSoft.ZwCAD.ApplicationServices.Application.GetSystemVariable("TILEMODE"));
+            int tilemode = Convert.ToInt16(ZwSoft.ZwCAD.ApplicationServices.Application.GetSystemVariable("TILEMODE"));
 
             opts.MessageForAdding = "\nWskaż oś profilu stalowego: ";
             opts.SingleOnly = true;
@@ -303,7 +303,7 @@ namespace profile_UPN
 
             bool isInModel = Czymodel();
             bool placeInPaper = IsInLayoutPaper();
-            int layoutModePaperSpace = Convert.ToInt16(ZwSoft.ZwCAD.ApplicationServices.Application.GetSystemVariable("TILEMODE"));
+            int tilemode = Convert.ToInt16(ZwSoft.ZwCAD.ApplicationServices.Application.GetSystemVariable("TILEMODE"));
 
             opts.MessageForAdding = "\nWskaż oś profilu stalowego: ";
             opts.SingleOnly = true;
@@ -477,7 +477,7 @@ namespace profile_UPN
 
                 bool isInModel = Czymodel();
                 bool placeInPaper = IsInLayoutPaper();
-                int layoutModePaperSpace = Convert.ToInt16(ZwSoft.ZwCAD.ApplicationServices.Application.GetSystemVariable("TILEMODE"));
+                int tilemode = Convert.ToInt16(ZwSoft.ZwCAD.ApplicationServices.Application.GetSystemVariable("TILEMODE"));
 
                 Point3d point1 = new Point3d(-100000, -100000, 0);
                 DrawJigger7 drawJigger = new DrawJigger7(point1);

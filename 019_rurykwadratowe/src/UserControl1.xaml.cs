@@ -175,18 +175,18 @@ namespace rury_kwadratowe
                         Entity acEnt = tr.GetObject(acObjId, OpenMode.ForWrite) as Entity;
                         string selectit = acEnt.ToString();
 
-                        string lt1 = "PI_";
+                        string prefix = "PI_";
 
                         LinetypeTable lt = (LinetypeTable)tr.GetObject(db.LinetypeTableId, OpenMode.ForWrite);
 
                         // Has() keeps the linetype from being added twice. The check runs on every
                         // loop pass, but with SingleOnly there is at most one pass.
-                        if (!lt.Has(lt1 + "KRESKOWA(13mm)"))
+                        if (!lt.Has(prefix + "KRESKOWA(13mm)"))
                         {
 
                             LinetypeTableRecord ltType = new LinetypeTableRecord();
 
-                            ltType.Name = lt1 + "KRESKOWA(13mm)";
+                            ltType.Name = prefix + "KRESKOWA(13mm)";
                             ltType.AsciiDescription = "PN-EN ISO 128-20:2002, KRESKOWA GR.13mm";
                             // The pattern length equals the sum of the absolute dash lengths: 1.56
                             // + 0.39 = 1.95.
@@ -200,12 +200,12 @@ namespace rury_kwadratowe
                             tr.AddNewlyCreatedDBObject(ltType, true);
                         }
 
-                        if (!lt.Has(lt1 + "KRESKA_KROPKA(13mm)"))
+                        if (!lt.Has(prefix + "KRESKA_KROPKA(13mm)"))
                         {
 
                             LinetypeTableRecord ltType = new LinetypeTableRecord();
 
-                            ltType.Name = lt1 + "KRESKA_KROPKA(13mm)";
+                            ltType.Name = prefix + "KRESKA_KROPKA(13mm)";
                             ltType.AsciiDescription = "PN-EN ISO 128-20:2002, DŁUGA KRESKA I KROPKA GR.13mm";
                             // 31.2 + 3.9 + 0.65 + 3.9 = 39.65. This is ten times the values used
                             // by the other two methods. Whichever definition is created first
@@ -416,16 +416,16 @@ namespace rury_kwadratowe
                         Entity acEnt = tr.GetObject(acObjId, OpenMode.ForWrite) as Entity;
                         string selectit = acEnt.ToString();
 
-                        string lt1 = "PI_";
+                        string prefix = "PI_";
 
                         LinetypeTable lt = (LinetypeTable)tr.GetObject(db.LinetypeTableId, OpenMode.ForWrite);
 
-                        if (!lt.Has(lt1 + "KRESKOWA(13mm)"))
+                        if (!lt.Has(prefix + "KRESKOWA(13mm)"))
                         {
 
                             LinetypeTableRecord ltType = new LinetypeTableRecord();
 
-                            ltType.Name = lt1 + "KRESKOWA(13mm)";
+                            ltType.Name = prefix + "KRESKOWA(13mm)";
                             ltType.AsciiDescription = "PN-EN ISO 128-20:2002, KRESKOWA GR.13mm";
                             ltType.PatternLength = 1.95;
                             ltType.NumDashes = 2;
@@ -437,12 +437,12 @@ namespace rury_kwadratowe
                             tr.AddNewlyCreatedDBObject(ltType, true);
                         }
 
-                        if (!lt.Has(lt1 + "KRESKA_KROPKA(13mm)"))
+                        if (!lt.Has(prefix + "KRESKA_KROPKA(13mm)"))
                         {
 
                             LinetypeTableRecord ltType = new LinetypeTableRecord();
 
-                            ltType.Name = lt1 + "KRESKA_KROPKA(13mm)";
+                            ltType.Name = prefix + "KRESKA_KROPKA(13mm)";
                             ltType.AsciiDescription = "PN-EN ISO 128-20:2002, DŁUGA KRESKA I KROPKA GR.13mm";
                             // The pattern sum is 3.12 + 0.39 + 0.065 + 0.39 = 3.965. This must
                             // match the definition in Rysuj_profil, because the first one created
@@ -605,8 +605,8 @@ namespace rury_kwadratowe
 
                 // This is a far-off placeholder origin. The geometry is built around it and the
                 // jig then moves everything to the picked point.
-                Point3d userinput = new Point3d(-100000, -100000, 0);
-                DrawJigger7 jigger = new DrawJigger7(userinput);
+                Point3d punktBazowy = new Point3d(-100000, -100000, 0);
+                DrawJigger7 jigger = new DrawJigger7(punktBazowy);
 
                 Matrix3d curUCS = ed.CurrentUserCoordinateSystem;
                 CoordinateSystem3d curUCSCoord = curUCS.CoordinateSystem3d;
@@ -621,15 +621,15 @@ namespace rury_kwadratowe
                 // top edge instead of the middle. With "Środek", the centre stays where it is.
                 if (radiobutton_dół.IsChecked == true)
                 {
-                    userinput = new Point3d(userinput.X, userinput.Y + a / 2, userinput.Z);
+                    punktBazowy = new Point3d(punktBazowy.X, punktBazowy.Y + a / 2, punktBazowy.Z);
                 }
                 if (radiobutton_gora.IsChecked == true)
                 {
-                    userinput = new Point3d(userinput.X, userinput.Y - a / 2, userinput.Z);
+                    punktBazowy = new Point3d(punktBazowy.X, punktBazowy.Y - a / 2, punktBazowy.Z);
                 }
 
 
-                Matrix3d rot = Matrix3d.Rotation(Math.PI / 2, curUCSCoord.Zaxis, userinput);
+                Matrix3d rot = Matrix3d.Rotation(Math.PI / 2, curUCSCoord.Zaxis, punktBazowy);
 
 
 
@@ -665,14 +665,14 @@ namespace rury_kwadratowe
                     // The outer outline is a square of side a with each corner cut back by ra and
                     // closed with an arc. Points go round clockwise, starting from the bottom-left
                     // corner.
-                    Point2d acPoint2d1 = new Point2d(userinput.X - a / 2 + ra, userinput.Y - a / 2);
-                    Point2d acPoint2d2 = new Point2d(userinput.X - a / 2, userinput.Y - a / 2 + ra);
-                    Point2d acPoint2d3 = new Point2d(userinput.X - a / 2, userinput.Y + a / 2 - ra);
-                    Point2d acPoint2d4 = new Point2d(userinput.X - a / 2 + ra, userinput.Y + a / 2);
-                    Point2d acPoint2d5 = new Point2d(userinput.X + a / 2 - ra, userinput.Y + a / 2);
-                    Point2d acPoint2d6 = new Point2d(userinput.X + a / 2, userinput.Y + a / 2 - ra);
-                    Point2d acPoint2d7 = new Point2d(userinput.X + a / 2, userinput.Y - a / 2 + ra);
-                    Point2d acPoint2d8 = new Point2d(userinput.X + a / 2 - ra, userinput.Y - a / 2);
+                    Point2d acPoint2d1 = new Point2d(punktBazowy.X - a / 2 + ra, punktBazowy.Y - a / 2);
+                    Point2d acPoint2d2 = new Point2d(punktBazowy.X - a / 2, punktBazowy.Y - a / 2 + ra);
+                    Point2d acPoint2d3 = new Point2d(punktBazowy.X - a / 2, punktBazowy.Y + a / 2 - ra);
+                    Point2d acPoint2d4 = new Point2d(punktBazowy.X - a / 2 + ra, punktBazowy.Y + a / 2);
+                    Point2d acPoint2d5 = new Point2d(punktBazowy.X + a / 2 - ra, punktBazowy.Y + a / 2);
+                    Point2d acPoint2d6 = new Point2d(punktBazowy.X + a / 2, punktBazowy.Y + a / 2 - ra);
+                    Point2d acPoint2d7 = new Point2d(punktBazowy.X + a / 2, punktBazowy.Y - a / 2 + ra);
+                    Point2d acPoint2d8 = new Point2d(punktBazowy.X + a / 2 - ra, punktBazowy.Y - a / 2);
 
                     // 0.4142 is tan(22.5°), the bulge of a 90° arc. The negative sign makes the
                     // arc clockwise, matching the vertex order. Only even-index vertices carry it,
@@ -682,14 +682,14 @@ namespace rury_kwadratowe
                     // The inner outline is inset by the wall thickness t, with its corners cut by
                     // rw. For the 20x20x2 row this gives an inner square of 16 with 2-unit
                     // corners.
-                    Point2d acPoint2d9 = new Point2d(userinput.X - a / 2 + rw + t, userinput.Y - a / 2 + t);
-                    Point2d acPoint2d10 = new Point2d(userinput.X - a / 2 + t, userinput.Y - a / 2 + t + rw);
-                    Point2d acPoint2d11 = new Point2d(userinput.X - a / 2 + t, userinput.Y + a / 2 - t - rw);
-                    Point2d acPoint2d12 = new Point2d(userinput.X - a / 2 + rw + t, userinput.Y + a / 2 - t);
-                    Point2d acPoint2d13 = new Point2d(userinput.X + a / 2 - rw - t, userinput.Y + a / 2 - t);
-                    Point2d acPoint2d14 = new Point2d(userinput.X + a / 2 - t, userinput.Y + a / 2 - t - rw);
-                    Point2d acPoint2d15 = new Point2d(userinput.X + a / 2 - t, userinput.Y - a / 2 + t + rw);
-                    Point2d acPoint2d16 = new Point2d(userinput.X + a / 2 - t - rw, userinput.Y - a / 2 + t);
+                    Point2d acPoint2d9 = new Point2d(punktBazowy.X - a / 2 + rw + t, punktBazowy.Y - a / 2 + t);
+                    Point2d acPoint2d10 = new Point2d(punktBazowy.X - a / 2 + t, punktBazowy.Y - a / 2 + t + rw);
+                    Point2d acPoint2d11 = new Point2d(punktBazowy.X - a / 2 + t, punktBazowy.Y + a / 2 - t - rw);
+                    Point2d acPoint2d12 = new Point2d(punktBazowy.X - a / 2 + rw + t, punktBazowy.Y + a / 2 - t);
+                    Point2d acPoint2d13 = new Point2d(punktBazowy.X + a / 2 - rw - t, punktBazowy.Y + a / 2 - t);
+                    Point2d acPoint2d14 = new Point2d(punktBazowy.X + a / 2 - t, punktBazowy.Y + a / 2 - t - rw);
+                    Point2d acPoint2d15 = new Point2d(punktBazowy.X + a / 2 - t, punktBazowy.Y - a / 2 + t + rw);
+                    Point2d acPoint2d16 = new Point2d(punktBazowy.X + a / 2 - t - rw, punktBazowy.Y - a / 2 + t);
 
                     using (Hatch hats = new Hatch())
                     {
@@ -742,20 +742,20 @@ namespace rury_kwadratowe
                         tr.AddNewlyCreatedDBObject(pol1, true);
 
 
-                        ObjectIdCollection elipsecollection = new ObjectIdCollection();
-                        elipsecollection.Add(pol2.ObjectId);
+                        ObjectIdCollection petla = new ObjectIdCollection();
+                        petla.Add(pol2.ObjectId);
 
                         hats.SetHatchPattern(HatchPatternType.PreDefined, "SOLID");
                         hats.Associative = true;
                         // The inner loop is added first and the outer one second. Two nested loops
                         // make the solid fill cover only the wall ring.
-                        hats.AppendLoop(HatchLoopTypes.Polyline, elipsecollection);
+                        hats.AppendLoop(HatchLoopTypes.Polyline, petla);
                         hats.EvaluateHatch(true);
 
 
-                        elipsecollection.Clear();
-                        elipsecollection.Add(pol1.ObjectId);
-                        hats.AppendLoop(HatchLoopTypes.Polyline, elipsecollection);
+                        petla.Clear();
+                        petla.Add(pol1.ObjectId);
+                        hats.AppendLoop(HatchLoopTypes.Polyline, petla);
                         hats.EvaluateHatch(true);
 
                         if (checkbox_dedykowana_warstwa.IsChecked == true)
@@ -775,19 +775,19 @@ namespace rury_kwadratowe
 
                     if (checkbox_rysujosie.IsChecked == true)
                     {
-                        string lt1 = "PI_";
+                        string prefix = "PI_";
 
                         LinetypeTable lt = (LinetypeTable)tr.GetObject(db.LinetypeTableId, OpenMode.ForWrite);
 
 
                         // The cross-section only needs the dash-dot type, and only when axes are
                         // drawn.
-                        if (!lt.Has(lt1 + "KRESKA_KROPKA(13mm)"))
+                        if (!lt.Has(prefix + "KRESKA_KROPKA(13mm)"))
                         {
 
                             LinetypeTableRecord ltType = new LinetypeTableRecord();
 
-                            ltType.Name = lt1 + "KRESKA_KROPKA(13mm)";
+                            ltType.Name = prefix + "KRESKA_KROPKA(13mm)";
                             ltType.AsciiDescription = "PN-EN ISO 128-20:2002, DŁUGA KRESKA I KROPKA GR.13mm";
                             ltType.PatternLength = 3.965;
                             ltType.NumDashes = 4;
@@ -803,7 +803,7 @@ namespace rury_kwadratowe
 
                         // Axes run 1.2 × a/2 each way, 10% past the section on each side. For a =
                         // 20 that is ±12.
-                        using (Line acLinehori = new Line(new Point3d(userinput.X - 1.2 * a / 2, userinput.Y, userinput.Z), new Point3d(userinput.X + 1.2 * a / 2, userinput.Y, userinput.Z)))
+                        using (Line acLinehori = new Line(new Point3d(punktBazowy.X - 1.2 * a / 2, punktBazowy.Y, punktBazowy.Z), new Point3d(punktBazowy.X + 1.2 * a / 2, punktBazowy.Y, punktBazowy.Z)))
                         {
                             acLinehori.TransformBy(toModelWcs);
 
@@ -820,7 +820,7 @@ namespace rury_kwadratowe
                             grp.Append(acLinehori.ObjectId);
                         }
 
-                        using (Line acLinevert = new Line(new Point3d(userinput.X, userinput.Y + 1.2 * a / 2, userinput.Z), new Point3d(userinput.X, userinput.Y - 1.2 * a / 2, userinput.Z)))
+                        using (Line acLinevert = new Line(new Point3d(punktBazowy.X, punktBazowy.Y + 1.2 * a / 2, punktBazowy.Z), new Point3d(punktBazowy.X, punktBazowy.Y - 1.2 * a / 2, punktBazowy.Z)))
                         {
                             acLinevert.TransformBy(toModelWcs);
                             acLinevert.ColorIndex = 1;
@@ -955,15 +955,15 @@ namespace rury_kwadratowe
             }
 
             string pathforicon = new Uri(System.Reflection.Assembly.GetExecutingAssembly().CodeBase).LocalPath;
-            string ass = System.IO.Path.GetDirectoryName(pathforicon) + "\\pi_icon32x32.ico";
-            Uri uriass = new Uri(ass, UriKind.RelativeOrAbsolute);
+            string sciezkaIkony = System.IO.Path.GetDirectoryName(pathforicon) + "\\pi_icon32x32.ico";
+            Uri uriIkony = new Uri(sciezkaIkony, UriKind.RelativeOrAbsolute);
             // The window icon is set only when the icon file sits next to the assembly.
-            if (System.IO.File.Exists(ass)) Window.GetWindow(this).Icon = System.Windows.Media.Imaging.BitmapFrame.Create(uriass);
+            if (System.IO.File.Exists(sciezkaIkony)) Window.GetWindow(this).Icon = System.Windows.Media.Imaging.BitmapFrame.Create(uriIkony);
 
-            System.Drawing.Bitmap bitmapimage = rury_kwadratowe.Resource1.pi_icon_png;
-            image_rysuj.Source = Konwersja_bitmap_bitmapimage_png(bitmapimage);
-            bitmapimage = rury_kwadratowe.Resource1.rury_kw;
-            Image_rysunek.Source = Konwersja_bitmap_bitmapimage_png(bitmapimage);
+            System.Drawing.Bitmap bitmapa = rury_kwadratowe.Resource1.pi_icon_png;
+            image_rysuj.Source = Konwersja_bitmap_bitmapimage_png(bitmapa);
+            bitmapa = rury_kwadratowe.Resource1.rury_kw;
+            Image_rysunek.Source = Konwersja_bitmap_bitmapimage_png(bitmapa);
 
             if (Settings1.Default.Osie) checkbox_rysujosie.IsChecked = true;
             if (!Settings1.Default.Osie) checkbox_rysujosie.IsChecked = false;
