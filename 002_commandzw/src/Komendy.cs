@@ -1010,8 +1010,7 @@ namespace command_zw
             Vector2d vLinePar = pVect * 1 / pVect.Length * distVal;
             Vector2d vLinePerp = vLinePar.RotateBy(Math.PI / 2);
 
-            Point2d pbaza = new Point2d();
-            pbaza = p1;
+            Point2d pbaza = p1;
             // One loop wave is made of five points on a pattern that is 1 thickness wide. Each
             // step advances by half a thickness (faktor 0.5).
             Point2d p11 = pbaza + 0.25 * vLinePar + 0.25 * vLinePerp;

@@ -91,7 +91,7 @@ namespace kolko_detal_zw
             string wynik = "";
             for (int i = 0; i < ascii.Length; i++)
             {
-                wynik = wynik + temp[i].ToString();
+                wynik = wynik + temp[i];
             }
             textBox.Text = wynik;
             coloroznaczenia = Settings1.Default.Kolor;
@@ -135,7 +135,7 @@ namespace kolko_detal_zw
             string wynik = "";
             for (int i = 0; i < ascii.Length; i++)
             {
-                wynik = wynik + temp[i].ToString();
+                wynik = wynik + temp[i];
             }
             textBox.Text = wynik;
             textBox.Focus();
@@ -162,7 +162,7 @@ namespace kolko_detal_zw
             string wynik = "";
             for (int i = 0; i < ascii.Length; i++)
             {
-                wynik = wynik + temp[i].ToString();
+                wynik = wynik + temp[i];
             }
             textBox.Text = wynik;
             textBox.Focus();
@@ -440,14 +440,12 @@ namespace kolko_detal_zw
                         if (thirdPt.X >= ucsPt.X)
                         {
                             Point2d textPoint = thirdPt + (0.5 * vectorMidUcs2);
-                            Point3d texextpoint3 = new Point3d(textPoint.X, textPoint.Y, midpoint.Z);
-                            txt.AlignmentPoint = texextpoint3;
+                            txt.AlignmentPoint = new Point3d(textPoint.X, textPoint.Y, midpoint.Z);
                         }
                         else
                         {
                             Point2d textPoint = thirdPt - (0.5 * vectorMidUcs2);
-                            Point3d texextpoint3 = new Point3d(textPoint.X, textPoint.Y, midpoint.Z);
-                            txt.AlignmentPoint = texextpoint3;
+                            txt.AlignmentPoint = new Point3d(textPoint.X, textPoint.Y, midpoint.Z);
                         }
                         txt.TextStyleId = txtId;
                         txt.WidthFactor = 0.80;
@@ -473,14 +471,12 @@ namespace kolko_detal_zw
                         if (thirdPt.X >= ucsPt.X)
                         {
                             Point2d textPoint = thirdPt + (0.5 * vectorMidUcs2);
-                            Point3d texextpoint3 = new Point3d(textPoint.X, textPoint.Y, midpoint.Z);
-                            txt.AlignmentPoint = texextpoint3;
+                            txt.AlignmentPoint = new Point3d(textPoint.X, textPoint.Y, midpoint.Z);
                         }
                         else
                         {
                             Point2d textPoint = thirdPt - (0.5 * vectorMidUcs2);
-                            Point3d texextpoint3 = new Point3d(textPoint.X, textPoint.Y, midpoint.Z);
-                            txt.AlignmentPoint = texextpoint3;
+                            txt.AlignmentPoint = new Point3d(textPoint.X, textPoint.Y, midpoint.Z);
                         }
 
                         txt.TextStyleId = txtId;

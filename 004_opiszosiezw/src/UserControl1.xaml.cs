@@ -97,7 +97,7 @@ namespace opisz_osie_zw
             wynik = "";
             for (int i = 0; i < letterByte.Length; i++)
             {
-                wynik += output[i].ToString();
+                wynik += output[i];
             }
             textBox.Text = wynik;
 
@@ -151,7 +151,7 @@ namespace opisz_osie_zw
                 wynik = "";
                 for (int i = 0; i < letterByte.Length; i++)
                 {
-                    wynik += output[i].ToString();
+                    wynik += output[i];
                 }
                 textBox.Text = wynik;
                 textBox.Focus();
@@ -184,7 +184,7 @@ namespace opisz_osie_zw
                 wynik = "";
                 for (int i = 0; i < letterByte.Length; i++)
                 {
-                    wynik += output[i].ToString();
+                    wynik += output[i];
                 }
                 textBox.Text = wynik;
                 textBox.Focus();

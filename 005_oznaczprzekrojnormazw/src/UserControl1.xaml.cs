@@ -101,7 +101,7 @@ namespace oznacz_przekroj_norma_zw
             string tekst2 = "";
             for (int i = 0; i < tempString.Length; i++)
             {
-                tekst2 += znak[i].ToString();
+                tekst2 += znak[i];
             }
             textBox.Text = tekst2;
 
@@ -159,7 +159,7 @@ namespace oznacz_przekroj_norma_zw
             string tekst2 = "";
             for (int i = 0; i < tempString.Length; i++)
             {
-                tekst2 += znak[i].ToString();
+                tekst2 += znak[i];
             }
             textBox.Text = tekst2;
             textBox.Focus();
@@ -191,7 +191,7 @@ namespace oznacz_przekroj_norma_zw
             string tekst2 = "";
             for (int i = 0; i < tempString.Length; i++)
             {
-                tekst2 += znak[i].ToString();
+                tekst2 += znak[i];
             }
             textBox.Text = tekst2;
             textBox.Focus();

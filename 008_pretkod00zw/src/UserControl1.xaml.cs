@@ -225,21 +225,21 @@ namespace pret_kod_00_zw
                 }
 
 
-                double sr1,sr2,bulge;
+                double promienGiecia,dlugoscHaka,bulge;
 
                 // Hook bend radius factor: 4 times the radius up to 16 mm and 7 times above, e.g.
                 // 20 gives 7*10 = 70.
                 if (ParseMm(srednica[combobox_kod00srednica.SelectedIndex]) <= 16)
                 {
-                  sr1 = 4*(ParseMm(srednica[combobox_kod00srednica.SelectedIndex])/2);
+                  promienGiecia = 4*(ParseMm(srednica[combobox_kod00srednica.SelectedIndex])/2);
                 }
                 else
                 {
-                  sr1 = 7*(ParseMm(srednica[combobox_kod00srednica.SelectedIndex])/2);
+                  promienGiecia = 7*(ParseMm(srednica[combobox_kod00srednica.SelectedIndex])/2);
                 }
 
                 // Straight hook tail length of five diameters.
-                sr2 = ParseMm(srednica[combobox_kod00srednica.SelectedIndex])*5;
+                dlugoscHaka = ParseMm(srednica[combobox_kod00srednica.SelectedIndex])*5;
                 // 2/sqrt(2)-1 = tan(22.5 degrees), the bulge of a 90-degree arc; its sign sets the
                 // arc direction.
                 bulge = ((2/Math.Sqrt(2))-1);
@@ -253,12 +253,12 @@ namespace pret_kod_00_zw
                         // Vertices 0-1 span the bar thickness of 2*zeberko at the start; vertices
                         // 2-7 trace the bend and tail at the end point.
                         acPoly.AddVertexAt(1, new Point2d(PunktPoczatkowy.X, PunktPoczatkowy.Y) - I1e.RotateBy(Math.PI*0.5)*2*zeberko*skalaJednostek, 0.0, 0.0, 0.0);
-                        acPoly.AddVertexAt(2, new Point2d(PunktKoncowy.X, PunktKoncowy.Y) - I1e.RotateBy(Math.PI*0.5)*2*zeberko*skalaJednostek - I1e*(2*zeberko + sr1)*skalaJednostek, -bulge, 0.0, 0.0);
-                        acPoly.AddVertexAt(3, new Point2d(PunktKoncowy.X, PunktKoncowy.Y) - I1e.RotateBy(Math.PI*0.5)*(2*zeberko + sr1)*skalaJednostek - I1e*(2*zeberko)*skalaJednostek, 0.0, 0.0, 0.0);
-                        acPoly.AddVertexAt(4, new Point2d(PunktKoncowy.X, PunktKoncowy.Y) - I1e.RotateBy(Math.PI*0.5)*(2*zeberko + sr1 + sr2)*skalaJednostek - I1e*(2*zeberko)*skalaJednostek, 0.0, 0.0, 0.0);
-                        acPoly.AddVertexAt(5, new Point2d(PunktKoncowy.X, PunktKoncowy.Y) - I1e.RotateBy(Math.PI*0.5)*(2*zeberko + sr1 + sr2)*skalaJednostek, 0.0, 0.0, 0.0);
-                        acPoly.AddVertexAt(6, new Point2d(PunktKoncowy.X, PunktKoncowy.Y) - I1e.RotateBy(Math.PI*0.5)*(2*zeberko + sr1)*skalaJednostek, bulge, 0.0, 0.0);
-                        acPoly.AddVertexAt(7, new Point2d(PunktKoncowy.X, PunktKoncowy.Y) - I1e*(2*zeberko + sr1)*skalaJednostek, 0.0, 0.0, 0.0);
+                        acPoly.AddVertexAt(2, new Point2d(PunktKoncowy.X, PunktKoncowy.Y) - I1e.RotateBy(Math.PI*0.5)*2*zeberko*skalaJednostek - I1e*(2*zeberko + promienGiecia)*skalaJednostek, -bulge, 0.0, 0.0);
+                        acPoly.AddVertexAt(3, new Point2d(PunktKoncowy.X, PunktKoncowy.Y) - I1e.RotateBy(Math.PI*0.5)*(2*zeberko + promienGiecia)*skalaJednostek - I1e*(2*zeberko)*skalaJednostek, 0.0, 0.0, 0.0);
+                        acPoly.AddVertexAt(4, new Point2d(PunktKoncowy.X, PunktKoncowy.Y) - I1e.RotateBy(Math.PI*0.5)*(2*zeberko + promienGiecia + dlugoscHaka)*skalaJednostek - I1e*(2*zeberko)*skalaJednostek, 0.0, 0.0, 0.0);
+                        acPoly.AddVertexAt(5, new Point2d(PunktKoncowy.X, PunktKoncowy.Y) - I1e.RotateBy(Math.PI*0.5)*(2*zeberko + promienGiecia + dlugoscHaka)*skalaJednostek, 0.0, 0.0, 0.0);
+                        acPoly.AddVertexAt(6, new Point2d(PunktKoncowy.X, PunktKoncowy.Y) - I1e.RotateBy(Math.PI*0.5)*(2*zeberko + promienGiecia)*skalaJednostek, bulge, 0.0, 0.0);
+                        acPoly.AddVertexAt(7, new Point2d(PunktKoncowy.X, PunktKoncowy.Y) - I1e*(2*zeberko + promienGiecia)*skalaJednostek, 0.0, 0.0, 0.0);
 
                         acPoly.Closed = true; 
                         acPoly.Layer = layername;

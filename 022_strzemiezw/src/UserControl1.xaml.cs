@@ -283,10 +283,10 @@ namespace strzemie_zw
             Editor ed = doc.Editor;
             //------------sprawdzenie na jakiej filozofii rysujemy
 
-            bool model_paper = czymodel();//true == model
+            bool czyModel = czymodel();//true == model
             // Paper space is used only when TileMode is off and the paper-space viewport itself is
             // active (see below).
-            bool czyenterPaper = IsInLayoutPaper();
+            bool czyPapier = IsInLayoutPaper();
             int old_osmode = Convert.ToInt16(Application.GetSystemVariable("OSMODE"));
             
 
@@ -369,16 +369,16 @@ namespace strzemie_zw
             Vector2d directionVec1 = p6 - p5;
             // Unit vector along p5→p6. directionVec1 has zero length only if p6 coincides with p5.
             Vector2d directionNormalize = directionVec1 * 1 / directionVec1.Length; // Normalize a direction vector -- wektor jednostkowy
-            Vector2d downDirection = p2 - p5;
-            double downDirection_1 = downDirection.Length;//length of the jego normal
+            Vector2d leftSide = p2 - p5;
+            double leftSideLength = leftSide.Length;//length of the jego normal
             //for upper vertex
-            Point2d p8 = p5 + directionNormalize * downDirection_1;
+            Point2d p8 = p5 + directionNormalize * leftSideLength;
             //And the second vertex of leader (offset to p1 to the left)
-            Vector2d rightDirection = p2 - p1;
-            double rightDirection_1 = rightDirection.Length;//length of the jego normal
+            Vector2d leftLeg = p2 - p1;
+            double leftLegLength = leftLeg.Length;//length of the jego normal
             // p7 steps from p8 across the direction, by the length of the left leg p1–p2, forming
             // the end of the hook.
-            Point2d p7 = p8 - directionNormalize.RotateBy(Math.PI / 2) * rightDirection_1;
+            Point2d p7 = p8 - directionNormalize.RotateBy(Math.PI / 2) * leftLegLength;
 
             using (Transaction tr = database.TransactionManager.StartTransaction())
             {
@@ -415,7 +415,7 @@ namespace strzemie_zw
                 // Open the Block table for read
                 acBlkTbl = tr.GetObject(database.BlockTableId, OpenMode.ForRead) as BlockTable;
                 // Drawing from inside a model viewport on a layout still goes to model space.
-                if ((model_paper == false) && (czyenterPaper == true))
+                if ((czyModel == false) && (czyPapier == true))
                 {
                     // Open the Block table record Paper space for write
                     acBlkTblRec = tr.GetObject(acBlkTbl[BlockTableRecord.PaperSpace],
@@ -471,8 +471,8 @@ namespace strzemie_zw
             Editor ed = doc.Editor;
             //------------sprawdzenie na jakiej filozofii rysujemy
 
-            bool model_paper = czymodel();//true == model
-            bool czyenterPaper = IsInLayoutPaper();
+            bool czyModel = czymodel();//true == model
+            bool czyPapier = IsInLayoutPaper();
             int old_osmode = Convert.ToInt16(Application.GetSystemVariable("OSMODE"));
             
 
@@ -582,7 +582,7 @@ namespace strzemie_zw
 
                 // Open the Block table for read
                 acBlkTbl = tr.GetObject(database.BlockTableId, OpenMode.ForRead) as BlockTable;
-                if ((model_paper == false)&&(czyenterPaper == true))
+                if ((czyModel == false)&&(czyPapier == true))
                 {
                     // Open the Block table record Paper space for write
                     acBlkTblRec = tr.GetObject(acBlkTbl[BlockTableRecord.PaperSpace],

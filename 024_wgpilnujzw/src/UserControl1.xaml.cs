@@ -89,11 +89,8 @@ namespace wg_pilnuj_zw
             System.Drawing.Bitmap bm = Resource1.pi_icon_png;
             image.Source = Konwersja_bitmap_bitmapimage_png(bm);
 
-            string namelayer, namelayerhatch;
-            namelayer = Settings1.Default.dim;
-            namelayerhatch = Settings1.Default.hatch;
-            textboxdim.Text = namelayer;
-            textboxSZRAFURA.Text = namelayerhatch;
+            textboxdim.Text = Settings1.Default.dim;
+            textboxSZRAFURA.Text = Settings1.Default.hatch;
 
         }
 

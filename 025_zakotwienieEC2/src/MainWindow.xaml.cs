@@ -402,28 +402,28 @@ namespace zakotwienie_EC2
         /// </summary>
         public int sprawdz_textbox_c()
         {
-            int a1;
-            if (int.TryParse(textbox_c.Text, out a1))
+            int wynik;
+            if (int.TryParse(textbox_c.Text, out wynik))
             {
-                return a1;
+                return wynik;
             }
             else return 0;
         }
         public int sprawdz_textbox_a()
         {
-            int b1;
-            if (int.TryParse(textbox_a.Text, out b1))
+            int wynik;
+            if (int.TryParse(textbox_a.Text, out wynik))
             {
-                return b1;
+                return wynik;
             }
             else return 0;
         }
         public int sprawdz_textbox_c1()
         {
-            int c1;
-            if (int.TryParse(textbox_c1.Text, out c1))
+            int wynik;
+            if (int.TryParse(textbox_c1.Text, out wynik))
             {
-                return c1;
+                return wynik;
             }
             else return 0;
         }
@@ -444,9 +444,8 @@ namespace zakotwienie_EC2
             }
             if (radiobuton_prosty.IsChecked == true)
             {
-                // This local c shadows the field, so this.c is needed to read the field.
-                int c = Math.Min(this.c, c1);
-                cd = Math.Min(a / 2, c);
+                int cMin = Math.Min(c, c1);
+                cd = Math.Min(a / 2, cMin);
             }
             textbox__cd.Text = cd.ToString();
         }

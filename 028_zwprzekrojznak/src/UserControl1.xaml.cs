@@ -79,7 +79,7 @@ namespace zw_przekroj_znak
 			String text2 = "";
 			for (int i = 0; i < b.Length; i++)
 			{
-				text2 += tekst[i].ToString();
+				text2 += tekst[i];
 			}
 			textBox.Text = text2;
 			coloroznaczenia = Settings1.Default.Kolor;
@@ -128,7 +128,7 @@ namespace zw_przekroj_znak
 			String text2 = "";
 			for (int i = 0; i < b.Length; i++)
 			{
-				text2 += tekst[i].ToString();
+				text2 += tekst[i];
 			}
 			textBox.Text = text2;
 			textBox.Focus();
@@ -159,7 +159,7 @@ namespace zw_przekroj_znak
 			String text2 = "";
 			for (int i = 0; i < b.Length; i++)
 			{
-				text2 += tekst[i].ToString();
+				text2 += tekst[i];
 			}
 			textBox.Text = text2;
 			textBox.Focus();
