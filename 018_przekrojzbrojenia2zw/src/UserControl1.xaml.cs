@@ -354,7 +354,7 @@ namespace przekroj_zbrojenia2_zw
                 {
                     wyznacznik = 1;
                 }
-                int ilosc = Convert.ToInt16(textbox_ilosc.Text);
+                int ilosc = Convert.ToInt32(textbox_ilosc.Text);
                 // The offset from the line is the bar radius plus the rib width from the matching
                 // zeberko_pol entry. For fi 12 that is 6 + 0.78 = 6.78 mm before scaling, so the
                 // outer circle of each bar touches the line.

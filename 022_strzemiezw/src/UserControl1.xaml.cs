@@ -190,7 +190,7 @@ namespace strzemie_zw
         {
             if (Sprawdz_textbox_ot_gora() != 0)
             {
-                this.otulina_gora = Convert.ToInt16(textbox_ot_gora.Text);
+                this.otulina_gora = Convert.ToInt32(textbox_ot_gora.Text);
             }
             else
             {
@@ -203,7 +203,7 @@ namespace strzemie_zw
         {
             if (Sprawdz_textbox_ot_dol() != 0)
             {
-                this.otulina_dol = Convert.ToInt16(textbox_ot_dol.Text);
+                this.otulina_dol = Convert.ToInt32(textbox_ot_dol.Text);
             }
             else
             {
@@ -229,7 +229,7 @@ namespace strzemie_zw
         {
             if (Sprawdz_textbox_ot_lewa() != 0)
             {
-                this.otulina_lewo = Convert.ToInt16(textbox_ot_lewa.Text);
+                this.otulina_lewo = Convert.ToInt32(textbox_ot_lewa.Text);
             }
             else
             {
@@ -254,7 +254,7 @@ namespace strzemie_zw
         {
             if (Sprawdz_textbox_ot_prawo() != 0)
             {
-                this.otulina_prawo = Convert.ToInt16(textbox_ot_prawa.Text);
+                this.otulina_prawo = Convert.ToInt32(textbox_ot_prawa.Text);
             }
             else
             {

@@ -304,7 +304,7 @@ namespace zakotwienie_EC2
             // re-enters this handler through TextChanged.
             if (sprawdz_textbox_c1() > 0)
             {
-                c1 = Convert.ToInt16(textbox_c1.Text);
+                c1 = Convert.ToInt32(textbox_c1.Text);
             }
             else { MessageBox.Show("Dane nieprawidłowe. Odległość to liczba naturalna większa od 0"); textbox_c1.Text = Settings1.Default.c1; }
             wylicz_cd();
@@ -337,7 +337,7 @@ namespace zakotwienie_EC2
         {
             if (sprawdz_textbox_c() > 0)
             {
-                c = Convert.ToInt16(textbox_c.Text);
+                c = Convert.ToInt32(textbox_c.Text);
             }
             else { MessageBox.Show("Dane nieprawidłowe. Odległość to liczba naturalna większa od 0"); textbox_c.Text = Settings1.Default.c; }
             wylicz_cd();
@@ -368,7 +368,7 @@ namespace zakotwienie_EC2
         {
             if (sprawdz_textbox_a() > 0)
             {
-                a = Convert.ToInt16(textbox_a.Text);
+                a = Convert.ToInt32(textbox_a.Text);
             }
             else { MessageBox.Show("Dane nieprawidłowe. Odległość to liczba naturalna większa od 0"); textbox_a.Text = Settings1.Default.a; }
             wylicz_cd();
